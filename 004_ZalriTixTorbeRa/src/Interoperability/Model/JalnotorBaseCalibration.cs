@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using JalnotorSoftwareCommon.Fonctions.Unit;
+using JalnotorSoftwareCommon.Tools.Convertisseurs;
+using JalnotorSoftwareCommon.Tools.Equality;
+
+namespace ZalriTix.TorbeRa.Interoperability.Model
+{
+    public class JalnotorBaseCalibration
+    {
+
+        public bool? IsEnable { get; set; }
+        public uint? NumberCalibrationPoly { get; set; }
+        public List<int> CoeffPolynome { get; set; }
+        public List<int> ExponentPolynome { get; set; }
+
+        public override bool Equals(object o)
+        {
+            return ObjectEquality.ObjectEquals(this, o);
+        }
+
+        public override int GetHashCode()
+        {
+
+            // Combines the base hash with the properties using a multiply-and-add chain; unchecked
+            // keeps the constant product from failing at compile time. The lists add their
+            // reference hash, not their contents, and a null list throws.
+            return ((((unchecked(493247 * -4893687) + base.GetHashCode()) * -4893687 + IsEnable.GetHashCode()) * -4893687
+                + NumberCalibrationPoly.GetHashCode()) * -4893687
+                + CoeffPolynome.GetHashCode()) * -4893687
+                + ExponentPolynome.GetHashCode();
+        }
+    }
+}
