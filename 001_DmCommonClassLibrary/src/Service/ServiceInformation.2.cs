@@ -1,11 +1,10 @@
 using DmCommonClassLibrary.Model.Mqtt;
 using JalnotorSoftwareCommon.Tools.Serialization;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace DmCommonClassLibrary.Service
 {
-    public class ServiceInformation : XmlSerializableObject
+    public partial class ServiceInformation : XmlSerializableObject
     {
         private bool m_bEnrolled;
 
@@ -42,16 +41,11 @@ namespace DmCommonClassLibrary.Service
         /// </summary>
         private List<MqttHostConfiguration> m_listMqttHosts;
 
-        public ServiceInformation()
-        {
-
-        }
-
         /// <summary>
-        /// Constructorr by copy
+        /// Copies the MQTT configuration half; called by the copy constructor and by deserialize
         /// </summary>
         /// <param name="infos"></param>
-        public ServiceInformation(ServiceInformation infos)
+        private void copyMqttConfiguration(ServiceInformation infos)
         {
             // The publication topic, the subscribed topics and the subscriber lists are not copied
             // and stay null or empty.
@@ -146,34 +140,6 @@ namespace DmCommonClassLibrary.Service
         {
             get { return m_listStrCfgMqttSubscribedTopic; }
             set { m_listStrCfgMqttSubscribedTopic = value; }
-        }
-
-        /// <summary>
-        /// Return the xml serialization of the object
-        /// </summary>
-        /// <returns></returns>
-        public string serialize()
-        {
-            return base.serialize(typeof(ServiceInformation));
-        }
-
-        /// <summary>
-        /// Deserialize the object
-        /// </summary>
-        /// <param name="xml"></param>
-        public void deserialize(string xml)
-        {
-            // Carries over the same subset of fields as the copy constructor; keep the two in
-            // step.
-            ServiceInformation infos = (ServiceInformation)base.deserialized(typeof(ServiceInformation), xml);
-            this.m_bEnrolled = infos.BEnrolled;
-            this.m_e_DEPRECATED_Mode_Monitoring = infos.E_DEPRECATED_Mode_Monitoring;
-            this.m_strCfgMqttClientId = infos.StrCfgMqttClientId;
-            this.m_strCfgMqttSubscriptionTopic = infos.StrCfgMqttSubscriptionTopic;
-            this.m_strCfgMqttBrokerHost = infos.StrCfgMqttBrokerHost;
-            this.m_iCfgMqttBrokerPort = infos.ICfgMqttBrokerPort;
-            this.m_iCfgMqttBrokerConnectRetries = infos.ICfgMqttBrokerConnectRetries;
-            this.m_listMqttHosts = infos.ListMqttHosts;
         }
     }
 }

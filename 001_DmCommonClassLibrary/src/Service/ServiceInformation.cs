@@ -9,7 +9,7 @@ namespace DmCommonClassLibrary.Service
     /// key, allowed port, monitoring mode, the options it offers, the tasks it runs and its last
     /// error.
     /// </summary>
-    public class ServiceInformation : XmlSerializableObject
+    public partial class ServiceInformation : XmlSerializableObject
     {
         #region members
         private String m_strServiceVersion = String.Empty;
@@ -58,6 +58,7 @@ namespace DmCommonClassLibrary.Service
             {
                 this.m_lRunningOptions.Add(new ServiceTaskInformation(runningTask));
             }
+            copyMqttConfiguration(si);
         }
         #endregion
 
@@ -119,6 +120,7 @@ namespace DmCommonClassLibrary.Service
             {
                 this.m_lRunningOptions.Add(runningTask);
             }
+            copyMqttConfiguration(objModelReturn);
         }
 
         /// <summary>

@@ -1,0 +1,8 @@
+namespace JalnotorSoftwareCommon.Interfaces
+{
+    public interface IJson
+    {
+        string toJson();
+        bool fromJson(string json);
+    }
+}

@@ -1,0 +1,8 @@
+namespace JalnotorSoftwareCommon.Interfaces
+{
+    public interface IXml
+    {
+        string serialize();
+        bool deserialize(string xml);
+    }
+}

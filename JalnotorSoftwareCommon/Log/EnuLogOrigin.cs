@@ -1,0 +1,12 @@
+namespace JalnotorSoftwareCommon.Log
+{
+    /// <summary>
+    /// Which kind of component wrote a log item.
+    /// </summary>
+    public enum EnuLogOrigin
+    {
+        Unknown = 0,
+        Library,
+        Ms,
+    }
+}
