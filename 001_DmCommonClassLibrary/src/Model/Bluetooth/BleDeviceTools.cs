@@ -193,7 +193,7 @@ namespace DmCommonClassLibrary.Model.Bluetooth
             int usecond = getInt(data, currentOffset);
             currentOffset += BleDeviceTools.LENGTH_INTEGER;
 
-            TimeSpan returned = new TimeSpan();
+            TimeSpan returned = new TimeSpan(0, hours, minute, second, 0, usecond);
             return returned;
         }
 
