@@ -1,6 +1,6 @@
 // Start of the authentication stand-in (see AuthenticationStandIn.cs):
 //   AuthenticationServer [--host 127.0.0.1] [--port 50050] [--users users.txt]
-// It runs until Ctrl+C or until its standard input closes.
+// It runs until Ctrl+C.
 using System;
 using System.IO;
 using System.Threading;
@@ -34,7 +34,6 @@ namespace AuthenticationServer
 
             ManualResetEventSlim stop = new ManualResetEventSlim();
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            new Thread(() => { while (Console.In.ReadLine() != null) { } stop.Set(); }) { IsBackground = true }.Start();
             stop.Wait();
             server.ShutdownAsync().Wait();
             return 0;
