@@ -7,11 +7,11 @@ namespace lanlaZa.Interfaces.Authentication
         /// <summary>
         /// Login and Logout return bare status codes; the credential check returns a result object.
         /// </summary>
-        uint Login(string login, string certificate);
+        uint login(string login, string certificate);
 
-        uint Logout();
+        uint logout();
 
-        UserAllowedResult CheckUserCredentials(string username, string password);
+        UserAllowedResult checkUserCredentials(string username, string password);
 
     }
 }

@@ -5,12 +5,14 @@ namespace lanlaZa.Interfaces.Service
     /// </summary>
     public interface IMicroserviceManagement
     {
-        uint Connect(string hostname, int port);
+        uint connect(string hostname, int port);
 
-        uint Reconnect();
+        uint reconnect();
 
-        uint Disconnect();
+        uint disconnect();
 
-        void UpdateConfiguration(object config);
+        void updateConfiguration(object config);
+
+        bool isMicroserviceOnline();
     }
 }
