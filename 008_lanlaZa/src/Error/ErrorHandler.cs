@@ -110,6 +110,18 @@ namespace lanlaZa.Error
                             errCode = 18;
                         }
                     }
+                    if (entry is JalnotorBluetooth.JalnotorConfigurationRequest jalnotorConfigurationRequest)
+                    {
+                        if (jalnotorConfigurationRequest.Request is not null)
+                        {
+                            clientId = jalnotorConfigurationRequest.Request.ClientId;
+                            requestId = jalnotorConfigurationRequest.Request.RequestId;
+                        }
+                        else
+                        {
+                            errCode = 18;
+                        }
+                    }
                     if (entry is JalnotorBluetooth.JalnotorBluetoothScanningRequest jalnotorBluetoothScanningRequest)
                     {
                         if (jalnotorBluetoothScanningRequest.Request is not null)
@@ -325,6 +337,22 @@ namespace lanlaZa.Error
         }
 
         /// <summary>
+        /// The same check in the JalnotorError form the services use.
+        /// </summary>
+        public static JalnotorError checkAuthenticationRequest(JalnotorAuthentication.JalnotorAuthenticationRequest authRequest)
+        {
+            uint errCode = CheckAuthenticationRequest(authRequest);
+            return new JalnotorError
+            {
+                Error = errCode,
+                LastErrorMessage = ErrorServiceHandlerBase.getErrorMessage(errCode),
+                LastExceptionMessage = string.Empty,
+                ClientId = authRequest?.BaseRequest?.ClientId ?? string.Empty,
+                RequestId = authRequest?.BaseRequest?.RequestId ?? string.Empty
+            };
+        }
+
+        /// <summary>
         /// Each check overwrites the last, so the final code is the last failing rule: a request
         /// with no login, no certificate and no base request reports 9, not 7.
         /// </summary>
@@ -358,7 +386,7 @@ namespace lanlaZa.Error
                 LastErrorMessage = ErrorServiceHandlerBase.getErrorMessage(errCode),
                 LastExceptionMessage = lastErrorMessage,
                 ClientId = request?.BaseRequest?.ClientId ?? string.Empty,
-                RequestId = request?.BaseRequest?.SessionId ?? string.Empty
+                RequestId = request?.BaseRequest?.RequestId ?? string.Empty
             };
         }
 
