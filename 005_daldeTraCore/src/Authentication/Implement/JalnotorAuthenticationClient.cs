@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using JalnotorAuthentication;
 using JalnotorSoftwareCommon.Error;
 using JalnotorSoftwareCommon.Model.Users;
-using JalnotorSoftwareCommon.Tools.Microservice;
 using lanlaZa.Controller.Authentication;
 using daldeTra.Core.Authentication.Base;
-using JalnotorSoftwareCommon.Crypto;
 using JalnotorCommon;
 using Grpc.Core;
 using lanlaZa.Configuration;
@@ -32,7 +30,7 @@ namespace daldeTra.Core.Authentication.Implement {
         protected override void CreateGrpcClient(uint channelTestResult) {
             // A failed channel test leaves no client. Every call then fails fast with
             // ERR_CLIENT_NOT_CONNECTED and makes no request.
-            if (channelTestResult == ErrorServiceHandlerClient.NO_ERROR)
+            if (channelTestResult == ErrorServiceHandlerBase.ERR_OK)
                 m_GrpcClient = new JalnotorAuthenticationPublicService.JalnotorAuthenticationPublicServiceClient(m_Channel);
             else m_GrpcClient = null;
         }
@@ -54,7 +52,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.Login(theRequest);
                 // The session id is kept only after a successful login. A failed login leaves the
                 // previous id in place.
-                if (theResponse.Error.Error == ErrorServiceHandlerBase.NO_ERROR) m_strInternalSessionId = theResponse.SessionId;
+                if (theResponse.Error.Error == ErrorServiceHandlerBase.ERR_OK) m_strInternalSessionId = theResponse.SessionId;
                 else
                     m_strLastErrorMessage = ErrorServiceHandlerBase.getErrorMessage(theResponse.Error.Error);
                 // The service's code is returned as is. NO_ERROR means the session id was stored.
@@ -72,7 +70,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.Logout(GetBaseRequest());
                 // The message is updated only on failure, so after a success it still holds the
                 // last failure text.
-                if (theResponse.Error != ErrorServiceHandlerBase.NO_ERROR)
+                if (theResponse.Error != ErrorServiceHandlerBase.ERR_OK)
                     m_strLastErrorMessage = ErrorServiceHandlerBase.getErrorMessage(theResponse.Error);
                 return theResponse.Error;
             }
@@ -129,7 +127,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.CheckAuthorization(request);
                 
                 // An error response always yields false, whatever AllowedUser says.
-                if (theResponse.Error.Error != ErrorServiceHandlerBase.NO_ERROR)
+                if (theResponse.Error.Error != ErrorServiceHandlerBase.ERR_OK)
                     theResult = false;
                 else theResult = theResponse.AllowedUser;
 
@@ -183,7 +181,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 request.User.Password = password;
                 request.BaseRequest = GetBaseRequest();
                 JalnotorAuthenticationUserList yyy = AuthenticationClient.GetUsers(request);
-                if (yyy.Error.Error == ErrorServiceHandlerBase.NO_ERROR) {
+                if (yyy.Error.Error == ErrorServiceHandlerBase.ERR_OK) {
                     users = new List<UserAuthenticate>();
                     foreach (JalnotorAuthenticationUser x in yyy.Users) {
                         UserAuthenticate user = new UserAuthenticate();
@@ -321,7 +319,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.CheckUserRights(theRequest);
                 // Checks that Error is present before reading it. A missing error block or any
                 // error code gives false.
-                if (theResponse.Error != null && theResponse.Error.Error == ErrorServiceHandlerClient.NO_ERROR) {
+                if (theResponse.Error != null && theResponse.Error.Error == ErrorServiceHandlerBase.ERR_OK) {
                     return theResponse.IsAllowed;
                 }
                 // False covers both "not allowed" and "service error". The reason is not kept.
@@ -348,7 +346,7 @@ namespace daldeTra.Core.Authentication.Implement {
 
                 var theResponse = AuthenticationClient.EnrollInstance(theRequest);
                 // A service error is returned ahead of the allowed and rights checks.
-                if (theResponse.Error.Error != ErrorServiceHandlerClient.NO_ERROR)
+                if (theResponse.Error.Error != ErrorServiceHandlerBase.ERR_OK)
                 {
                     return theResponse.Error.Error;
                 }
@@ -358,7 +356,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 // ERR_LICENCE_MAX_INSTANCE_REACHED.
                 if (theResponse.IsAllowed && theResponse.Rights != null && theResponse.Rights.Count > 0)
                 {
-                    return ErrorServiceHandlerClient.NO_ERROR;
+                    return ErrorServiceHandlerBase.ERR_OK;
                 }
                 return ErrorServiceHandlerClient.ERR_LICENCE_MAX_INSTANCE_REACHED;
             }
@@ -382,7 +380,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 theRequest.User = login;
 
                 var theResponse = AuthenticationClient.ReleasedEnrolledInstance(theRequest);
-                if (theResponse.Error.Error != ErrorServiceHandlerClient.NO_ERROR)
+                if (theResponse.Error.Error != ErrorServiceHandlerBase.ERR_OK)
                 {
                     return theResponse.Error.Error;
                 }
@@ -391,7 +389,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 // list gives NO_ERROR. Anything else gives ERR_LICENCE_MAX_INSTANCE_REACHED.
                 if (theResponse.IsAllowed && theResponse.Rights != null && theResponse.Rights.Count > 0)
                 {
-                    return ErrorServiceHandlerClient.NO_ERROR;
+                    return ErrorServiceHandlerBase.ERR_OK;
                 }
                 return ErrorServiceHandlerClient.ERR_LICENCE_MAX_INSTANCE_REACHED;
             }
@@ -417,7 +415,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.GetEnrolledInstance(theRequest);
                 // On a service error the empty list is returned, not null. Callers can only tell
                 // "no instances" from "service refused" by the exception path, which returns null.
-                if (theResponse.Error.Error == ErrorServiceHandlerClient.NO_ERROR) {
+                if (theResponse.Error.Error == ErrorServiceHandlerBase.ERR_OK) {
                     foreach (var theRights in theResponse.Rights) {
                         // Maps each rights entry to a feature through TranslateEnuFeature.toEnum.
                         // The entries keep the order the service sent them in.

@@ -37,7 +37,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
         /// </summary>
         protected override void CreateGrpcClient(uint channelTestResult)
         {
-            if (channelTestResult == (uint)ErrorServiceHandlerClient.ERR_NONE)
+            if (channelTestResult == (uint)ErrorServiceHandlerBase.ERR_OK)
             {
                 //Create client object on the current channel
                 m_GrpcClient = new JalnotorDataFlowBaseService.JalnotorDataFlowBaseServiceClient(m_Channel);
@@ -124,7 +124,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorError Response = DataFlowBaseClient.StartDataAcquisition(request);
 
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -148,7 +148,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
 
                 JalnotorError response = await DataFlowBaseClient.StartDataAcquisitionAsync(request);
 
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -178,7 +178,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorError Response = DataFlowBaseClient.StartDataAcquisition(request);
 
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -204,7 +204,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
 
                 JalnotorError response = await DataFlowBaseClient.StartDataAcquisitionAsync(request);
 
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -304,7 +304,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorError Response = DataFlowBaseClient.StopDataAcquisition(GetBaseRequest());
 
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage+" "+ Response.LastExceptionMessage;
                 }
@@ -329,7 +329,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorError response = await DataFlowBaseClient.StopDataAcquisitionAsync(GetBaseRequest());
 
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -359,7 +359,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 Thread streamingTask = new Thread(StreamData);
                 streamingTask.Start(request);
                 
-                return (uint)ErrorServiceHandlerClient.ERR_NONE;                
+                return (uint)ErrorServiceHandlerBase.ERR_OK;                
             }
             catch (Exception ex)
             {
@@ -378,7 +378,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 Thread streamingTask = new Thread(StreamData);
                 streamingTask.Start(request);
 
-                return (uint)ErrorServiceHandlerClient.ERR_NONE;
+                return (uint)ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -406,7 +406,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                         {
                             JalnotorAcquiredDevice dataPointResponse = serverStream.ResponseStream.Current;
 
-                            if (dataPointResponse.Error == null || dataPointResponse.Error.Error == (uint)ErrorServiceHandlerClient.ERR_NONE)
+                            if (dataPointResponse.Error == null || dataPointResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                             {
                                 //Despite we have an acquisition ok, we may have a datapoint invalid according to json often empty, must check AcquiredDeviceJson validity.
                                 if (!string.IsNullOrEmpty(dataPointResponse.AcquiredDeviceJson))
@@ -415,7 +415,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                                     try
                                     {
                                         JalnotorBaseData data = new JalnotorBaseData(dataPointResponse.AcquiredDeviceJson);
-                                        evDataReceived?.Invoke(this, new DataReceivedEventArgs(data, dataPointResponse.Error?.Error ?? (uint)ErrorServiceHandlerClient.ERR_NONE));
+                                        evDataReceived?.Invoke(this, new DataReceivedEventArgs(data, dataPointResponse.Error?.Error ?? (uint)ErrorServiceHandlerBase.ERR_OK));
                                     }
                                     catch (JsonException json)
                                     {
@@ -454,7 +454,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
             {
                 JalnotorError Response = DataFlowBaseClient.StopDataStreaming(GetBaseRequest());
 
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -479,7 +479,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorError response = await DataFlowBaseClient.StopDataStreamingAsync(GetBaseRequest());
 
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage; ;
                 }
@@ -501,7 +501,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 request.BaseRequest = GetBaseRequest();
 
                 JalnotorError Response = DataFlowBaseClient.SendCommands(request);
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -522,7 +522,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 request.BaseRequest = GetBaseRequest();
 
                 JalnotorError Response = DataFlowBaseClient.SendCommands(request);
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -544,7 +544,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 request.BaseRequest = GetBaseRequest();
 
                 JalnotorError response = await DataFlowBaseClient.SendCommandsAsync(request);
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -565,7 +565,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 request.BaseRequest = GetBaseRequest();
 
                 JalnotorError response = await DataFlowBaseClient.SendCommandsAsync(request);
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -595,7 +595,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 Thread streamingTask = new Thread(StreamCommandsReponses);
                 streamingTask.Start();
 
-                return (uint)ErrorServiceHandlerClient.ERR_NONE;
+                return (uint)ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -640,7 +640,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
 
                 JalnotorError Response = DataFlowBaseClient.StopListeningToCommandResponses(GetBaseRequest());
 
-                if (Response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (Response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = Response.LastErrorMessage + " " + Response.LastExceptionMessage;
                 }
@@ -668,7 +668,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
 
                 JalnotorError response = await DataFlowBaseClient.StopListeningToCommandResponsesAsync(GetBaseRequest());
 
-                if (response.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
                 }
@@ -771,7 +771,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorMicroserviceInfos response = DataFlowBaseClient.ConfigureService(configRequest);
 
-                if (response.Error.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.Error.LastErrorMessage + " " + response.Error.LastExceptionMessage;
                 }
@@ -802,7 +802,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
                 //Call grpc service method
                 JalnotorMicroserviceInfos response = await DataFlowBaseClient.ConfigureServiceAsync(configRequest);
 
-                if (response.Error.Error != (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (response.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = response.Error.LastErrorMessage + " " + response.Error.LastExceptionMessage;
                 }
@@ -864,7 +864,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
             {
                 CheckClientInitialization();
                 JalnotorGetLogsResponse logsResponse = DataFlowBaseClient.GetLogs(GetBaseRequest());
-                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }
@@ -888,7 +888,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase
             {
                 CheckClientInitialization();
                 JalnotorGetLogsResponse logsResponse = await DataFlowBaseClient.GetLogsAsync(GetBaseRequest());
-                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerClient.ERR_NONE)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Linq;
 using JalnotorSoftwareCommon.Error;
 using JalnotorDataFlowMaster;
-using JalnotorMicroserviceBase.Core;
 using JalnotorCommon;
 using JalnotorDataFlowBase;
 using ZalriTix.TorbeRa.Interoperability;
@@ -67,7 +66,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
         /// </summary>
         protected override void CreateGrpcClient(uint channelTestResult)
         {
-            if (channelTestResult == (uint)JalnotorError.NO_ERROR)
+            if (channelTestResult == (uint)ErrorServiceHandlerBase.ERR_OK)
                 m_GrpcClient = new JalnotorDataFlowMasterService.JalnotorDataFlowMasterServiceClient(m_Channel);
             else
                 m_GrpcClient = null;
@@ -191,7 +190,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
                 // On a server error the response still carries the server's code, with an empty
                 // MicroserviceId.
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -250,7 +249,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 // manage errors
                 string microserviceId = string.Empty;
 
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -331,7 +330,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -366,7 +365,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -424,7 +423,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
                 }
@@ -457,7 +456,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
                 }
@@ -553,7 +552,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcReponse.Error.LastErrorMessage + " " + grpcReponse.Error.LastExceptionMessage;
                 }
@@ -586,7 +585,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcReponse.Error.LastErrorMessage + " " + grpcReponse.Error.LastExceptionMessage;
                 }
@@ -628,7 +627,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -670,7 +669,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -717,7 +716,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -758,7 +757,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -822,7 +821,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorMasterAcquisitionResponse grpcResponse = DataFlowMasterClient.StopDataAcquisition(request);
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -857,7 +856,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorMasterAcquisitionResponse grpcResponse = await DataFlowMasterClient.StopDataAcquisitionAsync(request);
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -921,7 +920,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (deviceResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (deviceResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = deviceResponse.Error.LastErrorMessage + " " + deviceResponse.Error.LastExceptionMessage;
                 }
@@ -961,7 +960,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (deviceResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (deviceResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = deviceResponse.Error.LastErrorMessage + " " + deviceResponse.Error.LastExceptionMessage;
                 }
@@ -1019,7 +1018,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 threadStream.Start(masterAcquisitionRequest);
 
 
-                return (uint)JalnotorError.NO_ERROR;
+                return (uint)ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -1044,7 +1043,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 threadStream.Start(masterAcquisitionRequest);
 
 
-                return (uint)JalnotorError.NO_ERROR;
+                return (uint)ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -1075,12 +1074,12 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
                             // Manage errors
                             if (acquiredDevice.Error == null)
-                                acquiredDevice.Error = new JalnotorError() { Error = (uint)JalnotorError.NO_ERROR };
+                                acquiredDevice.Error = new JalnotorError() { Error = (uint)ErrorServiceHandlerBase.ERR_OK };
 
 
                             // A success with an empty device JSON raises no event. An error always
                             // raises one with null data and the server's code and message.
-                            if (acquiredDevice.Error.Error == (uint)JalnotorError.NO_ERROR)
+                            if (acquiredDevice.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                             {
                                 if (!string.IsNullOrEmpty(acquiredDevice.AcquiredDeviceJson))
                                 {
@@ -1141,7 +1140,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorMasterAcquisitionResponse grpcResponse = DataFlowMasterClient.StopDataStreaming(GetBaseRequest());
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -1173,7 +1172,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorMasterAcquisitionResponse grpcResponse = await DataFlowMasterClient.StopDataStreamingAsync(GetBaseRequest());
 
                 // manage errors
-                if (grpcResponse.GeneralError.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.GeneralError.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.GeneralError.LastErrorMessage + " " + grpcResponse.GeneralError.LastExceptionMessage;
                 }
@@ -1214,7 +1213,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 Thread threadStream = new Thread(StreamCommandsReponses);
                 threadStream.Start();
 
-                return (uint)JalnotorError.NO_ERROR;
+                return (uint)ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -1270,7 +1269,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorError grpcReponse = DataFlowMasterClient.StopListeningToCommandResponses(GetBaseRequest());
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
 
                 return grpcReponse.Error;
@@ -1292,7 +1291,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorError grpcReponse = await DataFlowMasterClient.StopListeningToCommandResponsesAsync(GetBaseRequest());
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
 
                 return grpcReponse.Error;
@@ -1345,7 +1344,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
 
                 return grpcReponse.Error;
@@ -1373,7 +1372,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcReponse.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcReponse.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                     m_strLastErrorMessage = grpcReponse.LastErrorMessage + " " + grpcReponse.LastExceptionMessage;
 
                 return grpcReponse.Error;
@@ -1402,7 +1401,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -1430,7 +1429,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
 
                 // manage errors
-                if (grpcResponse.Error.Error != (uint)JalnotorError.NO_ERROR)
+                if (grpcResponse.Error.Error != (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = grpcResponse.Error.LastErrorMessage + " " + grpcResponse.Error.LastExceptionMessage;
                 }
@@ -1510,7 +1509,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 // On a server error the result stays null, the same as on an exception. The
                 // message here comes from the local error table, not from the server text that the
                 // other calls concatenate.
-                if (logsResponse.Error.Error == (uint)JalnotorErrors.NO_ERROR)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }
@@ -1547,7 +1546,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
                 // A server error and an exception both return null, and only m_strLastErrorMessage
                 // tells them apart.
-                if (logsResponse.Error.Error == (uint)JalnotorErrors.NO_ERROR)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }
@@ -1585,7 +1584,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorGetLogsResponse logsResponse = DataFlowMasterClient.GetMasterLogs(GetBaseRequest());
 
                 // A null return covers both a server error and an exception.
-                if (logsResponse.Error.Error == (uint)JalnotorErrors.NO_ERROR)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }
@@ -1617,7 +1616,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
                 JalnotorGetLogsResponse logsResponse = await DataFlowMasterClient.GetMasterLogsAsync(GetBaseRequest());
 
                 // Null is returned on both a server error and an exception.
-                if (logsResponse.Error.Error == (uint)JalnotorErrors.NO_ERROR)
+                if (logsResponse.Error.Error == (uint)ErrorServiceHandlerBase.ERR_OK)
                 {
                     logs = BaseApiResponse_GetLogs.FromGrpc(logsResponse);
                 }

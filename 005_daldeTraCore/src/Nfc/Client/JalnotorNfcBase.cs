@@ -30,7 +30,7 @@ namespace daldeTra.Core.Nfc.Client
         #region Abstract class's implementation
         protected override void CreateGrpcClient(uint channelTestResult)
         {
-            if (channelTestResult == (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS)
+            if (channelTestResult == ErrorServiceHandlerBase.ERR_OK)
                 m_GrpcClient = new JalnotorNfcService.JalnotorNfcServiceClient(m_Channel);
             else
             {
@@ -48,13 +48,14 @@ namespace daldeTra.Core.Nfc.Client
         {
             // Check for Microservice connection
             if (NfcClient == null)
-                return ((uint)jalnotorMicroserviceErrorCode.JALNOTOR_ERROR_SERVICE_NOT_INITIALIZED);
+                return (ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
-            uint communicationResult = (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS;
+            uint communicationResult = ErrorServiceHandlerBase.ERR_OK;
             try
             {
                 JalnotorInputBaseRequest baseRequest = GetBaseRequest();
                 JalnotorError reply = NfcClient.ConnectReader(baseRequest);
+                communicationResult = reply.Error;
             }
             catch (Exception ex)
             {
@@ -68,13 +69,14 @@ namespace daldeTra.Core.Nfc.Client
         {
             // Check for Microservice connection
             if (NfcClient == null)
-                return ((uint)jalnotorMicroserviceErrorCode.JALNOTOR_ERROR_SERVICE_NOT_INITIALIZED);
+                return (ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
-            uint communicationResult = (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS;
+            uint communicationResult = ErrorServiceHandlerBase.ERR_OK;
             try
             {
                 JalnotorInputBaseRequest baseRequest = GetBaseRequest();
                 JalnotorError reply = NfcClient.DisconnectReader(baseRequest);
+                communicationResult = reply.Error;
             }
             catch (Exception ex)
             {
@@ -130,14 +132,14 @@ namespace daldeTra.Core.Nfc.Client
             if (NfcClient == null)
                 throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
-            uint communicationResult = (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS;
+            uint communicationResult = ErrorServiceHandlerBase.ERR_OK;
             try
             {
                 // Any failure other than a missing client returns null, with the reason in
                 // m_strLastErrorMessage.
                 JalnotorInputBaseRequest baseRequest = GetBaseRequest();
                 JalnotorNfcDataResult reply = NfcClient.ReadData(baseRequest);
-                if (reply.Error.Error == (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS)
+                if (reply.Error.Error == ErrorServiceHandlerBase.ERR_OK)
                 {
                     return reply.Json;
                 }
@@ -162,7 +164,7 @@ namespace daldeTra.Core.Nfc.Client
         {
             // Check for Microservice connection
             if (NfcClient == null)
-                return ((uint)jalnotorMicroserviceErrorCode.JALNOTOR_ERROR_SERVICE_NOT_INITIALIZED);
+                return (ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
             try
             {
@@ -173,7 +175,7 @@ namespace daldeTra.Core.Nfc.Client
                 JalnotorError reply = NfcClient.WriteData(nfcData);
                 // The service's code is returned unchanged. The message is stored only when that
                 // code is not success.
-                if (reply.Error != (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS)
+                if (reply.Error != ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = (string.IsNullOrEmpty(reply.LastErrorMessage) ? reply.LastExceptionMessage : reply.LastErrorMessage);
                 }
@@ -191,7 +193,7 @@ namespace daldeTra.Core.Nfc.Client
         {
             // Check for Microservice connection
             if (NfcClient == null)
-                return ((uint)jalnotorMicroserviceErrorCode.JALNOTOR_ERROR_SERVICE_NOT_INITIALIZED);
+                return (ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
             
             try
             {
@@ -201,7 +203,7 @@ namespace daldeTra.Core.Nfc.Client
                 nfcLockData.Pass = password;
                 nfcLockData.Pack = pack;
                 JalnotorError reply = NfcClient.LockNfc(nfcLockData);
-                if (reply.Error != (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS)
+                if (reply.Error != ErrorServiceHandlerBase.ERR_OK)
                 {
                     m_strLastErrorMessage = (string.IsNullOrEmpty(reply.LastErrorMessage) ? reply.LastExceptionMessage : reply.LastErrorMessage);
                 }

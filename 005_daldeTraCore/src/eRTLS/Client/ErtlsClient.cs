@@ -40,7 +40,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// </summary>
     protected override void CreateGrpcClient(uint channelTestResult)
     {
-      if (channelTestResult == ErrorServiceHandlerClient.ERR_NO_ERROR)
+      if (channelTestResult == ErrorServiceHandlerBase.ERR_OK)
         m_GrpcClient = new ErtlsPublicService.ErtlsPublicServiceClient(m_Channel);
       else
         m_GrpcClient = null;
@@ -65,7 +65,7 @@ namespace daldeTra.Core.eRTLS.Client
           throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_INVALID_LOGIN);
 
         ErtlsProjectsResponse response = await ErtlsGrpcClient.GetProjectsAsync(base.GetBaseRequest());
-        if (response.Error.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error.Error);
 
         // Each entry is parsed on its own; an entry that fails to parse is skipped and the rest
@@ -96,7 +96,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// Asynchronously uploads an eRTLS project.
     /// </summary>
     /// <param name="updatedProject">The project to upload.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> UploadProjectAsync(ErtlsProject updatedProject)
     {
       try
@@ -113,7 +113,7 @@ namespace daldeTra.Core.eRTLS.Client
         };
 
         JalnotorCommon.JalnotorError response = await ErtlsGrpcClient.UploadProjectAsync(updateRequest);
-        if (response.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error);
 
         // Always ERR_NO_ERROR here, since any other code has already been thrown and mapped by
@@ -130,7 +130,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// Asynchronously removes an eRTLS project.
     /// </summary>
     /// <param name="projectId">The project ID of the project to remove.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> RemoveProjectAsync(string projectId)
     {
       try
@@ -147,7 +147,7 @@ namespace daldeTra.Core.eRTLS.Client
         };
 
         JalnotorCommon.JalnotorError response = await ErtlsGrpcClient.RemoveProjectAsync(removeRequest);
-        if (response.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error);
 
         return response.Error;
@@ -162,7 +162,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// Asynchroniously uploads a eRTLS positioning plan.
     /// </summary>
     /// <param name="planPath">The local path of the plan file to upload.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> UploadPlanAsync(string planPath)
     {
       try
@@ -207,7 +207,7 @@ namespace daldeTra.Core.eRTLS.Client
 
         // A server error is not thrown here; its code is returned directly and its messages are
         // kept as the last error message.
-        if (response.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error != ErrorServiceHandlerBase.ERR_OK)
           this.m_strLastErrorMessage = response.LastErrorMessage + " " + response.LastExceptionMessage;
         return response.Error;
       }
@@ -222,7 +222,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// </summary>
     /// <param name="planName">The name of the plan to download.</param>
     /// <param name="localPath">The path where to store the received plan.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> DownloadPlanAsync(string planName, string localPath)
     {
       try
@@ -254,7 +254,7 @@ namespace daldeTra.Core.eRTLS.Client
                 throw new JalnotorSoftwareCommonException(fileChunk.Error.Error);
             }
 
-        return ErrorServiceHandlerClient.ERR_NO_ERROR;
+        return ErrorServiceHandlerBase.ERR_OK;
       }
       catch (Exception ex)
       {
@@ -270,7 +270,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// Asynchroniously removes a eRTLS positioning plan.
     /// </summary>
     /// <param name="planName">The name of the plan to remove.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> RemovePlanAsync(string planName)
     {
       try
@@ -286,7 +286,7 @@ namespace daldeTra.Core.eRTLS.Client
           FileName = planName
         };
         var response = await ErtlsGrpcClient.RemovePlanAsync(removePlanRequest);
-        if (response.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error);
 
         return response.Error;
@@ -301,7 +301,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// Starts the streaming of calculated eRTLS positions. Calculated positions are raised by the evErtlsPacketReceived event handler
     /// </summary>
     /// <param name="project">The project to stream the results for.</param>
-    /// <returns>Returns <see cref="ErrorServiceHandlerClient.ERR_NO_ERROR"/> on success, otherwise see the list of error codes.</returns>
+    /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public uint StartLocalizationResultsStreaming(ErtlsProject project)
     {
       try
@@ -325,7 +325,7 @@ namespace daldeTra.Core.eRTLS.Client
         Thread streamingThread = new Thread(StreamLocalizationResults);
         streamingThread.Start(data);
 
-        return ErrorServiceHandlerClient.ERR_NO_ERROR;
+        return ErrorServiceHandlerBase.ERR_OK;
       }
       catch (Exception ex)
       {
@@ -398,7 +398,7 @@ namespace daldeTra.Core.eRTLS.Client
         // source; the catch turns this into an error code.
         CancellationToken.Cancel();
 
-        return ErrorServiceHandlerClient.ERR_NO_ERROR;
+        return ErrorServiceHandlerBase.ERR_OK;
       }
       catch (Exception ex)
       {
@@ -417,7 +417,7 @@ namespace daldeTra.Core.eRTLS.Client
           throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
         ErtlsEngineVersion response = await ErtlsGrpcClient.GetVersionAsync(base.GetBaseRequest());
-        if (response.Error.Error != ErrorServiceHandlerClient.ERR_NO_ERROR)
+        if (response.Error.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error.Error);
 
         return response.EpeVersion;

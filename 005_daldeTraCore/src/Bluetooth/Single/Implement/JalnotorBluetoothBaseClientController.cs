@@ -156,7 +156,7 @@ namespace daldeTra.Core.Bluetooth.Single.Implement
                 if (m_internalConnector != null)
                 {
                     var retOper = m_internalConnector.StartListening(bleFilter);
-                    if (retOper == 0u)
+                    if (retOper != 0u)
                     {
                         JalnotorSoftwareCommon.Log.LoggerHandler.getInstance().Logger.add(new JalnotorSoftwareCommon.Log.LogItem($"[ERROR][BluetoothBaseClientController] StartListening return with error : {retOper}", JalnotorSoftwareCommon.Log.EnuLogLevel.ERROR));
                     }
@@ -200,7 +200,7 @@ namespace daldeTra.Core.Bluetooth.Single.Implement
                 if (m_internalConnector != null)
                 {
                     var retOper = m_internalConnector.StopListening();
-                    if (retOper == 0u)
+                    if (retOper != 0u)
                     {
                         JalnotorSoftwareCommon.Log.LoggerHandler.getInstance().Logger.add(new JalnotorSoftwareCommon.Log.LogItem($"[ERROR][BluetoothBaseClientController] StopListening return with error : {retOper}", JalnotorSoftwareCommon.Log.EnuLogLevel.ERROR));
                     }
@@ -297,7 +297,7 @@ namespace daldeTra.Core.Bluetooth.Single.Implement
                 if (m_internalConnector != null)
                 {
                     var retOper = m_internalConnector.StartBluetoothDataFlow(bleFilter);
-                    if (retOper == 0u)
+                    if (retOper != 0u)
                     {
                         JalnotorSoftwareCommon.Log.LoggerHandler.getInstance().Logger.add(new JalnotorSoftwareCommon.Log.LogItem($"[ERROR][BluetoothBaseClientController] StartBluetoothDataFlow return with error : {retOper}", JalnotorSoftwareCommon.Log.EnuLogLevel.ERROR));
                     }
@@ -319,7 +319,7 @@ namespace daldeTra.Core.Bluetooth.Single.Implement
                 if (m_internalConnector != null)
                 {
                     var retOper = m_internalConnector.StopBluetoothDataFlow();
-                    if (retOper == 0u)
+                    if (retOper != 0u)
                     {
                         JalnotorSoftwareCommon.Log.LoggerHandler.getInstance().Logger.add(new JalnotorSoftwareCommon.Log.LogItem($"[ERROR][BluetoothBaseClientController] StopBluetoothDataFlow return with error : {retOper}", JalnotorSoftwareCommon.Log.EnuLogLevel.ERROR));
                     }

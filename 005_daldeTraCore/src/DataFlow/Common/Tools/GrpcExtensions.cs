@@ -187,6 +187,22 @@ namespace daldeTra.Core.DataFlow.Common.Tools
             }
         }
         /// <summary>
+        /// Converts an interroperable filter type to its grpc equivalent, one to one by name
+        /// </summary>
+        public static DeviceFilterType ToGrpc(this JalnotorDeviceFilterType filterType)
+        {
+            switch (filterType)
+            {
+                case JalnotorDeviceFilterType.ContainsString: return DeviceFilterType.ContainsString;
+                case JalnotorDeviceFilterType.WhiteList: return DeviceFilterType.WhiteList;
+                case JalnotorDeviceFilterType.MinimumRssi: return DeviceFilterType.MinimumRssi;
+                case JalnotorDeviceFilterType.ProviderHostname: return DeviceFilterType.ProviderHostname;
+                case JalnotorDeviceFilterType.MqttBrokerHostname: return DeviceFilterType.MqttBrokerHostname;
+                case JalnotorDeviceFilterType.Regex: return DeviceFilterType.Regex;
+                default: return DeviceFilterType.None;
+            }
+        }
+        /// <summary>
         /// Converts interroperable filters to grpc equivalent
         /// </summary>
         /// <param name="interroperableFilter"></param>

@@ -20,7 +20,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool
         #region Props
         public CfgDataflow BaseConfig { get; }
         public JalnotorDataFlowBaseClient BaseClient { get; } = new JalnotorDataFlowBaseClient();
-        public JalnotorTagTechno Technology { get; private set; } = JalnotorTagTechno.UNDEFINED;
+        public JalnotorTagTechno Technology { get; private set; } = JalnotorTagTechno.Unknown;
 
         private readonly SemaphoreSlim m_DataAcquisitionLock = new SemaphoreSlim(1, 1);
         public uint ActiveDataAcquiringUsers { get; private set; } = 0;
@@ -59,13 +59,13 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool
 
             JalnotorCommon.JalnotorMicroserviceInfos infos = await BaseClient.GetServiceStatusAsync();
 
-            // A missing status, or a connector name that matches neither constant, leaves the
-            // technology as UNDEFINED. The method still returns 0.
+            // A missing status, or a service name that matches neither constant, leaves the
+            // technology as Unknown. The method still returns 0.
             if (infos != null) {
-                if (infos.ConnectorName == JalnotorGrpcConstants.DEFAULT_BLUETOOTH_BASE_NAME)
-                    Technology = JalnotorTagTechno.BLE;
-                if (infos.ConnectorName == JalnotorGrpcConstants.DEFAULT_SYNOVIO_BASE_NAME)
-                    Technology = JalnotorTagTechno.SYNOVIO;
+                if (infos.ServiceName == JalnotorGrpcConstants.DEFAULT_BLUETOOTH_BASE_NAME)
+                    Technology = JalnotorTagTechno.Bluetooth;
+                if (infos.ServiceName == JalnotorGrpcConstants.DEFAULT_SYNOVIO_BASE_NAME)
+                    Technology = JalnotorTagTechno.Synovio;
             }
 
             return errorCode;
@@ -93,9 +93,9 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool
                 }
                 else {
                     JalnotorCommon.JalnotorMicroserviceInfos serviceStatus = await BaseClient.GetServiceStatusAsync();
-                    // If the service reports an error, this returns 0 without incrementing the
+                    // If the status call fails or the service reports an error, this returns 0 without incrementing the
                     // user count.
-                    if(serviceStatus.Error != null && serviceStatus.Error.Error != 0)
+                    if(serviceStatus == null || (serviceStatus.Error != null && serviceStatus.Error.Error != 0))
                         return errorCode;
 
                     if (serviceStatus.Status != JalnotorCommon.ConnectorStatus.ConnectorScanning)

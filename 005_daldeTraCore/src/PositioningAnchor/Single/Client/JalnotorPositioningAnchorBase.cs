@@ -27,7 +27,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
         #region Implementation
         protected override void CreateGrpcClient(uint channelTestResult)
         {
-            if (channelTestResult == (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS)
+            if (channelTestResult == ErrorServiceHandlerBase.ERR_OK)
                 m_GrpcClient = new AnchorDataService.AnchorDataServiceClient(m_Channel);
             else
                 m_GrpcClient = null;
@@ -101,7 +101,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
 
                 // Success only means the thread was started. Stream failures show up later, in
                 // m_strLastErrorMessage.
-                return (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS;
+                return ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {
@@ -123,7 +123,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
                 if (tokenSource != null)
                     tokenSource.Cancel();
 
-                return (uint)jalnotorMicroserviceErrorCode.JALNOTOR_RESULT_SUCCESS;
+                return ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception ex)
             {

@@ -1,11 +1,9 @@
-using JalnotorSoftwareCommon.Crypto;
 using JalnotorSoftwareCommon.Error;
-using daldeTra.Core.Authentication.Client;
+using daldeTra.Core.Authentication.Implement;
 using daldeTra.Core.Authentication.Interfaces;
 using JalnotorSoftwareCommon.Log;
 using JalnotorSoftwareCommon.Model.Licence;
 using JalnotorSoftwareCommon.Model.Users;
-using JalnotorSoftwareCommon.Tools.Microservice;
 using lanlaZa.Configuration;
 using lanlaZa.Controller.Authentication;
 using lanlaZa.Error;
@@ -74,7 +72,7 @@ namespace lanlaZa.Controller.Authentication
                 {
                     throw new JalnotorSoftwareCommonException(ErrorServiceHandlerBase.ERR_INVALID_LOGIN);
                 }
-                uint uiErrorCode = m_client.login(login, certificate);
+                uint uiErrorCode = m_client.Login(login, certificate);
 
                 if (ErrorServiceHandlerBase.ERR_OK != uiErrorCode)
                 {
@@ -100,7 +98,7 @@ namespace lanlaZa.Controller.Authentication
                 {
                     throw new JalnotorSoftwareCommonException(ErrorServiceHandlerBase.ERR_CLIENT_NOT_CONNECTED);
                 }
-                uint uiErrorCode = m_client.logout();
+                uint uiErrorCode = m_client.Logout();
                 if (ErrorServiceHandlerBase.ERR_OK != uiErrorCode)
                 {
                     LoggerHandler.getInstance().Logger.add(new LogItem(string.Format("[Authentication]\tCannot log out from the microservice, error code : {0} ({1})", uiErrorCode, ErrorServiceHandlerBase.getErrorMessage(uiErrorCode)), EnuLogLevel.ERROR));

@@ -35,7 +35,7 @@ namespace daldeTra.Core.DataFlow.DataFlowBase.Models.ApiCallObjects
             return res_data;
         }
 
-        List<BaseApi_DetectedDevice> detected_devices = new List<BaseApi_DetectedDevice>();
+        public List<BaseApi_DetectedDevice> detected_devices { get; set; } = new List<BaseApi_DetectedDevice>();
     }
 
     public class BaseApi_DetectedDevice

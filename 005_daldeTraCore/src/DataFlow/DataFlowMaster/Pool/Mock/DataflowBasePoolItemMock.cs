@@ -13,7 +13,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool.Mock
     {
         #region Props
         public CfgDataflow BaseConfig { get; }
-        public JalnotorTagTechno Technology { get; private set; } = JalnotorTagTechno.UNDEFINED;
+        public JalnotorTagTechno Technology { get; private set; } = JalnotorTagTechno.Unknown;
         public uint ActiveDataAcquiringUsers { get; private set; } = 0;
 
         public bool IsListeningToCommandsResponses { get; private set; } = false;
