@@ -169,7 +169,8 @@ namespace JalnotorCommon
 
         public bool isMicroserviceOnline()
         {
-            return m_Channel != null && m_GrpcClient != null && m_Channel.State == ChannelState.Ready;
+            // An idle channel (no call for a while) reconnects at the next call.
+            return m_Channel != null && m_GrpcClient != null && (m_Channel.State == ChannelState.Ready || m_Channel.State == ChannelState.Idle);
         }
 
         private void closeChannel()

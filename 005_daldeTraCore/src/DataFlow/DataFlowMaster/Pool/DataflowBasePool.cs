@@ -124,8 +124,8 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool
         public List<JalnotorDataFlowBaseClient> GetMicroservicesByTechnology(JalnotorTagTechno technology) {
             this.m_PoolClientsLock.Wait();
             try {
-                // Items whose technology stayed UNDEFINED after initialization never match BLE or
-                // SYNOVIO.
+                // Items whose technology stayed Unknown after initialization never match Bluetooth or
+                // Synovio.
                 return new List<JalnotorDataFlowBaseClient>(this.m_BaseClients.Values.Where(item => item.Technology == technology).Select(item => item.BaseClient));
             } finally {
                 this.m_PoolClientsLock.Release();
