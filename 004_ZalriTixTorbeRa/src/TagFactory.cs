@@ -1,9 +1,7 @@
-using JalnotorTag_ClassLibrary.AdvHwProperty;
 using ZalriTix.TorbeRa.Bluetooth;
 using ZalriTix.TorbeRa.Bluetooth.Configuration;
 using ZalriTix.TorbeRa.Bluetooth.Configuration.V200;
 using ZalriTix.TorbeRa.Bluetooth.Configuration.V300;
-using ZalriTix.TorbeRa.Common.EN12830;
 using ZalriTix.TorbeRa.Common.Tools;
 using ZalriTix.TorbeRa.Telvovo;
 using ZalriTix.TorbeRa.Telvovo.Configuration;
@@ -88,7 +86,7 @@ namespace ZalriTix.TorbeRa
                 TagTelvovoBase tag = new TagTelvovoBase();
                 if (tag.fromJson(jalnotor_son_stringified))
                 {
-                    List<string?> properties = tag.getNonNullProperties();
+                    List<EnuTelvovoProperties> properties = tag.getNonNullProperties();
                     // The threshold of 3 is strict. Exactly 3 non-null properties returns false.
                     if (properties.Count > 3)
                     {

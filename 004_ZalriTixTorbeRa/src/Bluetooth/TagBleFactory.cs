@@ -6,7 +6,6 @@ using ZalriTix.TorbeRa.Bluetooth.Configuration.V300;
 using System;
 using System.Collections.Generic;
 using ZalriTix.TorbeRa.Bluetooth.Configuration.V400;
-using ZalriTix.TorbeRa.Bluetooth.Configuration.V420;
 
 namespace ZalriTix.TorbeRa.Bluetooth
 {

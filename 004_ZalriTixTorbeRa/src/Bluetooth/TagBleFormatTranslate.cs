@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZalriTix.TorbeRa.Common.Logs;
 
 namespace ZalriTix.TorbeRa.Bluetooth
 {

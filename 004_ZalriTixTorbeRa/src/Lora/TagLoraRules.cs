@@ -1,11 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 
-using MongoDB.Bson;
-using MongoDB.Bson.Serialization;
-using MongoDB.Bson.Serialization.Serializers;
 
-using SyvoMex.Utils;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Lora.Configuration;
 

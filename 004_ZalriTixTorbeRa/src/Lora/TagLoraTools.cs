@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using SyvoMex.Rules;
-using SyvoMex.Utils;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Lora.Configuration;
 

@@ -2,16 +2,12 @@
 
 using System;
 using System.Collections.Generic;
-using JalnotorSoftwareCommon.Elas;
-using JalnotorSoftwareCommon.Logs;
 using ZalriTix.TorbeRa.Bluetooth.Rules;
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Common.Rules;
 using ZalriTix.TorbeRa.Synovio.Configuration;
 using ZalriTix.TorbeRa.Synovio.Configuration.V100;
 using ZalriTix.TorbeRa.Synovio.Configuration.V110;
 using ZalriTix.TorbeRa.Synovio.Configuration.V200;
-using ZalriTix.TorbeRa.Synovio.Rules;
 
 #endregion
 

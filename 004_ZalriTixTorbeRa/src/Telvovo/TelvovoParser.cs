@@ -160,7 +160,7 @@ namespace ZalriTix.TorbeRa.Telvovo
 				}
 				else
 				{
-					tag = new Tag(ID1s.TAG_NO_ID, data);
+					tag = new Tag(ID1s.TAG_NO_ID, data, EnuIdentifiantsLevel.ID1);
 				}
 			}
 
@@ -173,7 +173,7 @@ namespace ZalriTix.TorbeRa.Telvovo
 				}
 				else
 				{
-					tag = new Tag(ID0s.TAG_NO_ID, data);
+					tag = new Tag(ID0s.TAG_NO_ID, data, EnuIdentifiantsLevel.ID2);
 				}
 			}
 			else if (TelvovoIds.isID0(data))
@@ -182,7 +182,7 @@ namespace ZalriTix.TorbeRa.Telvovo
 			}
 			else
 			{
-				tag = new Tag(ID0s.TAG_NO_ID, data);
+				tag = new Tag(ID0s.TAG_NO_ID, data, EnuIdentifiantsLevel.Unknown);
 			}
 			return tag;
 		}

@@ -1,5 +1,4 @@
 using System;
-using ZalriTix.TorbeRa.Common.Constants;
 using ZalriTix.TorbeRa.Common.Json;
 namespace ZalriTix.TorbeRa.Bluetooth.Configuration
 {

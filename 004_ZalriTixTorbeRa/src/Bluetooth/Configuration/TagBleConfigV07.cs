@@ -1,5 +1,4 @@
 using ZalriTix.TorbeRa.Common.Json;
-using MongoDB.Bson;
 using System;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Configuration

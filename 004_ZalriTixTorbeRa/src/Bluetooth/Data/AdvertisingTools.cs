@@ -1,23 +1,10 @@
 using ZalriTix.TorbeRa.Common.Data;
-using ZalriTix.TorbeRa.Common.Data.DownLink;
-using ZalriTix.TorbeRa.Bluetooth.Service;
-using ZalriTix.TorbeRa.Gps.Data;
-using ZalriTix.TorbeRa.Bluetooth.Scan;
-using ZalriTix.TorbeRa.Lorawan.Data;
-using ZalriTix.TorbeRa.Bluetooth.Utils;
-using ZalriTix.TorbeRa.Jsoon;
-using ZalriTix.TorbeRa.Common.Utils;
 using ZalriTix.TorbeRa.Interoperability;
-using ZalriTix.TorbeRa.Common.Connection;
 
 using System.Text;
 
-using static ZalriTix.TorbeRa.Bluetooth.Data.TagBleFormatTranslate;
-using static ZalriTix.TorbeRa.Interoperability.JalnotorContract;
+using static ZalriTix.TorbeRa.Bluetooth.TagBleFormatTranslate;
 
-using ZalriTix.TorbeRa.Common.Logic;
-using ZalriTix.TorbeRa.Lorawan.Utils;
-using ZalriTix.TorbeRa.Lorawan.Data.UpLink.Configuration.Version_Zero;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Data;
 

@@ -1,4 +1,3 @@
-using JalnotorTagCommunication;
 using ZalriTix.TorbeRa.Bluetooth;
 using System;
 using System.Collections.Generic;

@@ -3,13 +3,9 @@ using System;
 using System.Linq;
 using System.Text.Json.Serialization;
 
-using SyvoMex.CultureManagers;
-using SyvoMex.DateTimeHelpers;
-using SyvoMex.FileManagers;
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Common.Logs;
 
 #endregion
 

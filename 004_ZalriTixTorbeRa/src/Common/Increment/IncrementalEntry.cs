@@ -1,4 +1,3 @@
-using ZalriTix.TorbeRa.Bluetooth.Tools;
 using ZalriTix.TorbeRa.Common.Increment;
 using ZalriTix.TorbeRa.Lora;
 using ZalriTix.TorbeRa.Quuppa;

@@ -1,5 +1,4 @@
 using JalnotorSoftwareCommon.Tools;
-using ZalriTix.TorbeRa.Bluetooth.Commands.Configuration.Datalog;
 
 namespace ZalriTix.TorbeRa.Common.Items
 {

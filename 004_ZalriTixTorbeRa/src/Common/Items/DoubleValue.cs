@@ -1,5 +1,4 @@
 using JalnotorSoftwareCommon.Tools;
-using ZalriTix.TorbeRa.Bluetooth.Commands.Configuration.Datalog;
 using System.Collections.Generic;
 
 namespace ZalriTix.TorbeRa.Common.Items

@@ -1,4 +1,3 @@
-using ZalriTix.TorbeRa.Common.Context;
 using ZalriTix.TorbeRa.Common.Json;
 using System;
 

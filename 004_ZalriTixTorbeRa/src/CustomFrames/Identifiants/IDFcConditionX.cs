@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using JalnotorSoftwareCommon.TorbeRa;
 using ZalriTix.TorbeRa.CustomFrames.Interface;
 using static ZalriTix.TorbeRa.CustomFrames.Identifiants.IDFcConditionSensors;
 

@@ -1,6 +1,5 @@
 using ZalriTix.TorbeRa.CustomFrames.Identifiants;
 using ZalriTix.TorbeRa.CustomFrames.Syntax;
-using ZalriTix.TorbeRa.CustomFrames.Tools;
 using ZalriTix.TorbeRa.Interoperability.ParseCustomFrame.BlockData;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using JalnotorSoftwareCommon.Fonctions.Unit;
-using JalnotorSoftwareCommon.Tools.Convertisseurs;
 using JalnotorSoftwareCommon.Tools.Equality;
 
 namespace ZalriTix.TorbeRa.Interoperability.Model

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalnotorSoftwareCommon;
-using JalnotorSoftwareCommon.Fonctions.Unit;
-using JalnotorSoftwareCommon.Tools.Convertisseurs;
 using JalnotorSoftwareCommon.Tools.Equality;
 
 namespace ZalriTix.TorbeRa.Interoperability.Model

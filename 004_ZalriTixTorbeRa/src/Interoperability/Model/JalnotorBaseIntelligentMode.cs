@@ -3,10 +3,7 @@ using System.Text.Json.Serialization;
 using System.Text.Json;
 using ZalriTix.TorbeRa.Interoperability.PolymorphicSerialization;
 using ZalriTix.TorbeRa.CustomFrames.Identifiants;
-using JalnotorSoftwareCommon.Fonctions.Unit;
 using JalnotorSoftwareCommon.Tools.Equality;
-using JalnotorSoftwareCommon.ClassToRegister.Tools;
-using JalnotorSoftwareCommon.Tools.Convertisseurs;
 
 namespace ZalriTix.TorbeRa.Interoperability.Model
 {

@@ -1,5 +1,4 @@
 using JalnotorSoftwareCommon.Interfaces;
-using JalnotorSoftwareCommon.Tools.Convertisseurs;
 using JalnotorSoftwareCommon.Tools.Equality;
 using System.Text.Json;
 using System.Text.Json.Serialization;

@@ -11,7 +11,7 @@ namespace ZalriTix.TorbeRa.Interoperability.Model
         public string? versionModel { get; set; } = null;
         public string? versionFirmware { get; set; } = null;
         public string? versionTelvovo { get; set; } = null;
-        public ApplicationInfo applicationInfo { get; set; } = null;
+        public ApplicationInfo applicationInfo { get; set; } = ApplicationInfo.unknown;
         public string? stackVersion { get; set; } = null;
         public string? releaseState { get; set; } = null;
         public string? targetMicroprocessor { get; set; } = null;

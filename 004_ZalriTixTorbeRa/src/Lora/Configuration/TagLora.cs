@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.RegularExpressions;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Lora.Configuration
 {

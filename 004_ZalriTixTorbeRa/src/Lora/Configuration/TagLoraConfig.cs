@@ -233,7 +233,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
             /** NAME */
             string name = "",
                 name_type = properties.name.type,
-                property_name = properties.name.default_value;
+                property_name = properties.name.default_value as string;
             name += DrareTo.concatAsAttribute(KEY_TYPE, name_type);
             name += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             name += DrareTo.concatAsAttribute(KEY_DEFAULT, property_name);
@@ -242,7 +242,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
             /** ENABLE */
             string enable = "",
                 enable_type = properties.enable.type;
-            bool property_enable = properties.enable.default_value;
+            bool property_enable = Convert.ToBoolean(properties.enable.default_value);
             enable += DrareTo.concatAsAttribute(KEY_TYPE, enable_type);
             enable += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             enable += DrareTo.concatAsAttribute(KEY_DEFAULT, property_enable);
@@ -250,9 +250,9 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
 
             /** POWER */
             string power = "",
-                power_type = properties.power.type,
-                power_enums = properties.power.enumeration;
-            int property_power = properties.power.default_value;
+                power_type = properties.power.type;
+            IList<object> power_enums = properties.power.enumeration;
+            int property_power = Convert.ToInt32(properties.power.default_value);
             power += DrareTo.concatAsAttribute(KEY_TYPE, power_type);
             power += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             power += DrareTo.concatAsAttribute(KEY_ENUM, power_enums);
@@ -262,9 +262,9 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
 
             /** DR MODE */
             string lora_dr_mode = "",
-                lora_dr_mode_type = properties.lora_dr_mode.type,
-                lora_dr_mode_enums = properties.lora_dr_mode.enumeration;
-            int lora_dr_mode_power = properties.lora_dr_mode.default_value;
+                lora_dr_mode_type = properties.lora_dr_mode.type;
+            IList<object> lora_dr_mode_enums = properties.lora_dr_mode.enumeration;
+            int lora_dr_mode_power = Convert.ToInt32(properties.lora_dr_mode.default_value);
             lora_dr_mode += DrareTo.concatAsAttribute(KEY_TYPE, lora_dr_mode_type);
             lora_dr_mode += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             lora_dr_mode += DrareTo.concatAsAttribute(KEY_ENUM, lora_dr_mode_enums);
@@ -277,7 +277,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
                 lora_ack_type = properties.lora_ack.type;
             int lora_ack_min = properties.lora_ack.minimum,
                 lora_ack_max = properties.lora_ack.maximum,
-                lora_ack_def = properties.lora_ack.default_value;
+                lora_ack_def = Convert.ToInt32(properties.lora_ack.default_value);
             lora_ack += DrareTo.concatAsAttribute(KEY_TYPE, lora_ack_type);
             lora_ack += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             lora_ack += DrareTo.concatAsAttribute(KEY_MIN, lora_ack_min);
@@ -290,7 +290,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
             /** TAG ADDRESS */
             string tag_address = "",
                 tag_address_type = properties.tag_address.type,
-                tag_address_default = properties.tag_address.default_value;
+                tag_address_default = properties.tag_address.default_value as string;
             tag_address += DrareTo.concatAsAttribute(KEY_TYPE, tag_address_type);
             tag_address += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             tag_address += DrareTo.concatAsAttribute(KEY_DEFAULT, tag_address_default);
@@ -301,7 +301,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
                 mov_sensor_periodic_type = properties.mov_sensor_periodic.type;
             int mov_sensor_periodic_min = properties.mov_sensor_periodic.minimum,
                 mov_sensor_periodic_max = properties.mov_sensor_periodic.maximum,
-                mov_sensor_periodic_def = properties.mov_sensor_periodic.default_value;
+                mov_sensor_periodic_def = Convert.ToInt32(properties.mov_sensor_periodic.default_value);
             mov_sensor_periodic += DrareTo.concatAsAttribute(KEY_TYPE, mov_sensor_periodic_type);
             mov_sensor_periodic += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             mov_sensor_periodic += DrareTo.concatAsAttribute(KEY_MIN, mov_sensor_periodic_min);
@@ -316,7 +316,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
                 acc_sensor_periodic_type = properties.acc_sensor_periodic.type;
             int acc_sensor_periodic_min = properties.acc_sensor_periodic.minimum,
                 acc_sensor_periodic_max = properties.acc_sensor_periodic.maximum,
-                acc_sensor_periodic_def = properties.acc_sensor_periodic.default_value;
+                acc_sensor_periodic_def = Convert.ToInt32(properties.acc_sensor_periodic.default_value);
             acc_sensor_periodic += DrareTo.concatAsAttribute(KEY_TYPE, acc_sensor_periodic_type);
             acc_sensor_periodic += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             acc_sensor_periodic += DrareTo.concatAsAttribute(KEY_MIN, acc_sensor_periodic_min);
@@ -331,7 +331,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
                 temp_sensor_periodic_type = properties.temp_sensor_periodic.type;
             int temp_sensor_periodic_min = properties.temp_sensor_periodic.minimum,
                 temp_sensor_periodic_max = properties.temp_sensor_periodic.maximum,
-                temp_sensor_periodic_def = properties.temp_sensor_periodic.default_value;
+                temp_sensor_periodic_def = Convert.ToInt32(properties.temp_sensor_periodic.default_value);
             temp_sensor_periodic += DrareTo.concatAsAttribute(KEY_TYPE, temp_sensor_periodic_type);
             temp_sensor_periodic += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             temp_sensor_periodic += DrareTo.concatAsAttribute(KEY_MIN, temp_sensor_periodic_min);

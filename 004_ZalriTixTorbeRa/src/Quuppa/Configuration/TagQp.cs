@@ -8,6 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Quuppa.Configuration
 {

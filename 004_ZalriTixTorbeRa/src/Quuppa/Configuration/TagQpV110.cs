@@ -1,5 +1,5 @@
-using static ZalriTix.TorbeRa.Quuppa.Configuration.TagQpFactory;
-using SyvoMex.Tools.Equality;
+using static ZalriTix.TorbeRa.Quuppa.TagQpFactory;
+using JalnotorSoftwareCommon.Tools.Equality;
 
 namespace ZalriTix.TorbeRa.Quuppa.Configuration
 {

@@ -1,7 +1,5 @@
 #nullable disable
-using JalnotorSoftwareCommon.Tools.Errores;
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Synovio.Configuration.Interface;
 using System;
 using System.Linq;
 
@@ -418,7 +416,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
             // The title is always rewritten to the 0.0.5 identification key, whatever was read;
             // this overwrites the title field as a side effect of serialising.
             title = TagWleFactory.KEY_VERSION_0_0_5_ID;
-            section13 += DrareTo.concatAsAttribute(KEY_TITLE, _value: title);
+            section13 += DrareTo.concatAsAttribute(KEY_TITLE, _strValue: title);
             section1 = DrareTo.concatAsSection(KEY_PROPERTIES, section1);
 
 

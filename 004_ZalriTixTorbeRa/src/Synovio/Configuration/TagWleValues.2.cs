@@ -168,7 +168,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
             if (o == null)
                 return false;
             return o.GetType().Equals(typeof(TagWleValuesV100)) &&
-                SyvoMex.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
+                JalnotorSoftwareCommon.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
             if (o == null)
                 return false;
             return o.GetType().Equals(typeof(TagWleValuesV101)) &&
-                SyvoMex.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
+                JalnotorSoftwareCommon.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
         }
 
         /// <summary>
@@ -399,7 +399,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
             if (o == null)
                 return false;
             return o.GetType().Equals(typeof(TagWleValuesV102)) &&
-                SyvoMex.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
+                JalnotorSoftwareCommon.Tools.Equality.ObjectEquality.ObjectEquals(this, o);
         }
 
         public override int GetHashCode()

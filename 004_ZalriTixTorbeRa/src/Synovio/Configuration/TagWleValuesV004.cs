@@ -1,7 +1,6 @@
 using System.Text.Json;
 using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Configuration.IoTConfiguration;
 
 namespace ZalriTix.TorbeRa.Synovio.Configuration
 {

@@ -1,6 +1,5 @@
 using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Configuration.IoTConfiguration;
 
 namespace ZalriTix.TorbeRa.Synovio.Configuration
 {

@@ -147,7 +147,7 @@ namespace ZalriTix.TorbeRa.Telvovo.Identifiants
                 tag.length = ID0_TAG_LENGTH;
                 // Narrowing to short keeps the low 16 bits, so 0xff_ff (65535) becomes -1 and
                 // still yields the two bytes 0xff, 0xff; codes above 0x7fff stay two bytes.
-                tag.rawvalue = Tools.ConvertHexadecimal.getInterger16ToByteArray((short)tag.value, false);
+                tag.rawvalue = Common.Tools.ConvertHexadecimal.getInterger16ToByteArray((short)tag.value, false);
                 tag.typeid = EnuIdentifiantsLevel.ID0;
                 return tag;
             }

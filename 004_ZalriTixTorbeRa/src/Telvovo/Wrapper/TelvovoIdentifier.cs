@@ -5,7 +5,6 @@ using ZalriTix.TorbeRa.Telvovo.Configuration;
 using ZalriTix.TorbeRa.Telvovo.Configuration.Common;
 using ZalriTix.TorbeRa.Telvovo.Syntax;
 using ZalriTix.TorbeRa.Telvovo.Wrapper;
-using MongoDB.Bson.Serialization.Attributes;
 
 namespace ZalriTix.TorbeRa.Telvovo.Wrapper
 {

@@ -3,6 +3,7 @@ using ZalriTix.TorbeRa.Common.Tools;
 using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 
 namespace ZalriTix.TorbeRa.Bluetooth.Commands.Gateway

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Commands.Gateway
 {

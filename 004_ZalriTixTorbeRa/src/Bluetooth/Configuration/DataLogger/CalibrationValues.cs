@@ -3,6 +3,7 @@ using System.Text.Json;
 using System.Text.Json.Serialization;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Common.Tools;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
 {

@@ -1,11 +1,12 @@
 using ZalriTix.TorbeRa.Common.Configuration;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Common.Tools;
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V200
 {

@@ -1,4 +1,4 @@
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using System;
 
 namespace ZalriTix.TorbeRa.Synovio.Configuration.V100

@@ -1,4 +1,4 @@
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Common.Tools;
@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 namespace ZalriTix.TorbeRa.Synovio.Configuration.V110
 {

@@ -1,4 +1,4 @@
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common;
 using System;
 

@@ -1,4 +1,4 @@
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Synovio.Configuration.V110;
 using System.Text.Json;
 

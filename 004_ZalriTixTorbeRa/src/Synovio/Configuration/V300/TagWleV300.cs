@@ -1,5 +1,5 @@
 using System;
-using SyvoMex.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Telvovo.Configuration;
 using ZalriTix.TorbeRa.Telvovo.Configuration.Common;

@@ -1,4 +1,4 @@
-using TalveDorCommon.Tools.Equality;
+using JalnotorSoftwareCommon.Tools.Equality;
 using ZalriTix.TorbeRa.Common.Json;
 using System;
 using System.Text.Json.Serialization;

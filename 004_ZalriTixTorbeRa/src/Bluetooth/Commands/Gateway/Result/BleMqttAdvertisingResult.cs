@@ -4,6 +4,7 @@ using ZalriTix.TorbeRa.Common.Tools;
 using System;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using JalnotorSoftwareCommon.Interfaces;
 
 
 

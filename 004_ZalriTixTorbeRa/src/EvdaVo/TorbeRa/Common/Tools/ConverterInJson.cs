@@ -8,7 +8,7 @@ using System;
 using System.Reflection;
 using System.Text.RegularExpressions;
 
-namespace EvdaVo.TorbeRa.Common.Tools
+namespace ZalriTix.TorbeRa.Common.Tools
 {
     /// <summary>Classe de transformation d'objet en variables de chaine</summary>
     public class ConverterInJson

@@ -1,0 +1,9 @@
+namespace ZalriTix.TorbeRa.Common.Model
+{
+    /// <summary>
+    /// User level a tag command is meant for.
+    /// </summary>
+    public enum EnuUserLevel
+    {
+    }
+}

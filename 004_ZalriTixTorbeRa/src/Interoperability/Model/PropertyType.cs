@@ -1,0 +1,14 @@
+namespace ZalriTix.TorbeRa.Interoperability.Model
+{
+    /// <summary>
+    /// Value type of an interoperable property.
+    /// </summary>
+    public enum PropertyType
+    {
+        Bool,
+        Int,
+        Double,
+        String,
+        NetworkRoles,
+    }
+}

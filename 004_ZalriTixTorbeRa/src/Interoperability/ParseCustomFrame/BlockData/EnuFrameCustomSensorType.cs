@@ -1,0 +1,51 @@
+namespace ZalriTix.TorbeRa.Interoperability.ParseCustomFrame.BlockData
+{
+    /// <summary>
+    /// Sensor carried by a custom-frame item.
+    /// </summary>
+    public enum EnuFrameCustomSensorType
+    {
+        none,
+        acceleration_x,
+        acceleration_y,
+        acceleration_z,
+        analogic_input,
+        battery_capacity,
+        battery_voltage,
+        counter_frames,
+        di_count,
+        di_count_and_state,
+        di_state,
+        dot_full_data,
+        dot_id,
+        dot_rssi,
+        dtm_timer,
+        eddystone_bid,
+        eddystone_nid,
+        ibeacon_major,
+        ibeacon_minor,
+        ibeacon_uuid,
+        impact,
+        mag_count,
+        mag_count_and_state,
+        mag_state,
+        manufacturer_id,
+        mov_count,
+        mov_count_and_state,
+        mov_state,
+        name,
+        pir_count,
+        pir_count_and_state,
+        pir_state,
+        proxir_data_and_integrity,
+        rht,
+        temp,
+        time_since_boot,
+        touch_count,
+        touch_count_and_state,
+        touch_state,
+        tx_power_0m,
+        tx_power_1m,
+        tx_power_raw,
+    }
+}

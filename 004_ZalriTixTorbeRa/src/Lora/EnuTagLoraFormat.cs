@@ -1,0 +1,14 @@
+namespace ZalriTix.TorbeRa.Lora
+{
+    /// <summary>
+    /// LoRa tag formats.
+    /// </summary>
+    public enum EnuTagLoraFormat
+    {
+        Unknown,
+        Home,
+        Id,
+        Temp,
+        Track,
+    }
+}

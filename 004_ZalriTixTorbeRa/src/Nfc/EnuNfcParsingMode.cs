@@ -1,0 +1,10 @@
+namespace ZalriTix.TorbeRa.Nfc
+{
+    /// <summary>
+    /// How an NFC memory dump is parsed.
+    /// </summary>
+    public enum EnuNfcParsingMode
+    {
+        NfcRaw,
+    }
+}
