@@ -70,7 +70,7 @@ namespace ZalriTix.TorbeRa.Lora
                  "\"LoRaClass\":" +
                  "{" +
                    "\"items\":[\"A\",\"C\"]," +
-                   "\"default\":\"A\"," +
+                   "\"init\":\"A\"," +
                    "\"value\":\"A\"" +
                  "}," +
                  "\"tagDRMode\":" +
@@ -185,7 +185,7 @@ namespace ZalriTix.TorbeRa.Lora
                  "\"LoRaClass\":" +
                  "{" +
                    "\"items\":[\"A\",\"C\"]," +
-                   "\"default\":\"A\"," +
+                   "\"init\":\"A\"," +
                    "\"value\":\"A\"" +
                  "}," +
                  "\"tagDRMode\":" +
@@ -299,7 +299,7 @@ namespace ZalriTix.TorbeRa.Lora
                    "\"LoRaClass\":" +
                    "{" +
                      "\"items\":[\"A\",\"C\"]," +
-                     "\"default\":\"A\"," +
+                     "\"init\":\"A\"," +
                      "\"value\":\"A\"" +
                    "}," +
                    "\"tagDRMode\":" +
@@ -413,7 +413,7 @@ namespace ZalriTix.TorbeRa.Lora
                       "\"LoRaClass\":" +
                       "{" +
                         "\"items\":[\"A\",\"C\"]," +
-                        "\"default\":\"A\"," +
+                        "\"init\":\"A\"," +
                         "\"value\":\"A\"" +
                       "}," +
                       "\"tagDRMode\":" +
@@ -529,7 +529,7 @@ namespace ZalriTix.TorbeRa.Lora
                      "\"LoRaClass\":" +
                      "{" +
                        "\"items\":[\"A\",\"C\"]," +
-                       "\"default\":\"A\"," +
+                       "\"init\":\"A\"," +
                        "\"value\":\"A\"" +
                      "}," +
                      "\"tagDRMode\":" +

@@ -1,8 +1,12 @@
 namespace ZalriTix.TorbeRa.Common.Json
 {
     /// <summary>
-    /// Configuration fields of the BLE, LoRa and Synovio tags. The 23 BLE property fields come first:
-    /// the V200/V300 copies take only the fields below 23.
+    /// Configuration fields of the BLE, LoRa and Synovio tags, in groups whose order the code relies on:
+    /// the 23 BLE property fields first (the V200/V300 copies take only the fields below 23), then
+    /// property_ble_sensor_items (TagTools.checkConfigValidity stops the BLE check there), the
+    /// production, data-logger, calibration and security fields, the Synovio fields from
+    /// properties_synovio_mode, and last the LoRa fields from property_lora_param (TagTools checks the
+    /// Synovio fields up to property_lora_param and the LoRa fields from there on).
     /// </summary>
     public enum EnuTagFields
     {
@@ -29,6 +33,7 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_batt_volt_sr,
         property_nfc_fast_connect_enable,
         property_nfc_fast_connect_time,
+        property_ble_sensor_items,
         calibration_calib_enable,
         calibration_nb_poly_val,
         calibration_poly_coeff,
@@ -54,6 +59,8 @@ namespace ZalriTix.TorbeRa.Common.Json
         production_pr,
         production_pwd,
         production_sn,
+        security_ble_password,
+        properties_synovio_mode,
         properties_synovio_add,
         properties_synovio_ble_format,
         properties_synovio_chan,
@@ -67,7 +74,6 @@ namespace ZalriTix.TorbeRa.Common.Json
         properties_synovio_mag_lat,
         properties_synovio_major,
         properties_synovio_minor,
-        properties_synovio_mode,
         properties_synovio_mov_lat,
         properties_synovio_name,
         properties_synovio_pmax,
@@ -77,7 +83,7 @@ namespace ZalriTix.TorbeRa.Common.Json
         properties_synovio_role,
         properties_synovio_thres,
         properties_synovio_uuid,
-        property_ble_sensor_items,
+        property_lora_param,
         property_lora_acc_threshold,
         property_lora_ack,
         property_lora_appeui,
@@ -89,7 +95,6 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_lora_motion_period,
         property_lora_name,
         property_lora_numsensors,
-        property_lora_param,
         property_lora_power,
         property_lora_sensor01,
         property_lora_sensor02,
@@ -100,6 +105,5 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_lora_sensor07,
         property_lora_sensor_items,
         property_lora_standard_period,
-        security_ble_password,
     }
 }
