@@ -23,6 +23,11 @@ namespace JalnotorSoftwareCommon.Tools
             get { return new JALNOTORSoftwareFileSystem(Path.Combine(Root, "BluetoothMicroService")); }
         }
 
+        public DeviceManagerFileSystem DeviceManagerFileSystem
+        {
+            get { return new DeviceManagerFileSystem(Root); }
+        }
+
         public string getSynovioServiceFolder()
         {
             return Path.Combine(Root, "SynovioMicroService");

@@ -3,8 +3,8 @@ namespace BraviRen.Dialog.Controls
     using BraviRen.Components.Basics;
     using BraviRen.Components.Hardware.Configuration.NfcAdapter;
     using BraviRen.Tools;
-    using ElaSoftwareCommon.Interfaces;
-    using ElaSoftwareCommon.Model.Themes;
+    using JalnotorSoftwareCommon.Interfaces;
+    using JalnotorSoftwareCommon.Model.Themes;
     using System.Collections.Generic;
     using System.Threading;
     using System.Windows;

@@ -1,7 +1,7 @@
 namespace BraviRen.Dialog.Controls
 {
-    using ElaSoftwareCommon.Interfaces;
-    using ElaSoftwareCommon.Model.Themes;
+    using JalnotorSoftwareCommon.Interfaces;
+    using JalnotorSoftwareCommon.Model.Themes;
     using System.Threading;
     using System.Windows;
     using System.Windows.Controls;
@@ -41,7 +41,7 @@ namespace BraviRen.Dialog.Controls
 
         public void updateUserTheme(UserTheme theme)
         {
-            updateUserTheme(new UserTheme().main);
+            updateUserTheme(theme.main);
         }
 
         public void updateUserTheme(UITheme uitheme)

@@ -3,7 +3,7 @@ using BraviRen.Components.Hardware.Configuration.NfcComponents;
 using JalnotorSoftwareCommon.Icons;
 using JalnotorSoftwareCommon.Interfaces;
 using ZalriTix.TorbeRa.Common.Json;
-using ZalriTix.TorbeRa.Lora.Configuration.TagLora;
+using static ZalriTix.TorbeRa.Lora.Configuration.TagLora;
 using System.Collections.Generic;
 namespace BraviRen.Dialog.Controls
 {

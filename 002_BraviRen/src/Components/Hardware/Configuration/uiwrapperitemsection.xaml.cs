@@ -217,7 +217,7 @@ namespace BraviRen.Components.Hardware.Configuration
             }
 
             if (!r.Equals(string.Empty) && r.Length >= WrapperEntrySettings.KEY_SETTINGS_SEPARATOR.Length)
-                r.Remove(r.Length - WrapperEntrySettings.KEY_SETTINGS_SEPARATOR.Length, WrapperEntrySettings.KEY_SETTINGS_SEPARATOR.Length);
+                r = r.Remove(r.Length - WrapperEntrySettings.KEY_SETTINGS_SEPARATOR.Length, WrapperEntrySettings.KEY_SETTINGS_SEPARATOR.Length);
 
             return r;
         }
