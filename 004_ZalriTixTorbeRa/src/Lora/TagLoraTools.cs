@@ -233,34 +233,28 @@ namespace ZalriTix.TorbeRa.Lora
             {
                 tag.properties = new TagLora.LoRaProperties();
 
-                // These three lines use the generic property_* enums. getJsonField does not map
-                // them, so the merged Name, EN and tagPower each depend on TagTools.mergeJsonField
-                // receiving two nulls.
-                tag.properties.Name = mergeJsonField(originalTag, currentTag, EnuTagFields.property_name);
-                tag.properties.EN = mergeJsonField(originalTag, currentTag, EnuTagFields.property_en);
-                tag.properties.tagPower = mergeJsonField(originalTag, currentTag, EnuTagFields.property_power);
+                tag.properties.Name = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_name);
+                tag.properties.EN = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_en);
+                tag.properties.tagPower = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_power);
                 tag.properties.LoRaClass = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_class);
                 tag.properties.tagDRMode = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_dr_mode);
                 tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_ack);
 
-                // Every line from here to the end of this block writes tagLoRaAck. Each assignment
-                // overwrites the previous one, so only the last, acc_threshold, remains in that
-                // field. The DEVEUI, key, sensor and period properties are left unset.
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_deveui);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_appeui);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_appkey);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_numsensors);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor_items);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor01);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor02);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor03);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor04);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor05);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor06);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor07);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_standard_period);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_motion_period);
-                tag.properties.tagLoRaAck = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_acc_threshold);
+                tag.properties.LoRaDEVEUI = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_deveui);
+                tag.properties.LoRaAppEUI = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_appeui);
+                tag.properties.LoRaAppKEY = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_appkey);
+                tag.properties.NbSensors = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_numsensors);
+                tag.properties.Sensors = new TagLora.SensorsProperties();
+                tag.properties.Sensors.Sensor1 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor01);
+                tag.properties.Sensors.Sensor2 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor02);
+                tag.properties.Sensors.Sensor3 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor03);
+                tag.properties.Sensors.Sensor4 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor04);
+                tag.properties.Sensors.Sensor5 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor05);
+                tag.properties.Sensors.Sensor6 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor06);
+                tag.properties.Sensors.Sensor7 = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_sensor07);
+                tag.properties.StandardPeriod = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_standard_period);
+                tag.properties.MotionPeriod = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_motion_period);
+                tag.properties.AccThresh = mergeJsonField(originalTag, currentTag, EnuTagFields.property_lora_acc_threshold);
             }
 
             return tag;

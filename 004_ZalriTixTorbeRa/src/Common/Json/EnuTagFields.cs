@@ -5,8 +5,9 @@ namespace ZalriTix.TorbeRa.Common.Json
     /// the 23 BLE property fields first (the V200/V300 copies take only the fields below 23), then
     /// property_ble_sensor_items (TagTools.checkConfigValidity stops the BLE check there), the
     /// production, data-logger, calibration and security fields, the Synovio fields from
-    /// properties_synovio_mode, and last the LoRa fields from property_lora_param (TagTools checks the
-    /// Synovio fields up to property_lora_param and the LoRa fields from there on).
+    /// properties_synovio_mode, and last the LoRa fields. property_lora_param marks where the LoRa fields start
+    /// (TagTools checks the Synovio fields below it and the LoRa fields from it on); it is no field
+    /// of its own (TagLora.getField knows none), so it stands for the first LoRa field.
     /// </summary>
     public enum EnuTagFields
     {
@@ -83,7 +84,8 @@ namespace ZalriTix.TorbeRa.Common.Json
         properties_synovio_role,
         properties_synovio_thres,
         properties_synovio_uuid,
-        property_lora_param,
+        property_lora_name,
+        property_lora_param = property_lora_name,
         property_lora_acc_threshold,
         property_lora_ack,
         property_lora_appeui,
@@ -93,7 +95,6 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_lora_dr_mode,
         property_lora_en,
         property_lora_motion_period,
-        property_lora_name,
         property_lora_numsensors,
         property_lora_power,
         property_lora_sensor01,
