@@ -101,18 +101,15 @@ namespace melvoFen
             {
 
 
-                // This blocks StartAsync until a key is pressed, so the host does not finish
-                // starting before then. The Ctrl+C handler below is attached only after that key
-                // press.
-                Console.ReadKey();
+                // StartAsync returns at once, so the host finishes starting with or without a
+                // console; the host's console lifetime also stops it on Ctrl+C or SIGTERM.
 
                 /*
                  * Manage console crtl+C event
                  */
                 Console.CancelKeyPress += (s, args) =>
                 {
-                    // The returned task is discarded. StopAsync only logs and never shuts the gRPC
-                    // server down.
+                    // The returned task is discarded.
                     StopAsync(cancellationToken);
                 };
             }
@@ -126,6 +123,7 @@ namespace melvoFen
         public Task StopAsync(CancellationToken cancellationToken)
         {
             m_logger.LogInformation("Stopping JalnotorBluetoothMicroservice Daemon...");
+            m_bleServer?.StopAsyncService();
             return Task.CompletedTask;
         }
     }

@@ -27,8 +27,8 @@ namespace melvoFen.Core.Configuration
         // this service filesystem
         private JALNOTORSoftwareFileSystem m_BluetoothMicroServiceFileSystem;
 
-        // this service logger manager
-        private Logger m_logger = new Logger();
+        // this service logger manager (the process logger, which GetLogInformations reads)
+        private Logger m_logger = LoggerHandler.getInstance().Logger;
 
         // debug option
         private bool m_bDebug = true;

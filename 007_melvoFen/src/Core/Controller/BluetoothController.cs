@@ -186,7 +186,7 @@ namespace melvoFen.Core.Controller
         }
 
         //! Start Async bluetooth scanner in BLE.
-        public async Task<UInt32> startBluetoothScannerAsync(Object obj)
+        public async Task<UInt32> startBluetoothScannerAsync(Object obj = null)
         {
             if (null != m_internalConnector)
             {
@@ -258,7 +258,7 @@ namespace melvoFen.Core.Controller
         }
 
         //! Stop bluetooth scanner in BLE.
-        public async Task<UInt32> stopBluetoothScannerAsync(Object obj)
+        public async Task<UInt32> stopBluetoothScannerAsync(Object obj = null)
         {
             if (null != m_internalConnector)
             {
@@ -319,12 +319,12 @@ namespace melvoFen.Core.Controller
             if (currentFilter != null)
             {
                 //none filter = true
-                if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.NONE))
+                if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.no_filter))
                 {
                     return true;
                 }
                 //local name filter
-                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.NAME))
+                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.contain_string))
                 {
                     //check the same name
                     if ((currentFilter.filter_local != null) && (!currentFilter.filter_local.Equals(String.Empty)))
@@ -342,7 +342,7 @@ namespace melvoFen.Core.Controller
                     return true;
                 }
                 //white list filter
-                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.WHITE_LIST))
+                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.match_white_list))
                 {
                     //check if local name found in dic
                     if (currentFilter.filters_white_list_accepted != null)
@@ -360,7 +360,7 @@ namespace melvoFen.Core.Controller
                     return true;
                 }
                 //minimum rssi filter
-                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.RSSI))
+                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.maximum_rssi))
                 {
                     // A device passes only when its RSSI is strictly above maximum_rssi. With
                     // maximum_rssi at -70, a device at -70 is dropped and one at -69 is kept.
@@ -372,7 +372,7 @@ namespace melvoFen.Core.Controller
                     return true;
                 }
                 //manufacturer filter
-                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.MANUF_DATA))
+                else if (currentFilter.filter_type.Equals(BleScanFilter.enuScanFilterType.manufacturer_data_only))
                 {
                     // Only the presence of manufacturer data is checked, not its content.
                     if (!device.hasManufacturerData)
@@ -421,7 +421,7 @@ namespace melvoFen.Core.Controller
             return ErrorServiceHandlerBase.ERR_BLUETOOTH_INTERFACE_NON_INIT;
         }
 
-        public async Task<UInt32> disconnectDeviceAsync(Object obj)
+        public async Task<UInt32> disconnectDeviceAsync(Object obj = null)
         {
             if (null != m_internalConnector)
             {

@@ -6,6 +6,7 @@ using melvoFen.Core.Configuration;
 using lanlaZa.Model.Bluetooth;
 using JalnotorSoftwareCommon.Log;
 using JalnotorSoftwareCommon.Tools;
+using ZalriTix.TorbeRa.Bluetooth.Data;
 
 
 using Windows.Devices.Bluetooth.Advertisement;
@@ -139,11 +140,11 @@ namespace melvoFen.Core.Wrapper
 
                     foreach (BluetoothLEAdvertisementDataSection section in windowsObject.Advertisement.DataSections)
                     {
-                        // Each section is written as type byte, then length byte, then data. The
-                        // length counts the data plus one, for example 3 data bytes give a length
-                        // of 4.
-                        payload.Add(section.DataType);
+                        // Each section is written as length byte, then type byte, then data, as on
+                        // air. The length counts the data plus one, for example 3 data bytes give a
+                        // length of 4.
                         payload.Add((byte)(section.Data.Length + 1));
+                        payload.Add(section.DataType);
 
                         byte[] data = new byte[section.Data.Length];
 

@@ -16,7 +16,7 @@ using Grpc.Core.Utils;
 using lanlaZa.Model.Bluetooth;
 using lanlaZa.Controller.Authentication;
 using melvoFen.Core.Wrapper;
-using lanlaZa.Tools.Wrapper.Authentication;
+// using lanlaZa.Tools.Wrapper.Authentication; (declared nowhere; nothing of it is used)
 using lanlaZa.Tools.Wrapper.Bluetooth;
 using lanlaZa.Controller.Bluetooth;
 
@@ -44,7 +44,7 @@ namespace melvoFen.Core.Grpc.Services
                     error = ErrorHandler.checkAuthenticationRequest(authRequest);
                     if (ErrorServiceHandlerBase.ERR_OK == error.Error)
                     {
-                        AuthenticationResult authResults = AuthenticationController.getInstance().connectUser(authRequest.Login, authRequest.Certificate, authRequest.Request.ClientId);
+                        AuthenticationResult authResults = AuthenticationController.getInstance().connectUser(authRequest.Login, authRequest.Certificate, authRequest.BaseRequest.ClientId);
                         if (ErrorServiceHandlerBase.ERR_OK == authResults.ErrorCode)
                         {
                             RetValue.SessionId = authResults.SessionId;
@@ -241,7 +241,7 @@ namespace melvoFen.Core.Grpc.Services
                                 {
                                     foreach (BleScannedDevice dev in devices)
                                     {
-                                        RetVal.Scanned.Results.Add(WrapScanResults.getScanDeviceGrpc(dev));
+                                        RetVal.Scanned.Results.Add(WrapScanDevicesBase.getScanDeviceGrpc(dev));
                                     }
                                 }
                                 catch (Exception exc)
@@ -408,7 +408,7 @@ namespace melvoFen.Core.Grpc.Services
                                                     {
                                                         try
                                                         {
-                                                            scannedResults.Add(WrapScanResults.getScanDeviceGrpc(dev));
+                                                            scannedResults.Add(WrapScanDevicesBase.getScanDeviceGrpc(dev));
                                                         }
                                                         catch
                                                         {
@@ -665,7 +665,7 @@ namespace melvoFen.Core.Grpc.Services
             {
                 if (ErrorServiceHandlerBase.ERR_OK == error.Error)
                 {
-                    uint sessionAllowed = AuthenticationController.getInstance().isSessionAllowed(request.Request.SessionId, request.Request.ClientId);
+                    uint sessionAllowed = AuthenticationController.getInstance().isSessionAllowed(request.BaseRequest.SessionId, request.BaseRequest.ClientId);
 
                     if (ErrorServiceHandlerBase.ERR_OK == sessionAllowed)
                     {
@@ -722,7 +722,7 @@ namespace melvoFen.Core.Grpc.Services
             {
                 if (ErrorServiceHandlerBase.ERR_OK == error.Error)
                 {
-                    uint sessionAllowed = AuthenticationController.getInstance().isSessionAllowed(request.Request.SessionId, request.Request.ClientId);
+                    uint sessionAllowed = AuthenticationController.getInstance().isSessionAllowed(request.BaseRequest.SessionId, request.BaseRequest.ClientId);
 
                     if (ErrorServiceHandlerBase.ERR_OK == sessionAllowed)
                     {
