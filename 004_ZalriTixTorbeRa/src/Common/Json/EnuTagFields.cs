@@ -1,8 +1,13 @@
 namespace ZalriTix.TorbeRa.Common.Json
 {
     /// <summary>
-    /// Configuration fields of the BLE, LoRa and Synovio tags. The 23 BLE property fields come first:
-    /// the V200/V300 copies take only the fields below 23.
+    /// Configuration fields of the BLE, LoRa and Synovio tags, in groups whose order the code relies on:
+    /// the 23 BLE property fields first (the V200/V300 copies take only the fields below 23), then
+    /// property_ble_sensor_items (TagTools.checkConfigValidity stops the BLE check there), the
+    /// production, data-logger, calibration and security fields, the Synovio fields from
+    /// properties_synovio_mode, and last the LoRa fields. property_lora_param marks where the LoRa fields start
+    /// (TagTools checks the Synovio fields below it and the LoRa fields from it on); it is no field
+    /// of its own (TagLora.getField knows none), so it stands for the first LoRa field.
     /// </summary>
     public enum EnuTagFields
     {
@@ -29,6 +34,7 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_batt_volt_sr,
         property_nfc_fast_connect_enable,
         property_nfc_fast_connect_time,
+        property_ble_sensor_items,
         calibration_calib_enable,
         calibration_nb_poly_val,
         calibration_poly_coeff,
@@ -54,6 +60,8 @@ namespace ZalriTix.TorbeRa.Common.Json
         production_pr,
         production_pwd,
         production_sn,
+        security_ble_password,
+        properties_synovio_mode,
         properties_synovio_add,
         properties_synovio_ble_format,
         properties_synovio_chan,
@@ -67,7 +75,6 @@ namespace ZalriTix.TorbeRa.Common.Json
         properties_synovio_mag_lat,
         properties_synovio_major,
         properties_synovio_minor,
-        properties_synovio_mode,
         properties_synovio_mov_lat,
         properties_synovio_name,
         properties_synovio_pmax,
@@ -77,7 +84,8 @@ namespace ZalriTix.TorbeRa.Common.Json
         properties_synovio_role,
         properties_synovio_thres,
         properties_synovio_uuid,
-        property_ble_sensor_items,
+        property_lora_name,
+        property_lora_param = property_lora_name,
         property_lora_acc_threshold,
         property_lora_ack,
         property_lora_appeui,
@@ -87,9 +95,7 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_lora_dr_mode,
         property_lora_en,
         property_lora_motion_period,
-        property_lora_name,
         property_lora_numsensors,
-        property_lora_param,
         property_lora_power,
         property_lora_sensor01,
         property_lora_sensor02,
@@ -100,6 +106,5 @@ namespace ZalriTix.TorbeRa.Common.Json
         property_lora_sensor07,
         property_lora_sensor_items,
         property_lora_standard_period,
-        security_ble_password,
     }
 }
