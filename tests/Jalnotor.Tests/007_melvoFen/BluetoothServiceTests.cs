@@ -132,27 +132,31 @@ namespace Jalnotor.Tests.MelvoFen
         [Fact]
         public async Task DataFlowStreamsTheDevicesUntilStoppedOrUntilItsScanTime()
         {
+            // With a scan time the stream ends by itself.
             JalnotorBluetoothClient client = m_fixture.signIn();
+            m_fixture.writeDevices();
+            using (AsyncServerStreamingCall<JalnotorBluetoothScanResultItem> call = Raw.StartBluetoothDataFlow(
+                new JalnotorBluetoothScanningRequest { Request = client.GetBaseRequest(), Filter = new JalnotorBluetoothFilter(), DefineScanTime = true, ScanTimeSeconds = 1 },
+                deadline: DateTime.UtcNow.AddSeconds(10)))
+            {
+                List<string> timed = new List<string>();
+                while (await call.ResponseStream.MoveNext())
+                {
+                    timed.Add(call.ResponseStream.Current.MacAddress);
+                }
+                Assert.Equal(3, timed.Distinct().Count());
+            }
+            Assert.Equal(JalnotorBluetoothMicroserviceStatus.Types.ScannerStatus.ScanStopped, client.GetStatusService().ScannerStatus);
+
             m_fixture.writeDevices();
             ConcurrentDictionary<string, bool> streamed = new ConcurrentDictionary<string, bool>();
             client.evBluetoothDataReceived += (sender, item) => streamed[item.MacAddress] = true;
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.StartBluetoothDataFlow(new JalnotorBluetoothFilter()));
-            for (int i = 0; i < 50 && streamed.Count < 3; i++) Thread.Sleep(100);
+            for (int i = 0; i < 50 && streamed.Count < 3; i++) await Task.Delay(100);
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.StopBluetoothDataFlow());
             Assert.Equal(3, streamed.Count);
-
-            // With a scan time the stream ends by itself.
-            m_fixture.writeDevices();
-            using AsyncServerStreamingCall<JalnotorBluetoothScanResultItem> call = Raw.StartBluetoothDataFlow(
-                new JalnotorBluetoothScanningRequest { Request = client.GetBaseRequest(), Filter = new JalnotorBluetoothFilter(), DefineScanTime = true, ScanTimeSeconds = 1 },
-                deadline: DateTime.UtcNow.AddSeconds(10));
-            List<string> timed = new List<string>();
-            while (await call.ResponseStream.MoveNext())
-            {
-                timed.Add(call.ResponseStream.Current.MacAddress);
-            }
-            Assert.Equal(3, timed.Distinct().Count());
-            Assert.Equal(JalnotorBluetoothMicroserviceStatus.Types.ScannerStatus.ScanStopped, client.GetStatusService().ScannerStatus);
+            // The service leaves the stream's loop when the client's cancel reaches it.
+            await Task.Delay(200);
         }
 
         [Fact]
