@@ -46,13 +46,13 @@ namespace NorteVo.MQTT
 
         public void Connect()
         {
-            m_MqttClient.ConnectAsync(m_Options, CancellationToken.None).GetAwaiter().GetResult();
+            Run(() => m_MqttClient.ConnectAsync(m_Options, CancellationToken.None));
         }
 
         public void Disconnect()
         {
             if (m_MqttClient.IsConnected)
-                m_MqttClient.DisconnectAsync().GetAwaiter().GetResult();
+                Run(() => m_MqttClient.DisconnectAsync());
         }
 
         /// <summary>
@@ -60,9 +60,9 @@ namespace NorteVo.MQTT
         /// </summary>
         public void StartListeningToNodeData()
         {
-            m_MqttClient.SubscribeAsync(new MqttClientSubscribeOptionsBuilder()
+            Run(() => m_MqttClient.SubscribeAsync(new MqttClientSubscribeOptionsBuilder()
                 .WithTopicFilter(TOPIC_RECEIVED_DATA_ALL, MqttQualityOfServiceLevel.AtLeastOnce)
-                .Build()).GetAwaiter().GetResult();
+                .Build()));
         }
 
         /// <summary>
@@ -93,8 +93,20 @@ namespace NorteVo.MQTT
                 .WithQualityOfServiceLevel(MqttQualityOfServiceLevel.AtLeastOnce)
                 .WithRetainFlag(retain)
                 .Build();
-            var result = m_MqttClient.PublishAsync(message, CancellationToken.None).GetAwaiter().GetResult();
+            var result = Run(() => m_MqttClient.PublishAsync(message, CancellationToken.None));
             return result.IsSuccess ? Synovio.ErrorCode.Ok : Synovio.ErrorCode.InternalError;
+        }
+
+        // The callers are synchronous: the MQTT calls run on the thread pool, away from any
+        // synchronisation context of the caller, and are waited for there.
+        private static T Run<T>(Func<Task<T>> call)
+        {
+            return Task.Run(call).GetAwaiter().GetResult();
+        }
+
+        private static void Run(Func<Task> call)
+        {
+            Task.Run(call).GetAwaiter().GetResult();
         }
 
         private Task OnMessageReceived(MqttApplicationMessageReceivedEventArgs e)

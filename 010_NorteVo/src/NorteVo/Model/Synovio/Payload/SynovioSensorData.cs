@@ -108,10 +108,10 @@ namespace NorteVo.Model.Synovio.Payload
                     var contentBlock = new Byte[_bparser.blockSize];
                     Buffer.BlockCopy(_ba, offset, contentBlock, 0, _bparser.blockSize);
 
-                    // && binds tighter than ||, so the length check applies only to the Z block.
-                    if (_bparser.blockName.Equals(ParserFactory.KEY_SENSOR_DATA_ANG_X) ||
+                    // The length check applies to all three angular blocks.
+                    if ((_bparser.blockName.Equals(ParserFactory.KEY_SENSOR_DATA_ANG_X) ||
                         _bparser.blockName.Equals(ParserFactory.KEY_SENSOR_DATA_ANG_Y) ||
-                        _bparser.blockName.Equals(ParserFactory.KEY_SENSOR_DATA_ANG_Z) && (2 == contentBlock.Length))
+                        _bparser.blockName.Equals(ParserFactory.KEY_SENSOR_DATA_ANG_Z)) && (2 == contentBlock.Length))
                     {
                         // Due to an unspecified behavior of the NRF52840 - SLC3, two bytes of the angular data field are always reversed!
                         Array.Reverse(contentBlock, 0, 2);
