@@ -44,12 +44,12 @@ namespace WelvaVia.Grpc.Services
                     {
                         AuthenticationResult authResult = AuthenticationController.getInstance().connectUser(authRequest.Login,
                                                                                                authRequest.Certificate,
-                                                                                               authRequest.Request.ClientId);
+                                                                                               authRequest.BaseRequest.ClientId);
                         // The controller's code is passed through as is. SessionId is copied even
                         // when that code is not ERR_OK, so clients must check Error before using
                         // SessionId.
                         error.Error = authResult.ErrorCode;
-                        response.SessionId = authResult.SessionId;
+                        response.SessionId = authResult.SessionId ?? string.Empty;
                     }
                     else
                     {
@@ -494,7 +494,7 @@ namespace WelvaVia.Grpc.Services
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                status.LastError.Error = ErrorServiceHandlerBase.ERR_UNHANDLED_EXCEPTION;
+                status.LastError = new JalnotorError { Error = ErrorServiceHandlerBase.ERR_UNHANDLED_EXCEPTION };
                 status.LastError.LastExceptionMessage = ex.Message;
             }
             RenroRioStateController.getInstance().Logger.add(new LogItem("[DataFlowService]	Leaving GetServiceStatus"));
