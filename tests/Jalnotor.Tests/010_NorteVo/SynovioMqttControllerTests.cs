@@ -29,7 +29,7 @@ namespace Jalnotor.Tests.NorteVoTests
         {
             var controller = new SynovioMqttController(BrokerHost, BrokerPort);
             var received = new TaskCompletionSource<(uint, uint, object)>(TaskCreationOptions.RunContinuationsAsynchronously);
-            controller.evSynovioDataReceived += (node, net, payload) => received.TrySetResult((node, net, payload));
+            controller.evSynovioDataReceived += (node, net, payload) => { if (node == 1234) received.TrySetResult((node, net, payload)); };
             controller.Connect();
             controller.StartListeningToNodeData();
 
@@ -51,7 +51,8 @@ namespace Jalnotor.Tests.NorteVoTests
             var request = new TaskCompletionSource<(string, SendPacketReq)>(TaskCreationOptions.RunContinuationsAsynchronously);
             gateway.ApplicationMessageReceivedAsync += e =>
             {
-                request.TrySetResult((e.ApplicationMessage.Topic, GenericMessage.Parser.ParseFrom(e.ApplicationMessage.Payload.ToArray()).Synovio.SendPacketReq));
+                SendPacketReq sent = GenericMessage.Parser.ParseFrom(e.ApplicationMessage.Payload.ToArray()).Synovio.SendPacketReq;
+                if (sent.DestinationAddress == 1234) request.TrySetResult((e.ApplicationMessage.Topic, sent));
                 return Task.CompletedTask;
             };
             await gateway.SubscribeAsync("gw-request/send_data/#");
