@@ -462,12 +462,12 @@ namespace ZalriTix.TorbeRa.Interoperability
                                                                         }
                                                                         else
                                                                         {
-                                                                            // Length 3 leaves a single data byte after the
+                                                                            // Length 4 leaves a single data byte after the
                                                                             // two-byte id, and that byte is stored as the
                                                                             // percentage.
                                                                             if ((service == JalnotorServiceConstant.UUID_JALNOTOR_SHORT_BATTERY) || (service == JalnotorServiceConstant.UUID_JALNOTOR_SHORT_BATTERY_2))
                                                                             {
-                                                                                if (bloc.Length == 0x03)
+                                                                                if (bloc.Length == 0x04)
                                                                                 {
                                                                                     if (data.diagnostic == null)
                                                                                         data.diagnostic = new JalnotorDiagnosticObject();
@@ -816,9 +816,7 @@ namespace ZalriTix.TorbeRa.Interoperability
                     if ((service == JalnotorServiceConstant.APPLE_MANUFACTURER_ID.ToLower()) && (bloc.Length == 0x1A) && (bloc.Value[0x02] == 0x02) && (bloc.Value[0x03] == 0x15))
                     {
                         Byte[] bytesMacAddress = new Byte[0x03];
-                        // The buffer has 18 bytes but only 16 are copied, so the last two stay
-                        // zero. The uuid string built from it is 36 hex digits ending in "0000".
-                        Byte[] bytesUuid = new Byte[0x12];
+                        Byte[] bytesUuid = new Byte[0x10];
                         Byte[] bytesMajor = new Byte[0x02];
                         Byte[] bytesMinor = new Byte[0x02];
                         Array.Copy(bloc.Value, 0x04, bytesUuid, 0x00, 0x10);

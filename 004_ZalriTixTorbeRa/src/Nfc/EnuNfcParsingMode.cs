@@ -6,5 +6,7 @@ namespace ZalriTix.TorbeRa.Nfc
     public enum EnuNfcParsingMode
     {
         NfcRaw,
+        // User memory decoded as NDEF records (NfcBlockParser.setMode's other branch).
+        Ndef,
     }
 }

@@ -138,30 +138,30 @@ namespace ZalriTix.TorbeRa.Bluetooth.Data
                 }
                 else if (serviceId.Contains(JalnotorServiceConstant.UUID_ALERT_NOTIFICATION))
                 {
-                    uuid = JalnotorServiceConstant.UUID_ALERT_NOTIFICATION;
+                    uuid = JalnotorServiceConstant.UUID_JALNOTOR_SHORT_ALERT_NOTIFICATION;
                     validUuid = true;
                 }
                 else if (serviceId.Contains(JalnotorServiceConstant.UUID_VOLTAGE))
                 {
-                    uuid = JalnotorServiceConstant.UUID_VOLTAGE;
+                    uuid = JalnotorServiceConstant.UUID_JALNOTOR_SHORT_VOLTAGE;
                     validUuid = true;
                 }
                 else if (serviceId.Contains(JalnotorServiceConstant.UUID_ELECTRIC_CURRENT))
                 {
-                    uuid = JalnotorServiceConstant.UUID_ELECTRIC_CURRENT;
+                    uuid = JalnotorServiceConstant.UUID_JALNOTOR_SHORT_ELECTRIC_CURRENT;
                     validUuid = true;
                 }
                 else if (serviceId.Contains(JalnotorServiceConstant.UUID_TIME_S_32))
                 {
-                    uuid = JalnotorServiceConstant.UUID_TIME_S_32;
+                    uuid = JalnotorServiceConstant.UUID_JALNOTOR_SHORT_TIME_S_32;
                     validUuid = true;
                 }
-                // The length byte counts the type byte plus the data in hex characters. With
+                // The length byte counts the type byte, the 2-byte uuid and the data bytes. With
                 // values "0a1b" the length is 5, which gives "05" + "16" + uuid + "0a1b".
                 if (validUuid)
                 {
                     string values = getBufferValues(serviceId);
-                    result += (values.Length+1).ToString("X2");
+                    result += (values.Length / 2 + 3).ToString("X2");
                     result += "16";
                     result += uuid;
                     result += values;

@@ -1,12 +1,13 @@
 namespace ZalriTix.TorbeRa.Interoperability.Model
 {
     /// <summary>
-    /// Sensors of a tag, as Telvovo sensor bit flags.
+    /// Sensors of a tag, as Telvovo sensor bit flags. Unknown is the empty set (ComputeFormat starts
+    /// from it and adds flags); None is a flag of its own, tested with HasFlag.
     /// </summary>
     [System.Flags]
     public enum SensorFormats
     {
-        None = 0,
+        Unknown = 0,
         Id = 1 << 0,
         T = 1 << 1,
         RH = 1 << 2,
@@ -29,6 +30,6 @@ namespace ZalriTix.TorbeRa.Interoperability.Model
         GPS = 1 << 19,
         LUX = 1 << 20,
         SCAN = 1 << 21,
-        Unknown = 1 << 30,
+        None = 1 << 30,
     }
 }
