@@ -1,8 +1,8 @@
 // Start of the data-flow stand-ins (see DataFlowBaseStandIn.cs, DataFlowMasterStandIn.cs,
 // PositioningAnchorStandIn.cs), one a process:
-//   DataFlowServers base   [--host 127.0.0.1] [--port 50052] [--users users.txt] [--devices devices.jsonl] [--technology Bluetooth] [--interval 100]
-//   DataFlowServers master [--host 127.0.0.1] [--port 50053] [--users users.txt]
-//   DataFlowServers anchor [--host 127.0.0.1] [--port 50055] [--data anchor.txt] [--interval 100]
+//   DataFlowServers base   [--host 127.0.0.1] [--port 50052] [--users dataflow-users.txt] [--devices dataflow-devices.jsonl] [--technology Bluetooth] [--interval 100]
+//   DataFlowServers master [--host 127.0.0.1] [--port 50053] [--users dataflow-users.txt]
+//   DataFlowServers anchor [--host 127.0.0.1] [--port 50055] [--data anchor-data.txt] [--interval 100]
 // It runs until Ctrl+C.
 using System;
 using System.Collections.Generic;
@@ -23,9 +23,9 @@ namespace DataFlowServers
             Dictionary<string, string> options = new Dictionary<string, string>
             {
                 ["--host"] = JalnotorGrpcConstants.DEFAULT_LOCALHOST,
-                ["--users"] = Path.Combine(AppContext.BaseDirectory, "users.txt"),
-                ["--devices"] = Path.Combine(AppContext.BaseDirectory, "devices.jsonl"),
-                ["--data"] = Path.Combine(AppContext.BaseDirectory, "anchor.txt"),
+                ["--users"] = Path.Combine(AppContext.BaseDirectory, "dataflow-users.txt"),
+                ["--devices"] = Path.Combine(AppContext.BaseDirectory, "dataflow-devices.jsonl"),
+                ["--data"] = Path.Combine(AppContext.BaseDirectory, "anchor-data.txt"),
                 ["--technology"] = JalnotorGrpcConstants.DEFAULT_BLUETOOTH_BASE_NAME,
                 ["--interval"] = "100",
             };
