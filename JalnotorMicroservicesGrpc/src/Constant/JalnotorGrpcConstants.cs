@@ -21,6 +21,8 @@ namespace jalnotorMicroservicesGrpc.Constant
         public const int PORT_BLUETOOTH_MASTER_REMOTE_API = 50053;
         public const int PORT_SYNOVIO_REMOTE_API = 50054;
         public const int PORT_POSITIONING_ANCHOR_REMOTE_API = 50055;
+        public const int PORT_ERTLS_REMOTE_API = 50056;
+        public const int PORT_NFC_REMOTE_API = 50057;
         // The MQTT broker without TLS (the protocol's standard port).
         public const int PORT_MQTT_BROKER_REMOTE_API_UNSECURE = 1883;
 
