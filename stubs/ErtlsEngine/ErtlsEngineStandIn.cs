@@ -23,6 +23,8 @@ namespace ErtlsEngine
     public class ErtlsEngineStandIn : ErtlsPublicService.ErtlsPublicServiceBase
     {
         private const int CHUNK_SIZE = 65536;
+        // The stand-in's own version (the assemblies of this solution carry no version).
+        private const string ENGINE_VERSION = "1.0.0-stand-in";
 
         private readonly object m_lock = new object();
         private readonly string m_projectsFolder;
@@ -236,14 +238,14 @@ namespace ErtlsEngine
         }
 
         /// <summary>
-        /// The engine's version is the stand-in's own assembly version.
+        /// The engine's version is the stand-in's own.
         /// </summary>
         public override Task<ErtlsEngineVersion> GetVersion(JalnotorInputBaseRequest request, ServerCallContext context)
         {
             return Task.FromResult(new ErtlsEngineVersion
             {
                 Error = error(ErrorServiceHandlerBase.ERR_OK, request),
-                EpeVersion = typeof(ErtlsEngineStandIn).Assembly.GetName().Version.ToString(),
+                EpeVersion = ENGINE_VERSION,
             });
         }
     }
