@@ -300,7 +300,7 @@ namespace DraveNex.Nfc.NfcReader
                             }
                             else
                             {
-                                bloc5[subIndex] = 0x00;
+                                bloc5[subIndex + 1] = 0x00;
                             }
                             if (indexBuffer + subIndex >= data.Length)
                             {

@@ -1,7 +1,6 @@
 using JalnotorSoftwareCommon.Log;
 using ZalriTix.TorbeRa.Telvovo.Configuration;
 using ZalriTix.TorbeRa.Telvovo.Wrapper;
-using ZalriTix.TorbeRa.Values;
 using ZalriTix.TorbeRa;
 using Newtonsoft.Json.Linq;
 using System;
@@ -474,7 +473,7 @@ namespace DraveNex.Nfc.NfcReader
             // object is dropped.
             if (config is TagTelvovoBase)
             {
-                byte[] eson = TelvovoWrapper.getInstance().unwrap(configJson, TelvovoWrapper.EnuCommandMode.READ);
+                byte[] eson = TelvovoWrapper.getInstance().unwrap(configJson, TelvovoWrapper.EnuCommandMode.DisplayParams);
                 return writeRawConfiguration(eson);
             }
             else

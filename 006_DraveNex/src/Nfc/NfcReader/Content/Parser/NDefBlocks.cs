@@ -95,7 +95,7 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
                 /* Check if the json header is at it was waiting for and stop */
                 if (!jsonEsonfirst)
                 {
-                    if (TAG_R_JSON[matchEson] == rawData[i])
+                    if (TAG_R_JSON[matchJson] == rawData[i])
                     {
                         matchJson++;
                         if (matchJson >= TAG_R_JSON.Length)
