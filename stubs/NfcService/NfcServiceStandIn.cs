@@ -5,6 +5,8 @@
 //   ReadData          the tag's configuration record (JSON), WriteData writes it (the values record
 //                     on the tag is kept), LockNfc sets or lifts the tag password (pass/pack).
 //   GetServiceStatus  the error of the last call; GetLogInformations one line per call.
+// blank-tag.bin beside this file is an empty NTAG memory (UID, lock bytes, capability container,
+// empty NDEF message, no password) to copy and give as the tag file.
 using System;
 using System.Collections.Generic;
 using System.Linq;
