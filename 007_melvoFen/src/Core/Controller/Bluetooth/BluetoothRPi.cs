@@ -35,10 +35,6 @@ namespace melvoFen.Core.Controller.Bluetooth
         private const string UUID_NORDIC_UART_TX = "6e400002-b5a3-f393-e0a9-e50e24dcca9e";
 
         private const int SERVICES_RESOLVED_TIMEOUT_MS = 10000;
-        private const int COMMAND_TIMEOUT_MS = 5000;
-        private const int LONG_COMMAND_TIMEOUT_MS = 30000;
-        private const int REPLY_QUIET_MS = 200;
-        private const int LONG_REPLY_QUIET_MS = 2000;
 
         //! Handler fed with the scanned devices
         private BluetoothDeviceHandler m_bluetoothHandler;
@@ -60,8 +56,7 @@ namespace melvoFen.Core.Controller.Bluetooth
         private IDisposable m_uartRxWatcher = null;
 
         //! Reply packets received for the command in progress
-        private StringBuilder m_reply = new StringBuilder();
-        private SemaphoreSlim m_replyReceived = new SemaphoreSlim(0);
+        private UartExchange m_uart = new UartExchange();
 
         public BluetoothRPi(BluetoothDeviceHandler handler)
         {
@@ -318,11 +313,7 @@ namespace melvoFen.Core.Controller.Bluetooth
             {
                 if (changed.Key == "Value" && changed.Value is byte[] data)
                 {
-                    lock (m_reply)
-                    {
-                        m_reply.Append(Encoding.UTF8.GetString(data));
-                    }
-                    m_replyReceived.Release();
+                    m_uart.received(data);
                 }
             }
         }
@@ -370,40 +361,18 @@ namespace melvoFen.Core.Controller.Bluetooth
 
             try
             {
-                List<string> parts = new List<string> { command.command };
-                if (!string.IsNullOrEmpty(command.password)) parts.Add(command.password);
-                if (!string.IsNullOrEmpty(command.arguments)) parts.Add(command.arguments);
-
-                lock (m_reply)
+                return await m_uart.sendAsync(command, async text =>
                 {
-                    m_reply.Clear();
-                }
-                while (m_replyReceived.CurrentCount > 0)
-                {
-                    m_replyReceived.Wait(0);
-                }
-
-                await m_uartTx.WriteValueAsync(Encoding.UTF8.GetBytes(string.Join(" ", parts)), new Dictionary<string, object>());
-
-                if (!await m_replyReceived.WaitAsync(command.isLongWaitCommand ? LONG_COMMAND_TIMEOUT_MS : COMMAND_TIMEOUT_MS))
-                {
-                    return new BluetoothResults(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED, ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED));
-                }
-                while (await m_replyReceived.WaitAsync(command.isLongWaitCommand ? LONG_REPLY_QUIET_MS : REPLY_QUIET_MS))
-                {
-                }
-
-                lock (m_reply)
-                {
-                    return new BluetoothResults(ErrorServiceHandlerBase.ERR_OK, m_reply.ToString());
-                }
+                    await m_uartTx.WriteValueAsync(text, new Dictionary<string, object>());
+                    return true;
+                });
             }
             catch (Exception ex)
             {
                 BleMicroServiceConfiguration.getInstance().Logger.add(new LogItem(ex));
             }
 
-            return new BluetoothResults(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED, ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED));
+            return UartExchange.failed();
         }
     }
 }
