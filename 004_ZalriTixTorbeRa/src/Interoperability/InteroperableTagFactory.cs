@@ -1,8 +1,10 @@
 using JalnotorSoftwareCommon.Model.Users;
+using ZalriTix.JalnotorBase.Common.Page;
 using ZalriTix.TorbeRa.Bluetooth;
 using ZalriTix.TorbeRa.Bluetooth.Configuration.V200;
 using ZalriTix.TorbeRa.Bluetooth.Configuration.V300;
 using ZalriTix.TorbeRa.Common.Items;
+using ZalriTix.TorbeRa.Common.Jobs;
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Telvovo;
 using ZalriTix.TorbeRa.Telvovo.Configuration;

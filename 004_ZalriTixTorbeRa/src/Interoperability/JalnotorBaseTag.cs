@@ -1,6 +1,8 @@
 using ZalriTix.TorbeRa.Common.Json;
 using ZalriTix.TorbeRa.Common.Tools;
 using ZalriTix.TorbeRa.Interoperability.Model;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
 using System;
 using System.Collections.Generic;
 using System.Linq;

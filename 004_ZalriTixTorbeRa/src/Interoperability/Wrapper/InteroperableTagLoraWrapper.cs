@@ -5,7 +5,7 @@ using ZalriTix.TorbeRa.Interoperability.Model;
 using ZalriTix.TorbeRa.Lora;
 using ZalriTix.TorbeRa.Lora.Configuration;
 
-using JalnotorSoftwareCommon.Model.Users;
+using SyvoMex.Model.Users;
 
 using static ZalriTix.TorbeRa.Lora.TagLoraFormatTranslate;
 
