@@ -8,10 +8,7 @@ namespace ZalriTix.Translation
         /// <summary>
         /// Each "values" array follows the order of "langages.items": French first, then English.
         /// </summary>
-        public static readonly string JSON_TRANSLATION_DICTIONNAY = "{\"langages\":{\"items\":[\"fr-FR\",\"en-EN\"],\"init\":\"en-EN\"},\"translations\":[{\"key\":\"Generic_OK\",\"values\":[\"Ok\",\"Ok\"]}" +
-            ",{\"key\":\"Generic_Cancel\",\"values\":[\"Annuler\",\"Cancel\"]}" +
-            ",{\"key\":\"Generic_Unknown\",\"values\":[\"Inconnue\",\"Unknown\"]}" +
-            ",{\"key\":\"Empty\",\"values\":[\"\",\"\"]}" +
+        public static readonly string JSON_TRANSLATION_DICTIONNAY = "{\"langages\":{\"items\":[\"fr-FR\",\"en-EN\"],\"init\":\"en-EN\"},\"translations\":[{\"key\":\"Generic_OK\",\"values\":[\"Ok\",\"Ok\"]},{\"key\":\"Generic_Cancel\",\"values\":[\"Annuler\",\"Cancel\"]},{\"key\":\"Generic_Unknown\",\"values\":[\"Inconnue\",\"Unknown\"]},{\"key\":\"Empty\",\"values\":[\"\",\"\"]}" +
             ",{\"key\":\"AdvertisingValue_Analog\",\"values\":[\"Entrée analogique\",\"Analog Input\"]}" +
             ",{\"key\":\"AdvertisingValue_Ang\",\"values\":[\"Angle gyroscope\",\"Gyroscope Angle\"]}" +
             ",{\"key\":\"AdvertisingValue_Battery\",\"values\":[\"Niveau de batterie\",\"Battery Level\"]}" +
