@@ -1,4 +1,5 @@
 using System;
+using JalnotorSoftwareCommon.Tools;
 
 namespace ZalriTix.TorbeRa.Common.Tools
 {
@@ -11,12 +12,7 @@ namespace ZalriTix.TorbeRa.Common.Tools
     {
         public static byte[] StringToByteArray(string hex)
         {
-            byte[] data = new byte[hex.Length / 2];
-            for (int i = 0; i < data.Length; i++)
-            {
-                data[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
-            }
-            return data;
+            return hex.ToByteArray();
         }
 
         public static byte[] getInterger16ToByteArray(short value, bool littleEndian)
