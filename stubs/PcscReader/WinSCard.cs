@@ -1,5 +1,6 @@
 // Stand-in for the PC/SC layer (winscard.dll / libpcsclite) with one contactless reader and an
-// NTAG (NFC Forum Type 2) tag: the same class, calls and codes as DraveNex's P/Invoke WinSCard.
+// NTAG (NFC Forum Type 2) tag: the calls of DraveNex's P/Invoke WinSCard; the codes and structures
+// are DraveNex's own (006_DraveNex/src/Nfc/NfcReader/Pcsc/WinSCard.Codes.cs, built in here).
 //
 // Settings (environment):
 //   PCSC_READER_NAME  the one reader listed; unset: no reader is available.
@@ -12,54 +13,22 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 
 namespace DraveNex.Nfc.NfcReader.Pcsc
 {
-    public static class WinSCard
+    public static partial class WinSCard
     {
-        public const int SCARD_S_SUCCESS = 0;
-        public const int SCARD_E_UNKNOWN_READER = unchecked((int)0x80100009);
-        public const int SCARD_E_TIMEOUT = unchecked((int)0x8010000A);
-        public const int SCARD_E_NO_SMARTCARD = unchecked((int)0x8010000C);
-        public const int SCARD_E_NO_READERS_AVAILABLE = unchecked((int)0x8010002E);
         private const int SCARD_E_INVALID_HANDLE = unchecked((int)0x80100003);
         private const int SCARD_E_INSUFFICIENT_BUFFER = unchecked((int)0x80100008);
+        private const int SCARD_E_UNKNOWN_READER = unchecked((int)0x80100009);
+        private const int SCARD_E_NO_SMARTCARD = unchecked((int)0x8010000C);
+        private const int SCARD_E_NO_READERS_AVAILABLE = unchecked((int)0x8010002E);
         private const int SCARD_W_REMOVED_CARD = unchecked((int)0x80100069);
-
-        public const int SCARD_SCOPE_USER = 0;
-        public const int SCARD_SHARE_SHARED = 2;
-        public const int SCARD_PROTOCOL_T0 = 1;
-        public const int SCARD_PROTOCOL_T1 = 2;
-        public const int SCARD_LEAVE_CARD = 0;
-
-        public const int SCARD_STATE_UNAWARE = 0x0000;
-        public const int SCARD_STATE_CHANGED = 0x0002;
-        public const int SCARD_STATE_EMPTY = 0x0010;
-        public const int SCARD_STATE_PRESENT = 0x0020;
+        private const int SCARD_STATE_EMPTY = 0x0010;
 
         private const int PAGE_SIZE = 4;
-
-        [StructLayout(LayoutKind.Sequential)]
-        public struct SCARD_IO_REQUEST
-        {
-            public int dwProtocol;
-            public int cbPciLength;
-        }
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct SCARD_READERSTATE
-        {
-            public string szReader;
-            public IntPtr pvUserData;
-            public int dwCurrentState;
-            public int dwEventState;
-            public int cbAtr;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 36)]
-            public byte[] rgbAtr;
-        }
 
         private static readonly object s_lock = new object();
         private static long s_lastHandle = 0;

@@ -5,46 +5,10 @@ namespace DraveNex.Nfc.NfcReader.Pcsc
 {
     /// <summary>
     /// The PC/SC API (winscard.dll; pcsclite offers the same calls) that the NFC readers talk
-    /// through: only the calls, structures and codes they use.
+    /// through: only the calls they use; the codes and structures are in WinSCard.Codes.cs.
     /// </summary>
-    public static class WinSCard
+    public static partial class WinSCard
     {
-        public const int SCARD_S_SUCCESS = 0;
-        public const int SCARD_E_UNKNOWN_READER = unchecked((int)0x80100009);
-        public const int SCARD_E_TIMEOUT = unchecked((int)0x8010000A);
-        public const int SCARD_E_NO_SMARTCARD = unchecked((int)0x8010000C);
-        public const int SCARD_E_NO_READERS_AVAILABLE = unchecked((int)0x8010002E);
-
-        public const int SCARD_SCOPE_USER = 0;
-        public const int SCARD_SHARE_SHARED = 2;
-        public const int SCARD_PROTOCOL_T0 = 1;
-        public const int SCARD_PROTOCOL_T1 = 2;
-        public const int SCARD_LEAVE_CARD = 0;
-
-        public const int SCARD_STATE_UNAWARE = 0x0000;
-        public const int SCARD_STATE_CHANGED = 0x0002;
-        public const int SCARD_STATE_EMPTY = 0x0010;
-        public const int SCARD_STATE_PRESENT = 0x0020;
-
-        [StructLayout(LayoutKind.Sequential)]
-        public struct SCARD_IO_REQUEST
-        {
-            public int dwProtocol;
-            public int cbPciLength;
-        }
-
-        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
-        public struct SCARD_READERSTATE
-        {
-            public string szReader;
-            public IntPtr pvUserData;
-            public int dwCurrentState;
-            public int dwEventState;
-            public int cbAtr;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 36)]
-            public byte[] rgbAtr;
-        }
-
         [DllImport("winscard.dll")]
         public static extern int SCardEstablishContext(int dwScope, IntPtr pvReserved1, IntPtr pvReserved2, ref IntPtr phContext);
 
