@@ -9,7 +9,6 @@ namespace DraveNex.Nfc.NfcReader
     /// </summary>
     public class NFCAcsReader : NFCReader
     {
-        private const int READ_SIZE = 16;
         private const int FIRST_USER_PAGE = 4;
 
         public NFCAcsReader(string readerName) : base(readerName)

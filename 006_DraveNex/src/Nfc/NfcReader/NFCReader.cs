@@ -36,7 +36,7 @@ namespace DraveNex.Nfc.NfcReader
         /// <summary>
         /// Data bytes of one read (4 pages).
         /// </summary>
-        private const int READ_SIZE = 16;
+        protected const int READ_SIZE = 16;
         private const int APDU_SIZE = 263;
         private const int WATCH_TIMEOUT_MS = 250;
         /// <summary>
