@@ -19,7 +19,6 @@ namespace SynovioGateway
     {
         public const string GATEWAY_ID = "gw-standin";
         public const string SINK_ID = "sink1";
-        public const string TOPIC_SEND_DATA_ALL = "gw-request/send_data/#";
 
         private readonly IMqttClient m_client;
 
@@ -48,7 +47,7 @@ namespace SynovioGateway
                 return Task.CompletedTask;
             };
             await client.ConnectAsync(new MqttClientOptionsBuilder().WithTcpServer(host, port).Build(), CancellationToken.None);
-            await client.SubscribeAsync(TOPIC_SEND_DATA_ALL, MqttQualityOfServiceLevel.AtLeastOnce);
+            await client.SubscribeAsync(String.Format(SynovioMqttController.TOPIC_SEND_DATA, "#"), MqttQualityOfServiceLevel.AtLeastOnce);
             return gateway;
         }
 
