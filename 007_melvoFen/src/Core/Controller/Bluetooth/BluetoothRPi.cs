@@ -43,7 +43,6 @@ namespace melvoFen.Core.Controller.Bluetooth
         private Connection m_connection = null;
         private IAdapter1 m_adapter = null;
         private IObjectManager m_objectManager = null;
-        private BleScanFilter m_filter = new BleScanFilter();
 
         //! Watchers of the scan: new devices, and the properties of each device seen
         private IDisposable m_interfacesWatcher = null;
@@ -232,16 +231,15 @@ namespace melvoFen.Core.Controller.Bluetooth
             return new List<BleScannedDevice>();
         }
 
+        //! The controller keeps and applies the scan filter
         public uint setScannerFilter(BleScanFilter filter)
         {
-            m_filter = new BleScanFilter(filter);
-
             return ErrorServiceHandlerBase.ERR_OK;
         }
 
         public BleScanFilter getScannerFilter()
         {
-            return new BleScanFilter(m_filter);
+            return new BleScanFilter();
         }
 
         public async Task<uint> connectDeviceAsync(string macAddress)

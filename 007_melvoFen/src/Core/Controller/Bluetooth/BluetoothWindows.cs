@@ -37,7 +37,6 @@ namespace melvoFen.Core.Controller.Bluetooth
         private BluetoothDeviceHandler m_bluetoothHandler;
 
         private BluetoothLEAdvertisementWatcher m_watcher = null;
-        private BleScanFilter m_filter = new BleScanFilter();
 
         //! Connected device and its UART
         private BluetoothLEDevice m_device = null;
@@ -130,16 +129,15 @@ namespace melvoFen.Core.Controller.Bluetooth
             return new List<BleScannedDevice>();
         }
 
+        //! The controller keeps and applies the scan filter
         public uint setScannerFilter(BleScanFilter filter)
         {
-            m_filter = new BleScanFilter(filter);
-
             return ErrorServiceHandlerBase.ERR_OK;
         }
 
         public BleScanFilter getScannerFilter()
         {
-            return new BleScanFilter(m_filter);
+            return new BleScanFilter();
         }
 
         public async Task<uint> connectDeviceAsync(string macAddress)
