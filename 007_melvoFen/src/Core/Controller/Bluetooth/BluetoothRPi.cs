@@ -30,10 +30,6 @@ namespace melvoFen.Core.Controller.Bluetooth
         private const string DEVICE_INTERFACE = "org.bluez.Device1";
         private const string GATT_CHARACTERISTIC_INTERFACE = "org.bluez.GattCharacteristic1";
 
-        //! Nordic UART service: commands are written to TX, replies are notified on RX
-        private const string UUID_NORDIC_UART_RX = "6e400003-b5a3-f393-e0a9-e50e24dcca9e";
-        private const string UUID_NORDIC_UART_TX = "6e400002-b5a3-f393-e0a9-e50e24dcca9e";
-
         private const int SERVICES_RESOLVED_TIMEOUT_MS = 10000;
 
         //! Handler fed with the scanned devices
@@ -274,11 +270,11 @@ namespace melvoFen.Core.Controller.Bluetooth
                     if (managed.Key.ToString().StartsWith(devicePath + "/") && managed.Value.TryGetValue(GATT_CHARACTERISTIC_INTERFACE, out IDictionary<string, object> properties))
                     {
                         string uuid = properties["UUID"].ToString().ToLower();
-                        if (uuid == UUID_NORDIC_UART_RX)
+                        if (uuid == UartExchange.UUID_NORDIC_UART_RX)
                         {
                             m_uartRx = m_connection.CreateProxy<IGattCharacteristic1>(BLUEZ_SERVICE, managed.Key);
                         }
-                        else if (uuid == UUID_NORDIC_UART_TX)
+                        else if (uuid == UartExchange.UUID_NORDIC_UART_TX)
                         {
                             m_uartTx = m_connection.CreateProxy<IGattCharacteristic1>(BLUEZ_SERVICE, managed.Key);
                         }
@@ -357,20 +353,11 @@ namespace melvoFen.Core.Controller.Bluetooth
                 return new BluetoothResults(ErrorServiceHandlerBase.ERR_BLUETOOTH_NO_CONNECTION_ESTABLISHED, ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_BLUETOOTH_NO_CONNECTION_ESTABLISHED));
             }
 
-            try
+            return await m_uart.sendAsync(command, async text =>
             {
-                return await m_uart.sendAsync(command, async text =>
-                {
-                    await m_uartTx.WriteValueAsync(text, new Dictionary<string, object>());
-                    return true;
-                });
-            }
-            catch (Exception ex)
-            {
-                BleMicroServiceConfiguration.getInstance().Logger.add(new LogItem(ex));
-            }
-
-            return UartExchange.failed();
+                await m_uartTx.WriteValueAsync(text, new Dictionary<string, object>());
+                return true;
+            });
         }
     }
 }

@@ -28,11 +28,6 @@ namespace melvoFen.Core.Controller.Bluetooth
     /// </summary>
     public class BluetoothWindows : IBluetoothCommunication
     {
-        //! Nordic UART service: commands are written to TX, replies are notified on RX
-        private static readonly Guid UUID_NORDIC_UART_SERVICE = new Guid("6e400001-b5a3-f393-e0a9-e50e24dcca9e");
-        private static readonly Guid UUID_NORDIC_UART_RX = new Guid("6e400003-b5a3-f393-e0a9-e50e24dcca9e");
-        private static readonly Guid UUID_NORDIC_UART_TX = new Guid("6e400002-b5a3-f393-e0a9-e50e24dcca9e");
-
         //! Handler fed with the scanned devices
         private BluetoothDeviceHandler m_bluetoothHandler;
 
@@ -154,7 +149,7 @@ namespace melvoFen.Core.Controller.Bluetooth
                     return ErrorServiceHandlerBase.ERR_BLUETOOTH_CONNECT_DEVICE_FAILED;
                 }
 
-                GattDeviceServicesResult services = await m_device.GetGattServicesForUuidAsync(UUID_NORDIC_UART_SERVICE);
+                GattDeviceServicesResult services = await m_device.GetGattServicesForUuidAsync(new Guid(UartExchange.UUID_NORDIC_UART_SERVICE));
                 if (services.Status != GattCommunicationStatus.Success || services.Services.Count == 0)
                 {
                     closeDevice();
@@ -162,8 +157,8 @@ namespace melvoFen.Core.Controller.Bluetooth
                 }
                 m_uartService = services.Services[0];
 
-                GattCharacteristicsResult rx = await m_uartService.GetCharacteristicsForUuidAsync(UUID_NORDIC_UART_RX);
-                GattCharacteristicsResult tx = await m_uartService.GetCharacteristicsForUuidAsync(UUID_NORDIC_UART_TX);
+                GattCharacteristicsResult rx = await m_uartService.GetCharacteristicsForUuidAsync(new Guid(UartExchange.UUID_NORDIC_UART_RX));
+                GattCharacteristicsResult tx = await m_uartService.GetCharacteristicsForUuidAsync(new Guid(UartExchange.UUID_NORDIC_UART_TX));
                 if (rx.Status != GattCommunicationStatus.Success || rx.Characteristics.Count == 0 || tx.Status != GattCommunicationStatus.Success || tx.Characteristics.Count == 0)
                 {
                     closeDevice();
@@ -236,23 +231,14 @@ namespace melvoFen.Core.Controller.Bluetooth
                 return new BluetoothResults(ErrorServiceHandlerBase.ERR_BLUETOOTH_NO_CONNECTION_ESTABLISHED, ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_BLUETOOTH_NO_CONNECTION_ESTABLISHED));
             }
 
-            try
+            return await m_uart.sendAsync(command, async text =>
             {
-                return await m_uart.sendAsync(command, async text =>
+                using (var writer = new DataWriter())
                 {
-                    using (var writer = new DataWriter())
-                    {
-                        writer.WriteBytes(text);
-                        return await m_uartTx.WriteValueAsync(writer.DetachBuffer()) == GattCommunicationStatus.Success;
-                    }
-                });
-            }
-            catch (Exception ex)
-            {
-                BleMicroServiceConfiguration.getInstance().Logger.add(new LogItem(ex));
-            }
-
-            return UartExchange.failed();
+                    writer.WriteBytes(text);
+                    return await m_uartTx.WriteValueAsync(writer.DetachBuffer()) == GattCommunicationStatus.Success;
+                }
+            });
         }
     }
 }

@@ -6,7 +6,10 @@ using System.Threading.Tasks;
 using lanlaZa.Controller.Bluetooth;
 using lanlaZa.Model.Bluetooth;
 
+using melvoFen.Core.Configuration;
+
 using JalnotorSoftwareCommon.Error;
+using JalnotorSoftwareCommon.Log;
 
 namespace melvoFen.Core.Controller.Bluetooth
 {
@@ -17,6 +20,11 @@ namespace melvoFen.Core.Controller.Bluetooth
     /// </summary>
     internal class UartExchange
     {
+        //! Nordic UART service: commands are written to TX, replies are notified on RX
+        public const string UUID_NORDIC_UART_SERVICE = "6e400001-b5a3-f393-e0a9-e50e24dcca9e";
+        public const string UUID_NORDIC_UART_RX = "6e400003-b5a3-f393-e0a9-e50e24dcca9e";
+        public const string UUID_NORDIC_UART_TX = "6e400002-b5a3-f393-e0a9-e50e24dcca9e";
+
         private const int COMMAND_TIMEOUT_MS = 5000;
         private const int LONG_COMMAND_TIMEOUT_MS = 30000;
         private const int REPLY_QUIET_MS = 200;
@@ -38,7 +46,7 @@ namespace melvoFen.Core.Controller.Bluetooth
         }
 
         /// <summary>
-        /// Writes the command with write (false: not written) and collects the reply.
+        /// Writes the command with write (false: not written) and collects the reply; a failure is logged.
         /// </summary>
         public async Task<BluetoothResults> sendAsync(BleConnectedCommand command, Func<byte[], Task<bool>> write)
         {
@@ -55,9 +63,17 @@ namespace melvoFen.Core.Controller.Bluetooth
                 m_replyReceived.Wait(0);
             }
 
-            if (!await write(Encoding.UTF8.GetBytes(text))
-                || !await m_replyReceived.WaitAsync(command.isLongWaitCommand ? LONG_COMMAND_TIMEOUT_MS : COMMAND_TIMEOUT_MS))
+            try
             {
+                if (!await write(Encoding.UTF8.GetBytes(text))
+                    || !await m_replyReceived.WaitAsync(command.isLongWaitCommand ? LONG_COMMAND_TIMEOUT_MS : COMMAND_TIMEOUT_MS))
+                {
+                    return failed();
+                }
+            }
+            catch (Exception ex)
+            {
+                BleMicroServiceConfiguration.getInstance().Logger.add(new LogItem(ex));
                 return failed();
             }
             while (await m_replyReceived.WaitAsync(command.isLongWaitCommand ? LONG_REPLY_QUIET_MS : REPLY_QUIET_MS))
@@ -70,7 +86,7 @@ namespace melvoFen.Core.Controller.Bluetooth
             }
         }
 
-        public static BluetoothResults failed()
+        private static BluetoothResults failed()
         {
             return new BluetoothResults(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED, ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_BLUETOOTH_SEND_CMD_DEVICE_FAILED));
         }
