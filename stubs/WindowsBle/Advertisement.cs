@@ -21,7 +21,6 @@ namespace Windows.Devices.Bluetooth.Advertisement
     {
         Created = 0,
         Started = 1,
-        Stopping = 2,
         Stopped = 3,
         Aborted = 4,
     }
@@ -81,7 +80,6 @@ namespace Windows.Devices.Bluetooth.Advertisement
         public ulong BluetoothAddress { get; internal set; }
         public short RawSignalStrengthInDBm { get; internal set; }
         public BluetoothLEAdvertisement Advertisement { get; internal set; }
-        public DateTimeOffset Timestamp { get; internal set; }
     }
 
     public class BluetoothLEAdvertisementWatcher
@@ -119,7 +117,6 @@ namespace Windows.Devices.Bluetooth.Advertisement
                         BluetoothAddress = line.Address,
                         RawSignalStrengthInDBm = line.Rssi,
                         Advertisement = BluetoothLEAdvertisement.parse(line.Data),
-                        Timestamp = DateTimeOffset.Now,
                     });
                 }
             });

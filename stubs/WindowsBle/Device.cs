@@ -13,12 +13,6 @@ using WindowsBle;
 
 namespace Windows.Devices.Bluetooth
 {
-    public enum BluetoothConnectionStatus
-    {
-        Disconnected = 0,
-        Connected = 1,
-    }
-
     public class BluetoothLEDevice : IDisposable
     {
         // The device's GATT table: the Nordic UART service (UUIDs as in 004's BleMqttMessageFactory).
@@ -26,19 +20,19 @@ namespace Windows.Devices.Bluetooth
         internal static readonly Guid UUID_NORDIC_UART_WRITE = new Guid("6e400002-b5a3-f393-e0a9-e50e24dcca9e");
         internal static readonly Guid UUID_NORDIC_UART_NOTIFY = new Guid("6e400003-b5a3-f393-e0a9-e50e24dcca9e");
 
+        private readonly ulong m_address;
         private readonly DeviceFile m_file;
         private readonly GattDeviceService m_uart;
 
         private BluetoothLEDevice(ulong address, DeviceFile file)
         {
-            BluetoothAddress = address;
+            m_address = address;
             m_file = file;
-            m_uart = new GattDeviceService(this, UUID_NORDIC_UART_SERVICE);
+            m_uart = new GattDeviceService(this);
         }
 
-        public ulong BluetoothAddress { get; }
-
-        public BluetoothConnectionStatus ConnectionStatus { get; private set; } = BluetoothConnectionStatus.Connected;
+        // Connected from opening until disposed.
+        internal bool Connected { get; private set; } = true;
 
         // Null when no device of the file has this address.
         public static IAsyncOperation<BluetoothLEDevice> FromBluetoothAddressAsync(ulong bluetoothAddress)
@@ -53,7 +47,7 @@ namespace Windows.Devices.Bluetooth
         public IAsyncOperation<GattDeviceServicesResult> GetGattServicesForUuidAsync(Guid serviceUuid)
         {
             GattDeviceServicesResult result = new GattDeviceServicesResult { Status = GattCommunicationStatus.Unreachable, Services = new List<GattDeviceService>() };
-            if (ConnectionStatus == BluetoothConnectionStatus.Connected)
+            if (Connected)
             {
                 result.Status = GattCommunicationStatus.Success;
                 if (serviceUuid == UUID_NORDIC_UART_SERVICE)
@@ -67,12 +61,12 @@ namespace Windows.Devices.Bluetooth
         // The reply of the device to a command text, or null.
         internal string getReply(string command)
         {
-            return m_file.Replies.TryGetValue((BluetoothAddress, command), out string reply) ? reply : null;
+            return m_file.Replies.TryGetValue((m_address, command), out string reply) ? reply : null;
         }
 
         public void Dispose()
         {
-            ConnectionStatus = BluetoothConnectionStatus.Disconnected;
+            Connected = false;
         }
     }
 }
@@ -84,14 +78,12 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
         Success = 0,
         Unreachable = 1,
         ProtocolError = 2,
-        AccessDenied = 3,
     }
 
     public enum GattClientCharacteristicConfigurationDescriptorValue
     {
         None = 0,
         Notify = 1,
-        Indicate = 2,
     }
 
     public class GattDeviceServicesResult
@@ -109,7 +101,6 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
     public class GattValueChangedEventArgs
     {
         public IBuffer CharacteristicValue { get; internal set; }
-        public DateTimeOffset Timestamp { get; internal set; }
     }
 
     public class GattDeviceService : IDisposable
@@ -118,20 +109,17 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
         private readonly GattCharacteristic m_write;
         private readonly GattCharacteristic m_notify;
 
-        internal GattDeviceService(BluetoothLEDevice device, Guid uuid)
+        internal GattDeviceService(BluetoothLEDevice device)
         {
             m_device = device;
-            Uuid = uuid;
             m_notify = new GattCharacteristic(device, BluetoothLEDevice.UUID_NORDIC_UART_NOTIFY, null);
             m_write = new GattCharacteristic(device, BluetoothLEDevice.UUID_NORDIC_UART_WRITE, m_notify);
         }
 
-        public Guid Uuid { get; }
-
         public IAsyncOperation<GattCharacteristicsResult> GetCharacteristicsForUuidAsync(Guid characteristicUuid)
         {
             GattCharacteristicsResult result = new GattCharacteristicsResult { Status = GattCommunicationStatus.Unreachable, Characteristics = new List<GattCharacteristic>() };
-            if (m_device.ConnectionStatus == BluetoothConnectionStatus.Connected)
+            if (m_device.Connected)
             {
                 result.Status = GattCommunicationStatus.Success;
                 List<GattCharacteristic> found = new List<GattCharacteristic>();
@@ -172,7 +160,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         public IAsyncOperation<GattCommunicationStatus> WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue clientCharacteristicConfigurationDescriptorValue)
         {
-            if (m_device.ConnectionStatus != BluetoothConnectionStatus.Connected)
+            if (!m_device.Connected)
             {
                 return new AsyncOperation<GattCommunicationStatus>(Task.FromResult(GattCommunicationStatus.Unreachable));
             }
@@ -183,7 +171,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
         // The device reads the value as UTF-8 text and, when the file holds a reply to it, notifies it.
         public IAsyncOperation<GattCommunicationStatus> WriteValueAsync(IBuffer value)
         {
-            if (m_device.ConnectionStatus != BluetoothConnectionStatus.Connected)
+            if (!m_device.Connected)
             {
                 return new AsyncOperation<GattCommunicationStatus>(Task.FromResult(GattCommunicationStatus.Unreachable));
             }
@@ -191,7 +179,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             {
                 return new AsyncOperation<GattCommunicationStatus>(Task.FromResult(GattCommunicationStatus.ProtocolError));
             }
-            string reply = m_device.getReply(Encoding.UTF8.GetString(((Windows.Storage.Streams.Buffer)value).ToArray()));
+            string reply = m_device.getReply(Encoding.UTF8.GetString(((Windows.Storage.Streams.Buffer)value).Bytes));
             if (reply != null)
             {
                 Task.Run(() => m_replyTo.notify(Encoding.UTF8.GetBytes(reply)));
@@ -201,9 +189,9 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 
         private void notify(byte[] value)
         {
-            if (m_notifying && m_device.ConnectionStatus == BluetoothConnectionStatus.Connected)
+            if (m_notifying && m_device.Connected)
             {
-                ValueChanged?.Invoke(this, new GattValueChangedEventArgs { CharacteristicValue = new Windows.Storage.Streams.Buffer(value), Timestamp = DateTimeOffset.Now });
+                ValueChanged?.Invoke(this, new GattValueChangedEventArgs { CharacteristicValue = new Windows.Storage.Streams.Buffer(value) });
             }
         }
     }

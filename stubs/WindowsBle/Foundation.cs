@@ -9,7 +9,6 @@ namespace Windows.Foundation
 
     public interface IAsyncOperation<TResult>
     {
-        TResult GetResults();
     }
 
     // The operation is a running task.
@@ -21,11 +20,6 @@ namespace Windows.Foundation
         {
             Task = task;
         }
-
-        public TResult GetResults()
-        {
-            return Task.GetAwaiter().GetResult();
-        }
     }
 }
 
@@ -33,14 +27,9 @@ namespace System
 {
     public static class WindowsRuntimeSystemExtensions
     {
-        public static Task<TResult> AsTask<TResult>(this global::Windows.Foundation.IAsyncOperation<TResult> source)
-        {
-            return ((global::Windows.Foundation.AsyncOperation<TResult>)source).Task;
-        }
-
         public static TaskAwaiter<TResult> GetAwaiter<TResult>(this global::Windows.Foundation.IAsyncOperation<TResult> source)
         {
-            return source.AsTask().GetAwaiter();
+            return ((global::Windows.Foundation.AsyncOperation<TResult>)source).Task.GetAwaiter();
         }
     }
 }

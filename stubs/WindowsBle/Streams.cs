@@ -7,37 +7,21 @@ namespace Windows.Storage.Streams
 {
     public interface IBuffer
     {
-        uint Capacity { get; }
-        uint Length { get; set; }
+        uint Length { get; }
     }
 
     public class Buffer : IBuffer
     {
-        internal byte[] Bytes;
-
-        public Buffer(uint capacity)
-        {
-            Bytes = new byte[capacity];
-        }
+        internal readonly byte[] Bytes;
 
         internal Buffer(byte[] bytes)
         {
             Bytes = bytes;
-            Length = (uint)bytes.Length;
         }
 
-        public uint Capacity
+        public uint Length
         {
             get { return (uint)Bytes.Length; }
-        }
-
-        public uint Length { get; set; }
-
-        internal byte[] ToArray()
-        {
-            byte[] result = new byte[Length];
-            Array.Copy(Bytes, result, Length);
-            return result;
         }
     }
 
@@ -53,18 +37,13 @@ namespace Windows.Storage.Streams
 
         public static DataReader FromBuffer(IBuffer buffer)
         {
-            return new DataReader(((Buffer)buffer).ToArray());
-        }
-
-        public uint UnconsumedBufferLength
-        {
-            get { return (uint)(m_bytes.Length - m_position); }
+            return new DataReader(((Buffer)buffer).Bytes);
         }
 
         // Fills value from the buffer; like the real reader, it throws when the buffer holds fewer bytes.
         public void ReadBytes(byte[] value)
         {
-            if (value.Length > UnconsumedBufferLength)
+            if (value.Length > m_bytes.Length - m_position)
             {
                 throw new InvalidOperationException("The buffer holds fewer bytes than requested");
             }
