@@ -205,7 +205,7 @@ namespace BraviRen.Components.Hardware.Configuration
         /// Null maps to KEY_NONE_ENTRY so that getList can restore it as null. An empty list gives
         /// an empty string.
         /// </summary>
-        private string get(List<string> objs)
+        internal static string get(List<string> objs)
         {
             if (objs == null)
                 return WrapperEntrySettings.KEY_NONE_ENTRY;
@@ -226,7 +226,7 @@ namespace BraviRen.Components.Hardware.Configuration
         /// Every number is followed by the separator. With separator S, [1, 2] gives "1S2S", and an
         /// empty list gives an empty string.
         /// </summary>
-        private string get(List<int> objs)
+        internal static string get(List<int> objs)
         {
             if (objs == null)
                 return WrapperEntrySettings.KEY_NONE_ENTRY;
@@ -245,7 +245,7 @@ namespace BraviRen.Components.Hardware.Configuration
         /// trailing separator adds nothing, and an empty string gives an empty list rather than
         /// null.
         /// </summary>
-        private List<string> getList(string s)
+        internal static List<string> getList(string s)
         {
             if (s.Equals(WrapperEntrySettings.KEY_NONE_ENTRY))
                 return null;
@@ -264,7 +264,7 @@ namespace BraviRen.Components.Hardware.Configuration
         /// Pieces that do not parse as int are dropped, including the empty one after a trailing
         /// separator, so "1S2S" gives [1, 2].
         /// </summary>
-        private List<int> getListInteger(string s)
+        internal static List<int> getListInteger(string s)
         {
             if (s.Equals(WrapperEntrySettings.KEY_NONE_ENTRY))
                 return null;
