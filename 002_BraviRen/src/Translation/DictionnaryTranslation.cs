@@ -59,13 +59,6 @@ namespace BraviRen.Translation
    ]
   },
   {
-   "key": "Generic_Delete",
-   "values": [
-    "Supprimer",
-    "Delete"
-   ]
-  },
-  {
    "key": "JsonRecords_1st_records",
    "values": [
     "Premier enregistrement JSON",

@@ -8,14 +8,13 @@ namespace BraviRen.Components.Basics
     using System.Windows.Controls;
 
     /// <summary>
-    /// An expander titled with a display value (its key kept beside it) holding a stack of
+    /// An expander titled with a display value (its key as tooltip) holding a stack of
     /// elements. A theme given to it is passed on to the elements that take one.
     /// </summary>
     public class ExpanderContainer : UserControl, IUserTheme
     {
         private readonly Expander m_expander = new Expander();
         private readonly StackPanel m_elements = new StackPanel();
-        private string m_key = string.Empty;
 
         public ExpanderContainer()
         {
@@ -25,11 +24,10 @@ namespace BraviRen.Components.Basics
         }
 
         /// <summary>
-        /// The header shows value; key is only kept (its tooltip), as the section's identity.
+        /// The header shows value; key is its tooltip, as the section's identity.
         /// </summary>
         public void setTitles(string key, string value)
         {
-            m_key = key;
             m_expander.Header = value;
             m_expander.ToolTip = key;
         }

@@ -1,7 +1,5 @@
 namespace BraviRen.Components.Hardware.Configuration.NfcAdapter
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// The user's display preferences, one TechnologySettings per technology (null when the
     /// preferences file has none for it).
@@ -15,15 +13,12 @@ namespace BraviRen.Components.Hardware.Configuration.NfcAdapter
         /// </summary>
         public SectionSettings getSection(string technologyKey, string sectionKey)
         {
-            foreach (TechnologySettings technology in new List<TechnologySettings>() { synovio })
+            if (synovio == null || synovio.settings == null || synovio.technology != technologyKey)
+                return null;
+            foreach (SectionSettings section in synovio.settings)
             {
-                if (technology == null || technology.settings == null || technology.technology != technologyKey)
-                    continue;
-                foreach (SectionSettings section in technology.settings)
-                {
-                    if (section.SectionKey == sectionKey)
-                        return section;
-                }
+                if (section.SectionKey == sectionKey)
+                    return section;
             }
             return null;
         }
