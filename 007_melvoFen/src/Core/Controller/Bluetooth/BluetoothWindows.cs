@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 
 using lanlaZa.Controller.Bluetooth;
