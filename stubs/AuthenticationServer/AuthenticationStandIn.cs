@@ -64,17 +64,6 @@ namespace AuthenticationServer
             return server;
         }
 
-        private static JalnotorError error(uint code, JalnotorInputBaseRequest request, string message = null)
-        {
-            return new JalnotorError
-            {
-                Error = code,
-                LastErrorMessage = message ?? ErrorServiceHandlerBase.getErrorMessage(code),
-                ClientId = request?.ClientId ?? "",
-                RequestId = request?.RequestId ?? "",
-            };
-        }
-
         // Called under m_lock: the login exists, the password matches and the user has not expired.
         private bool isValidUser(string login, string password)
         {
@@ -109,14 +98,14 @@ namespace AuthenticationServer
             JalnotorAuthenticationResponse response = new JalnotorAuthenticationResponse();
             lock (m_lock)
             {
-                if (string.IsNullOrEmpty(request.Login)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_LOGIN, request.BaseRequest);
-                else if (string.IsNullOrEmpty(request.Certificate)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_PASSWORD, request.BaseRequest);
-                else if (!isValidUser(request.Login, request.Certificate)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
+                if (string.IsNullOrEmpty(request.Login)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_LOGIN, request.BaseRequest);
+                else if (string.IsNullOrEmpty(request.Certificate)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_PASSWORD, request.BaseRequest);
+                else if (!isValidUser(request.Login, request.Certificate)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
                 else
                 {
                     response.SessionId = Guid.NewGuid().ToString();
                     m_sessions[response.SessionId] = request.Login;
-                    response.Error = error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
+                    response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
                 }
             }
             return Task.FromResult(response);
@@ -127,7 +116,7 @@ namespace AuthenticationServer
             lock (m_lock)
             {
                 bool removed = m_sessions.Remove(request.SessionId ?? "");
-                return Task.FromResult(error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request));
+                return Task.FromResult(StandIn.Error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request));
             }
         }
 
@@ -142,7 +131,7 @@ namespace AuthenticationServer
                 return Task.FromResult(new JalnotorManagerUserResponse
                 {
                     AllowedUser = allowed,
-                    Error = error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest, allowed ? null : ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL)),
+                    Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest, allowed ? null : ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL)),
                 });
             }
         }
@@ -155,7 +144,7 @@ namespace AuthenticationServer
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_CANNOT_ADD_USER;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -167,7 +156,7 @@ namespace AuthenticationServer
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -183,7 +172,7 @@ namespace AuthenticationServer
                 if (code == ErrorServiceHandlerBase.ERR_OK && (request.User == null || !m_users.TryGetValue(request.User.Username, out user))) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK && user.Password != request.User.Password) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users.Remove(request.User.Username);
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -196,7 +185,7 @@ namespace AuthenticationServer
             {
                 uint code = checkSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !isValidUser(request.User?.Username, request.User?.Password)) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
-                JalnotorAuthenticationUserList response = new JalnotorAuthenticationUserList { Error = error(code, request.BaseRequest) };
+                JalnotorAuthenticationUserList response = new JalnotorAuthenticationUserList { Error = StandIn.Error(code, request.BaseRequest) };
                 if (code == ErrorServiceHandlerBase.ERR_OK)
                 {
                     foreach (JalnotorAuthenticationUser user in m_users.Values)
@@ -214,17 +203,17 @@ namespace AuthenticationServer
 
         public override Task<JalnotorError> LoadLicence(JalnotorLicenceRequest request, ServerCallContext context)
         {
-            return Task.FromResult(error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
         }
 
         public override Task<JalnotorError> RevokeLicence(JalnotorLicenceRequest request, ServerCallContext context)
         {
-            return Task.FromResult(error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
         }
 
         private static Task<JalnotorUserRightsResponse> refuseRights(JalnotorUserRightsRequest request)
         {
-            return Task.FromResult(new JalnotorUserRightsResponse { IsAllowed = false, Error = error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED) });
+            return Task.FromResult(new JalnotorUserRightsResponse { IsAllowed = false, Error = StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED) });
         }
 
         public override Task<JalnotorUserRightsResponse> CheckUserRights(JalnotorUserRightsRequest request, ServerCallContext context)

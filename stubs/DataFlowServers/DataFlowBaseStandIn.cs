@@ -23,6 +23,7 @@ using System.Threading.Channels;
 using Channel = System.Threading.Channels.Channel;
 using System.Threading.Tasks;
 using Grpc.Core;
+using AuthenticationServer;
 using JalnotorAuthentication;
 using JalnotorCommon;
 using JalnotorDataFlowBase;
@@ -154,7 +155,7 @@ namespace DataFlowServers
                     client.LastDevices[device.id] = json;
                     foreach (Channel<JalnotorAcquiredDevice> stream in client.DataStreams)
                     {
-                        stream.Writer.TryWrite(new JalnotorAcquiredDevice { AcquiredDeviceJson = json, Error = StandInSessions.Error(ErrorServiceHandlerBase.ERR_OK, null) });
+                        stream.Writer.TryWrite(new JalnotorAcquiredDevice { AcquiredDeviceJson = json, Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, null) });
                     }
                 }
             }
@@ -218,7 +219,7 @@ namespace DataFlowServers
             {
                 lock (m_lock) startAcquisition(request);
             }
-            return Task.FromResult(StandInSessions.Error(code, request.BaseRequest));
+            return Task.FromResult(StandIn.Error(code, request.BaseRequest));
         }
 
         /// <summary>
@@ -227,7 +228,7 @@ namespace DataFlowServers
         /// </summary>
         public override Task<JalnotorAcquiredDevices> GetLastDevices(JalnotorInputBaseRequest request, ServerCallContext context)
         {
-            JalnotorAcquiredDevices response = new JalnotorAcquiredDevices { Error = StandInSessions.Error(m_sessions.Check(request), request) };
+            JalnotorAcquiredDevices response = new JalnotorAcquiredDevices { Error = StandIn.Error(m_sessions.Check(request), request) };
             if (response.Error.Error == ErrorServiceHandlerBase.ERR_OK)
             {
                 lock (m_lock)
@@ -258,7 +259,7 @@ namespace DataFlowServers
                     m_sessions.Log(request.ClientId, "acquisition stopped");
                 }
             }
-            return Task.FromResult(StandInSessions.Error(code, request));
+            return Task.FromResult(StandIn.Error(code, request));
         }
 
         /// <summary>
@@ -270,7 +271,7 @@ namespace DataFlowServers
             uint code = m_sessions.Check(request.BaseRequest);
             if (code != ErrorServiceHandlerBase.ERR_OK)
             {
-                await responseStream.WriteAsync(new JalnotorAcquiredDevice { Error = StandInSessions.Error(code, request.BaseRequest) });
+                await responseStream.WriteAsync(new JalnotorAcquiredDevice { Error = StandIn.Error(code, request.BaseRequest) });
                 return;
             }
             Channel<JalnotorAcquiredDevice> channel = Channel.CreateUnbounded<JalnotorAcquiredDevice>();
@@ -290,13 +291,13 @@ namespace DataFlowServers
             {
                 lock (m_lock) close(client(request).DataStreams);
             }
-            return Task.FromResult(StandInSessions.Error(code, request));
+            return Task.FromResult(StandIn.Error(code, request));
         }
 
         public override Task<JalnotorError> SendCommands(JalnotorBaseCommandsRequest request, ServerCallContext context)
         {
             uint code = m_sessions.Check(request.BaseRequest);
-            if (code != ErrorServiceHandlerBase.ERR_OK) return Task.FromResult(StandInSessions.Error(code, request.BaseRequest));
+            if (code != ErrorServiceHandlerBase.ERR_OK) return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             lock (m_lock)
             {
                 ClientState state = client(request.BaseRequest);
@@ -312,7 +313,7 @@ namespace DataFlowServers
                     answer(state, request.BaseRequest, $"{synovio.NetworkId}/{synovio.DestinationAddress}", synovio.CommandRequestId, synovio.GetCommandString());
                 }
             }
-            return Task.FromResult(StandInSessions.Error(code, request.BaseRequest));
+            return Task.FromResult(StandIn.Error(code, request.BaseRequest));
         }
 
         // Under m_lock: the response to one command, on the sender's streams or kept for them.
@@ -323,8 +324,8 @@ namespace DataFlowServers
             {
                 CommandRequestId = requestId,
                 CommandResponse = detected ? command : "",
-                Error = detected ? StandInSessions.Error(ErrorServiceHandlerBase.ERR_OK, request)
-                                 : StandInSessions.Error(ErrorServiceHandlerBase.ERR_INVALID_OBJECT, request, $"Device {deviceId} not detected"),
+                Error = detected ? StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request)
+                                 : StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_OBJECT, request, $"Device {deviceId} not detected"),
             };
             m_sessions.Log(request.ClientId, $"command {requestId} to {deviceId}: {(detected ? command : "device not detected")}");
             if (state.ResponseStreams.Count == 0)
@@ -342,7 +343,7 @@ namespace DataFlowServers
             uint code = m_sessions.Check(request);
             if (code != ErrorServiceHandlerBase.ERR_OK)
             {
-                await responseStream.WriteAsync(new JalnotorBaseCommandResponse { Error = StandInSessions.Error(code, request) });
+                await responseStream.WriteAsync(new JalnotorBaseCommandResponse { Error = StandIn.Error(code, request) });
                 return;
             }
             Channel<JalnotorBaseCommandResponse> channel = Channel.CreateUnbounded<JalnotorBaseCommandResponse>();
@@ -364,7 +365,7 @@ namespace DataFlowServers
             {
                 lock (m_lock) close(client(request).ResponseStreams);
             }
-            return Task.FromResult(StandInSessions.Error(code, request));
+            return Task.FromResult(StandIn.Error(code, request));
         }
 
         public override Task<AcquisitionSessionInfos> GetSessionInfo(JalnotorInputBaseRequest request, ServerCallContext context)
@@ -390,7 +391,7 @@ namespace DataFlowServers
                     ConnectorName = Path.GetFileName(m_devicesFile),
                     DebugMode = m_debugMode,
                     Status = m_acquisitionTimer != null ? ConnectorStatus.ConnectorScanning : ConnectorStatus.Pending,
-                    Error = StandInSessions.Error(m_sessions.Check(request), request),
+                    Error = StandIn.Error(m_sessions.Check(request), request),
                 };
             }
         }

@@ -13,6 +13,7 @@ using System.Threading.Channels;
 using Channel = System.Threading.Channels.Channel;
 using System.Threading.Tasks;
 using Grpc.Core;
+using AuthenticationServer;
 using JalnotorAuthentication;
 using JalnotorCommon;
 using JalnotorDataFlowBase;
@@ -91,7 +92,7 @@ namespace DataFlowServers
             }
         }
 
-        private static JalnotorError ok(JalnotorInputBaseRequest request) => StandInSessions.Error(ErrorServiceHandlerBase.ERR_OK, request);
+        private static JalnotorError ok(JalnotorInputBaseRequest request) => StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request);
 
         private static async Task relay<T>(Channel<T> channel, IServerStreamWriter<T> responseStream, ServerCallContext context)
         {
@@ -136,7 +137,7 @@ namespace DataFlowServers
             JalnotorMicroserviceItem infos = request.MicroserviceInfos ?? new JalnotorMicroserviceItem();
             CfgDataflow config = new CfgDataflow { host = infos.Hostname, port = (int)infos.Port, login = infos.Login, password = infos.Password, name = infos.MicroserviceUsername };
             if (code == ErrorServiceHandlerBase.ERR_OK) code = await m_pool.AddClientAsync(config);
-            JalnotorBaseMicroserviceAddResponse response = new JalnotorBaseMicroserviceAddResponse { Error = StandInSessions.Error(code, request.BaseRequest) };
+            JalnotorBaseMicroserviceAddResponse response = new JalnotorBaseMicroserviceAddResponse { Error = StandIn.Error(code, request.BaseRequest) };
             if (code == ErrorServiceHandlerBase.ERR_OK)
             {
                 response.MicroserviceInfos = new JalnotorMicroserviceItem { Hostname = infos.Hostname, Port = infos.Port, MicroserviceUsername = infos.MicroserviceUsername, MicroserviceId = config.id };
@@ -158,14 +159,14 @@ namespace DataFlowServers
                 JalnotorMicroserviceInfos status = await baseClient.GetServiceStatusAsync();
                 code = status == null ? ErrorServiceHandlerBase.ERR_CLIENT_NOT_CONNECTED : status.Error?.Error ?? ErrorServiceHandlerBase.ERR_OK;
             }
-            return new JalnotorBaseMicroserviceGetInfosResponse { Error = StandInSessions.Error(code, request.BaseRequest) };
+            return new JalnotorBaseMicroserviceGetInfosResponse { Error = StandIn.Error(code, request.BaseRequest) };
         }
 
         public override async Task<JalnotorError> RemoveBaseMicroservice(JalnotorBaseMicroserviceRemoveRequest request, ServerCallContext context)
         {
             uint code = m_sessions.Check(request.BaseRequest);
             if (code == ErrorServiceHandlerBase.ERR_OK) code = await m_pool.RemoveClientAsync(request.MicroserviceId);
-            return StandInSessions.Error(code, request.BaseRequest);
+            return StandIn.Error(code, request.BaseRequest);
         }
 
         public override async Task<JalnotorBaseMicroserviceConfigureResponse> ConfigureBaseMicroservice(JalnotorBaseMicroserviceConfigureRequest request, ServerCallContext context)
@@ -175,7 +176,7 @@ namespace DataFlowServers
             if (code == ErrorServiceHandlerBase.ERR_OK && baseClient == null) code = ERR_UNKNOWN_MICROSERVICE;
             JalnotorMicroserviceInfos infos = code == ErrorServiceHandlerBase.ERR_OK ? await baseClient.ConfigureServiceAsync(request.DebugMode) : null;
             if (code == ErrorServiceHandlerBase.ERR_OK) code = infos == null ? ErrorServiceHandlerBase.ERR_CLIENT_NOT_CONNECTED : infos.Error?.Error ?? ErrorServiceHandlerBase.ERR_OK;
-            return new JalnotorBaseMicroserviceConfigureResponse { Error = StandInSessions.Error(code, request.BaseRequest), MicroserviceInfos = infos };
+            return new JalnotorBaseMicroserviceConfigureResponse { Error = StandIn.Error(code, request.BaseRequest), MicroserviceInfos = infos };
         }
 
         #endregion
@@ -187,7 +188,7 @@ namespace DataFlowServers
         /// </summary>
         public override async Task<JalnotorMasterAcquisitionResponse> StartDataAcquisition(JalnotorMasterStartAcquisitionRequest request, ServerCallContext context)
         {
-            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandInSessions.Error(m_sessions.Check(request.BaseRequest), request.BaseRequest) };
+            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandIn.Error(m_sessions.Check(request.BaseRequest), request.BaseRequest) };
             if (response.GeneralError.Error != ErrorServiceHandlerBase.ERR_OK) return response;
             ClientState state = client(request.BaseRequest);
             foreach (JalnotorMasterAcquisitionRequest acquisition in request.AcquisitionRequests)
@@ -201,14 +202,14 @@ namespace DataFlowServers
                         ? await item.StartDataAcquisitionAsync(acquisition.AcquisitionParameters?.Configuration, filters)
                         : await m_pool.GetClient(acquisition.MicroserviceId).StartDataAcquisitionAsync(acquisition.AcquisitionParameters?.Configuration, filters);
                 }
-                response.ServiceResponses.Add(new JalnotorBaseAcquisitionResponse { MicroserviceId = acquisition.MicroserviceId, Error = StandInSessions.Error(code, request.BaseRequest) });
+                response.ServiceResponses.Add(new JalnotorBaseAcquisitionResponse { MicroserviceId = acquisition.MicroserviceId, Error = StandIn.Error(code, request.BaseRequest) });
             }
             return response;
         }
 
         public override async Task<JalnotorMasterAcquisitionResponse> StopDataAcquisition(JalnotorMasterStopAcquisitionRequest request, ServerCallContext context)
         {
-            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandInSessions.Error(m_sessions.Check(request.BaseRequest), request.BaseRequest) };
+            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandIn.Error(m_sessions.Check(request.BaseRequest), request.BaseRequest) };
             if (response.GeneralError.Error != ErrorServiceHandlerBase.ERR_OK) return response;
             ClientState state = client(request.BaseRequest);
             foreach (string microserviceId in request.MicroserviceIds)
@@ -216,7 +217,7 @@ namespace DataFlowServers
                 IDataflowBasePoolItem item = m_pool.GetMicroserviceItem(microserviceId);
                 uint code = item == null ? ERR_UNKNOWN_MICROSERVICE : ErrorServiceHandlerBase.ERR_OK;
                 if (item != null && state.AcquiringBases.Remove(microserviceId)) code = await item.StopDataAcquisitionAsync();
-                response.ServiceResponses.Add(new JalnotorBaseAcquisitionResponse { MicroserviceId = microserviceId, Error = StandInSessions.Error(code, request.BaseRequest) });
+                response.ServiceResponses.Add(new JalnotorBaseAcquisitionResponse { MicroserviceId = microserviceId, Error = StandIn.Error(code, request.BaseRequest) });
             }
             return response;
         }
@@ -233,7 +234,7 @@ namespace DataFlowServers
                 code = devices.ErrorCode;
                 response.AcquiredDevicesJson.AddRange(devices.devices.Select(d => d.toJson()));
             }
-            response.Error = StandInSessions.Error(code, request.BaseRequest);
+            response.Error = StandIn.Error(code, request.BaseRequest);
             return response;
         }
 
@@ -248,7 +249,7 @@ namespace DataFlowServers
             if (code == ErrorServiceHandlerBase.ERR_OK && bases.Contains(null)) code = ERR_UNKNOWN_MICROSERVICE;
             if (code != ErrorServiceHandlerBase.ERR_OK)
             {
-                await responseStream.WriteAsync(new JalnotorAcquiredDevice { Error = StandInSessions.Error(code, request.BaseRequest) });
+                await responseStream.WriteAsync(new JalnotorAcquiredDevice { Error = StandIn.Error(code, request.BaseRequest) });
                 return;
             }
             Channel<JalnotorAcquiredDevice> channel = Channel.CreateUnbounded<JalnotorAcquiredDevice>();
@@ -292,7 +293,7 @@ namespace DataFlowServers
 
         public override Task<JalnotorMasterAcquisitionResponse> StopDataStreaming(JalnotorInputBaseRequest request, ServerCallContext context)
         {
-            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandInSessions.Error(m_sessions.Check(request), request) };
+            JalnotorMasterAcquisitionResponse response = new JalnotorMasterAcquisitionResponse { GeneralError = StandIn.Error(m_sessions.Check(request), request) };
             if (response.GeneralError.Error == ErrorServiceHandlerBase.ERR_OK) close(client(request).DataStreams);
             return Task.FromResult(response);
         }
@@ -310,7 +311,7 @@ namespace DataFlowServers
             uint code = m_sessions.Check(request);
             if (code != ErrorServiceHandlerBase.ERR_OK)
             {
-                await responseStream.WriteAsync(new JalnotorBaseCommandResponse { Error = StandInSessions.Error(code, request) });
+                await responseStream.WriteAsync(new JalnotorBaseCommandResponse { Error = StandIn.Error(code, request) });
                 return;
             }
             ClientState state = client(request);
@@ -332,7 +333,7 @@ namespace DataFlowServers
         public override async Task<JalnotorError> StopListeningToCommandResponses(JalnotorInputBaseRequest request, ServerCallContext context)
         {
             uint code = m_sessions.Check(request);
-            if (code != ErrorServiceHandlerBase.ERR_OK) return StandInSessions.Error(code, request);
+            if (code != ErrorServiceHandlerBase.ERR_OK) return StandIn.Error(code, request);
             ClientState state = client(request);
             foreach (JalnotorDataFlowBaseClient baseClient in m_pool.GetAllClients())
             {
@@ -340,7 +341,7 @@ namespace DataFlowServers
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = stopped;
             }
             close(state.ResponseStreams);
-            return StandInSessions.Error(code, request);
+            return StandIn.Error(code, request);
         }
 
         /// <summary>
@@ -362,7 +363,7 @@ namespace DataFlowServers
                 baseRequest.BluetoothRequests.AddRange(request.BluetoothRequests);
                 code = await m_pool.GetClient(microserviceId).SendCommandsAsync(baseRequest);
             }
-            return StandInSessions.Error(code, request.BaseRequest);
+            return StandIn.Error(code, request.BaseRequest);
         }
 
         public override async Task<JalnotorMasterDetectedDevicesResponse> GetAllDetectedDevices(JalnotorMasterGetAcquisitionRequest request, ServerCallContext context)
@@ -377,7 +378,7 @@ namespace DataFlowServers
                 devices.Devices.AddRange(await baseClient.GetAllDetectedDevicesAsync() ?? new List<DetectedDevice>());
                 response.BaseDetectedDevices.Add(devices);
             }
-            response.Error = StandInSessions.Error(code, request.BaseRequest);
+            response.Error = StandIn.Error(code, request.BaseRequest);
             return response;
         }
 
@@ -398,7 +399,7 @@ namespace DataFlowServers
                 TargetOS = Environment.OSVersion.Platform.ToString(),
                 ConnectorName = $"{bases} base microservice(s)",
                 Status = acquiring ? ConnectorStatus.AcquiringData : ConnectorStatus.Pending,
-                Error = StandInSessions.Error(m_sessions.Check(request), request),
+                Error = StandIn.Error(m_sessions.Check(request), request),
             });
         }
 
@@ -409,7 +410,7 @@ namespace DataFlowServers
             if (code == ErrorServiceHandlerBase.ERR_OK && baseClient == null) code = ERR_UNKNOWN_MICROSERVICE;
             BaseApiResponse_GetLogs logs = code == ErrorServiceHandlerBase.ERR_OK ? await baseClient.GetLogsAsync() : null;
             if (code == ErrorServiceHandlerBase.ERR_OK && logs == null) code = ErrorServiceHandlerBase.ERR_CLIENT_NOT_CONNECTED;
-            JalnotorGetLogsResponse response = new JalnotorGetLogsResponse { Error = StandInSessions.Error(code, request.BaseRequest) };
+            JalnotorGetLogsResponse response = new JalnotorGetLogsResponse { Error = StandIn.Error(code, request.BaseRequest) };
             if (logs != null)
             {
                 response.ServiceLogs.AddRange(logs.ServiceLogs);

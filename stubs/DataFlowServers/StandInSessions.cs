@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using AuthenticationServer;
 using JalnotorAuthentication;
 using JalnotorCommon;
 using JalnotorSoftwareCommon.Error;
@@ -32,17 +33,6 @@ namespace DataFlowServers
             }
         }
 
-        public static JalnotorError Error(uint code, JalnotorInputBaseRequest request, string message = null)
-        {
-            return new JalnotorError
-            {
-                Error = code,
-                LastErrorMessage = message ?? ErrorServiceHandlerBase.getErrorMessage(code),
-                ClientId = request?.ClientId ?? "",
-                RequestId = request?.RequestId ?? "",
-            };
-        }
-
         public JalnotorAuthenticationResponse Connect(JalnotorAuthenticationRequest request)
         {
             lock (m_lock)
@@ -50,12 +40,12 @@ namespace DataFlowServers
                 JalnotorAuthenticationResponse response = new JalnotorAuthenticationResponse();
                 if (request.Login == null || !m_users.TryGetValue(request.Login, out var user) || user.password != request.Certificate || user.expiration <= DateTime.Now)
                 {
-                    response.Error = Error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
+                    response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
                     return response;
                 }
                 response.SessionId = Guid.NewGuid().ToString();
                 m_sessions[response.SessionId] = request.BaseRequest?.ClientId ?? "";
-                response.Error = Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
+                response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
                 Log(request.BaseRequest?.ClientId, $"{request.Login} connected");
                 return response;
             }
@@ -67,7 +57,7 @@ namespace DataFlowServers
             {
                 bool removed = m_sessions.Remove(request.SessionId ?? "");
                 if (removed) Log(request.ClientId, "disconnected");
-                return Error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request);
+                return StandIn.Error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request);
             }
         }
 
@@ -95,7 +85,7 @@ namespace DataFlowServers
         /// </summary>
         public JalnotorGetLogsResponse GetLogs(JalnotorInputBaseRequest request)
         {
-            JalnotorGetLogsResponse response = new JalnotorGetLogsResponse { Error = Error(Check(request), request) };
+            JalnotorGetLogsResponse response = new JalnotorGetLogsResponse { Error = StandIn.Error(Check(request), request) };
             if (response.Error.Error != ErrorServiceHandlerBase.ERR_OK) return response;
             lock (m_lock)
             {

@@ -15,6 +15,7 @@ using System.Threading.Tasks;
 using Google.Protobuf;
 using Grpc.Core;
 using Ertls;
+using AuthenticationServer;
 using JalnotorCommon;
 using JalnotorSoftwareCommon.Error;
 
@@ -53,17 +54,6 @@ namespace ErtlsEngine
             return server;
         }
 
-        private static JalnotorError error(uint code, JalnotorInputBaseRequest request, string message = null)
-        {
-            return new JalnotorError
-            {
-                Error = code,
-                LastErrorMessage = message ?? ErrorServiceHandlerBase.getErrorMessage(code),
-                ClientId = request?.ClientId ?? "",
-                RequestId = request?.RequestId ?? "",
-            };
-        }
-
         // A name that stays inside its folder: no directory part, no invalid character.
         private static bool isPlainName(string name)
         {
@@ -98,7 +88,7 @@ namespace ErtlsEngine
 
         public override Task<ErtlsProjectsResponse> GetProjects(JalnotorInputBaseRequest request, ServerCallContext context)
         {
-            ErtlsProjectsResponse response = new ErtlsProjectsResponse { Error = error(ErrorServiceHandlerBase.ERR_OK, request) };
+            ErtlsProjectsResponse response = new ErtlsProjectsResponse { Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request) };
             lock (m_lock)
             {
                 foreach (string file in Directory.GetFiles(m_projectsFolder, "*.json").OrderBy(f => f, StringComparer.Ordinal))
@@ -117,13 +107,13 @@ namespace ErtlsEngine
             var project = readProject(request.ErtlsProjectJson);
             if (project == null || !isPlainName(project.Value.id))
             {
-                return Task.FromResult(error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_PROJECT_CONFIGURATION, request.Request));
+                return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_PROJECT_CONFIGURATION, request.Request));
             }
             lock (m_lock)
             {
                 File.WriteAllText(Path.Combine(m_projectsFolder, project.Value.id + ".json"), request.ErtlsProjectJson);
             }
-            return Task.FromResult(error(ErrorServiceHandlerBase.ERR_OK, request.Request));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.Request));
         }
 
         public override Task<JalnotorError> RemoveProject(ErtlsProjectRemoveRequest request, ServerCallContext context)
@@ -133,11 +123,11 @@ namespace ErtlsEngine
                 string file = Path.Combine(m_projectsFolder, request.ProjectId + ".json");
                 if (!isPlainName(request.ProjectId) || !File.Exists(file))
                 {
-                    return Task.FromResult(error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_PROJECT_CONFIGURATION, request.Request));
+                    return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_PROJECT_CONFIGURATION, request.Request));
                 }
                 File.Delete(file);
             }
-            return Task.FromResult(error(ErrorServiceHandlerBase.ERR_OK, request.Request));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.Request));
         }
 
         /// <summary>
@@ -152,7 +142,7 @@ namespace ErtlsEngine
             string name = context.RequestHeaders.GetValue("file_name");
             if (!isPlainName(name) || !long.TryParse(context.RequestHeaders.GetValue("file_size"), out long size))
             {
-                return error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_FILE_PATH, baseRequest);
+                return StandIn.Error(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_FILE_PATH, baseRequest);
             }
 
             string file = Path.Combine(m_plansFolder, name);
@@ -167,10 +157,10 @@ namespace ErtlsEngine
             if (new FileInfo(partial).Length != size)
             {
                 File.Delete(partial);
-                return error(ErrorServiceHandlerBase.ERR_KO, baseRequest, $"Received {name} is not {size} bytes long");
+                return StandIn.Error(ErrorServiceHandlerBase.ERR_KO, baseRequest, $"Received {name} is not {size} bytes long");
             }
             File.Move(partial, file, true);
-            return error(ErrorServiceHandlerBase.ERR_OK, baseRequest);
+            return StandIn.Error(ErrorServiceHandlerBase.ERR_OK, baseRequest);
         }
 
         /// <summary>
@@ -181,7 +171,7 @@ namespace ErtlsEngine
             string file = Path.Combine(m_plansFolder, request.FileName ?? "");
             if (!isPlainName(request.FileName) || !File.Exists(file))
             {
-                await responseStream.WriteAsync(new ErtlsFileChunk { Error = error(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, request.Request) });
+                await responseStream.WriteAsync(new ErtlsFileChunk { Error = StandIn.Error(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, request.Request) });
                 return;
             }
             byte[] buffer = new byte[CHUNK_SIZE];
@@ -199,10 +189,10 @@ namespace ErtlsEngine
             string file = Path.Combine(m_plansFolder, request.FileName ?? "");
             if (!isPlainName(request.FileName) || !File.Exists(file))
             {
-                return Task.FromResult(error(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, request.Request));
+                return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, request.Request));
             }
             File.Delete(file);
-            return Task.FromResult(error(ErrorServiceHandlerBase.ERR_OK, request.Request));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.Request));
         }
 
         /// <summary>
@@ -233,7 +223,7 @@ namespace ErtlsEngine
             }
             await responseStream.WriteAsync(new ErtlsDataPacket
             {
-                CloseStreamingRequest = new JalnotorCloseStreamingRequest { CloseSteamingRequiered = true, Error = error(code, request.Request) },
+                CloseStreamingRequest = new JalnotorCloseStreamingRequest { CloseSteamingRequiered = true, Error = StandIn.Error(code, request.Request) },
             });
         }
 
@@ -244,7 +234,7 @@ namespace ErtlsEngine
         {
             return Task.FromResult(new ErtlsEngineVersion
             {
-                Error = error(ErrorServiceHandlerBase.ERR_OK, request),
+                Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request),
                 EpeVersion = ENGINE_VERSION,
             });
         }

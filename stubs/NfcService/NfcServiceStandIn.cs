@@ -12,6 +12,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
+using AuthenticationServer;
 using DraveNex.Nfc.NfcReader;
 using JalnotorCommon;
 using JalnotorNfc;
@@ -46,13 +47,7 @@ namespace NfcService
         // Called under m_lock: the call's result, kept as the last error and logged.
         private JalnotorError result(string call, uint code, JalnotorInputBaseRequest request, string message = null)
         {
-            m_lastError = new JalnotorError
-            {
-                Error = code,
-                LastErrorMessage = message ?? ErrorServiceHandlerBase.getErrorMessage(code),
-                ClientId = request?.ClientId ?? "",
-                RequestId = request?.RequestId ?? "",
-            };
+            m_lastError = StandIn.Error(code, request, message);
             m_log.Add($"{DateTime.Now:O}\t{call}\t{code}\t{m_lastError.LastErrorMessage}");
             return m_lastError;
         }
@@ -137,7 +132,7 @@ namespace NfcService
         {
             lock (m_lock)
             {
-                JalnotorLogResponse response = new JalnotorLogResponse { Error = new JalnotorError { Error = ErrorServiceHandlerBase.ERR_OK, ClientId = request.BaseRequest?.ClientId ?? "", RequestId = request.BaseRequest?.RequestId ?? "" } };
+                JalnotorLogResponse response = new JalnotorLogResponse { Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest) };
                 response.LogValues.Add(request.AllValuesRequired ? m_log : m_log.Skip(Math.Max(0, m_log.Count - (int)request.MaxLogValues)));
                 return Task.FromResult(response);
             }
