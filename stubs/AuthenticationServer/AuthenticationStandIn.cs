@@ -9,7 +9,6 @@
 //   skipped. Users created, updated or deleted through the service stay in memory only.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading.Tasks;
 using Grpc.Core;
 using JalnotorAuthentication;
@@ -31,18 +30,12 @@ namespace AuthenticationServer
 
         public AuthenticationStandIn(string usersFile)
         {
-            int lineNumber = 0;
-            foreach (string line in File.ReadAllLines(usersFile))
+            foreach (string line in StandIn.ReadRecords(usersFile))
             {
-                lineNumber++;
-                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
-                {
-                    continue;
-                }
                 string[] fields = line.Split(';');
                 if (fields.Length != 4)
                 {
-                    throw new FormatException($"{usersFile}:{lineNumber}: expected login;password;role;expiration");
+                    throw new FormatException($"{usersFile}: expected login;password;role;expiration in \"{line}\"");
                 }
                 // A date that does not parse stops the start here rather than at a login.
                 UserTranslateTools.getDate(fields[3].Trim());
@@ -71,10 +64,15 @@ namespace AuthenticationServer
                 && user.Password == password && UserTranslateTools.getDate(user.Expirationdate) > DateTime.Now;
         }
 
-        // Called under m_lock: ERR_OK when the request carries a live session.
-        private uint checkSession(JalnotorInputBaseRequest request)
+        /// <summary>
+        /// ERR_OK when the request carries a live session (one opened by Login).
+        /// </summary>
+        public uint CheckSession(JalnotorInputBaseRequest request)
         {
-            return (request != null && m_sessions.ContainsKey(request.SessionId)) ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID;
+            lock (m_lock)
+            {
+                return (request != null && m_sessions.ContainsKey(request.SessionId)) ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID;
+            }
         }
 
         // Checks the user fields of CreateUser and UpdateUser.
@@ -140,7 +138,7 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_CANNOT_ADD_USER;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
@@ -152,7 +150,7 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
@@ -167,7 +165,7 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 JalnotorAuthenticationUser user = null;
                 if (code == ErrorServiceHandlerBase.ERR_OK && (request.User == null || !m_users.TryGetValue(request.User.Username, out user))) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK && user.Password != request.User.Password) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
@@ -183,7 +181,7 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !isValidUser(request.User?.Username, request.User?.Password)) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
                 JalnotorAuthenticationUserList response = new JalnotorAuthenticationUserList { Error = StandIn.Error(code, request.BaseRequest) };
                 if (code == ErrorServiceHandlerBase.ERR_OK)

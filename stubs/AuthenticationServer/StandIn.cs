@@ -1,6 +1,7 @@
 // Helpers of the stand-ins (this one, stubs/DataFlowServers, stubs/ErtlsEngine, stubs/NfcService):
-// the error they answer with.
-using System;
+// the error they answer with and the records of their input files.
+using System.IO;
+using System.Linq;
 using JalnotorCommon;
 using JalnotorSoftwareCommon.Error;
 
@@ -21,6 +22,14 @@ namespace AuthenticationServer
                 ClientId = request?.ClientId ?? "",
                 RequestId = request?.RequestId ?? "",
             };
+        }
+
+        /// <summary>
+        /// The lines of an input file, without the blank ones and those starting with #.
+        /// </summary>
+        public static string[] ReadRecords(string file)
+        {
+            return File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")).ToArray();
         }
     }
 }

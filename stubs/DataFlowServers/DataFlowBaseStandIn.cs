@@ -64,7 +64,7 @@ namespace DataFlowServers
         {
             m_sessions = new StandInSessions(usersFile);
             m_devicesFile = devicesFile;
-            m_deviceLines = File.ReadAllLines(devicesFile).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")).ToArray();
+            m_deviceLines = StandIn.ReadRecords(devicesFile);
             m_technology = technology;
             m_interval = interval;
         }

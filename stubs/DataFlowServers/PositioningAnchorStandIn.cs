@@ -4,10 +4,9 @@
 // are skipped), one every interval, round and round, each as an AnchorDataPacket, until the client
 // cancels the call (the client's StopAnchorDataFlow).
 using System;
-using System.IO;
-using System.Linq;
 using System.Threading.Tasks;
 using Grpc.Core;
+using AuthenticationServer;
 using JalnotorCommon;
 using PositioningAnchor;
 
@@ -20,7 +19,7 @@ namespace DataFlowServers
 
         public PositioningAnchorStandIn(string dataFile, TimeSpan interval)
         {
-            m_records = File.ReadAllLines(dataFile).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")).ToArray();
+            m_records = StandIn.ReadRecords(dataFile);
             m_interval = interval;
         }
 

@@ -1,64 +1,40 @@
 // Part of the data-flow stand-ins (see DataFlowBaseStandIn.cs, DataFlowMasterStandIn.cs): the
-// sign-in of their Connect/Disconnect calls, checked against a users file in the authentication
-// stand-in's format (login;password;role;expiration), and the service logs they return.
+// sign-in of their Connect/Disconnect calls, done by the authentication stand-in (stubs/AuthenticationServer)
+// on a users file of its format (login;password;role;expiration), and the service logs they return.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using AuthenticationServer;
 using JalnotorAuthentication;
 using JalnotorCommon;
 using JalnotorSoftwareCommon.Error;
-using JalnotorSoftwareCommon.Model.Users;
 
 namespace DataFlowServers
 {
     public class StandInSessions
     {
         private readonly object m_lock = new object();
-        // login -> (password, expiration)
-        private readonly Dictionary<string, (string password, DateTime expiration)> m_users = new Dictionary<string, (string, DateTime)>();
-        // session id -> client id
-        private readonly Dictionary<string, string> m_sessions = new Dictionary<string, string>();
+        // Signs in and keeps the sessions.
+        private readonly AuthenticationStandIn m_authentication;
         private readonly List<(string clientId, string line)> m_logs = new List<(string, string)>();
 
         public StandInSessions(string usersFile)
         {
-            foreach (string line in File.ReadAllLines(usersFile))
-            {
-                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
-                string[] fields = line.Split(';');
-                if (fields.Length != 4) throw new FormatException($"{usersFile}: expected login;password;role;expiration in \"{line}\"");
-                m_users[fields[0].Trim()] = (fields[1], UserTranslateTools.getDate(fields[3].Trim()));
-            }
+            m_authentication = new AuthenticationStandIn(usersFile);
         }
 
         public JalnotorAuthenticationResponse Connect(JalnotorAuthenticationRequest request)
         {
-            lock (m_lock)
-            {
-                JalnotorAuthenticationResponse response = new JalnotorAuthenticationResponse();
-                if (request.Login == null || !m_users.TryGetValue(request.Login, out var user) || user.password != request.Certificate || user.expiration <= DateTime.Now)
-                {
-                    response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
-                    return response;
-                }
-                response.SessionId = Guid.NewGuid().ToString();
-                m_sessions[response.SessionId] = request.BaseRequest?.ClientId ?? "";
-                response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
-                Log(request.BaseRequest?.ClientId, $"{request.Login} connected");
-                return response;
-            }
+            JalnotorAuthenticationResponse response = m_authentication.Login(request, null).Result;
+            if (response.Error.Error == ErrorServiceHandlerBase.ERR_OK) Log(request.BaseRequest?.ClientId, $"{request.Login} connected");
+            return response;
         }
 
         public JalnotorError Disconnect(JalnotorInputBaseRequest request)
         {
-            lock (m_lock)
-            {
-                bool removed = m_sessions.Remove(request.SessionId ?? "");
-                if (removed) Log(request.ClientId, "disconnected");
-                return StandIn.Error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request);
-            }
+            JalnotorError error = m_authentication.Logout(request, null).Result;
+            if (error.Error == ErrorServiceHandlerBase.ERR_OK) Log(request.ClientId, "disconnected");
+            return error;
         }
 
         /// <summary>
@@ -66,10 +42,7 @@ namespace DataFlowServers
         /// </summary>
         public uint Check(JalnotorInputBaseRequest request)
         {
-            lock (m_lock)
-            {
-                return request != null && m_sessions.ContainsKey(request.SessionId ?? "") ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID;
-            }
+            return m_authentication.CheckSession(request);
         }
 
         public void Log(string clientId, string line)

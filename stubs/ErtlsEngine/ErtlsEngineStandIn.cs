@@ -205,10 +205,9 @@ namespace ErtlsEngine
             uint code = project == null ? ErrorServiceHandlerClient.ERR_ERTLS_INVALID_PROJECT_CONFIGURATION : ErrorServiceHandlerBase.ERR_OK;
             if (project != null)
             {
-                foreach (string line in File.ReadLines(m_positionsFile))
+                foreach (string line in StandIn.ReadRecords(m_positionsFile))
                 {
                     if (context.CancellationToken.IsCancellationRequested) return;
-                    if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
                     string[] fields = line.Split(';');
                     if (fields.Length != 4) throw new FormatException($"{m_positionsFile}: expected nodeId;x;y;z, got '{line}'");
                     if (!project.Value.nodes.Contains(fields[0].Trim())) continue;
