@@ -2,8 +2,8 @@
 //   AuthenticationServer [--host 127.0.0.1] [--port 50050] [--users users.txt]
 // It runs until Ctrl+C.
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using Grpc.Core;
 using jalnotorMicroservicesGrpc.Constant;
 
@@ -13,29 +13,21 @@ namespace AuthenticationServer
     {
         public static int Main(string[] args)
         {
-            string host = JalnotorGrpcConstants.DEFAULT_LOCALHOST;
-            int port = JalnotorGrpcConstants.PORT_AUTHENTICATION_REMOTE_API;
-            string usersFile = Path.Combine(AppContext.BaseDirectory, "users.txt");
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            Dictionary<string, string> options = StandIn.ReadOptions(args, 0, new Dictionary<string, string>
             {
-                switch (args[i])
-                {
-                    case "--host": host = args[i + 1]; break;
-                    case "--port": port = int.Parse(args[i + 1]); break;
-                    case "--users": usersFile = args[i + 1]; break;
-                    default:
-                        Console.Error.WriteLine("usage: AuthenticationServer [--host HOST] [--port PORT] [--users FILE]");
-                        return 1;
-                }
+                ["--host"] = JalnotorGrpcConstants.DEFAULT_LOCALHOST,
+                ["--port"] = JalnotorGrpcConstants.PORT_AUTHENTICATION_REMOTE_API.ToString(),
+                ["--users"] = Path.Combine(AppContext.BaseDirectory, "users.txt"),
+            });
+            if (options == null)
+            {
+                Console.Error.WriteLine("usage: AuthenticationServer [--host HOST] [--port PORT] [--users FILE]");
+                return 1;
             }
 
-            Server server = AuthenticationStandIn.Start(host, port, usersFile);
-            Console.WriteLine($"Authentication stand-in listening on {host}:{port} (users: {usersFile})");
-
-            ManualResetEventSlim stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            stop.Wait();
-            server.ShutdownAsync().Wait();
+            Server server = AuthenticationStandIn.Start(options["--host"], int.Parse(options["--port"]), options["--users"]);
+            Console.WriteLine($"Authentication stand-in listening on {options["--host"]}:{options["--port"]} (users: {options["--users"]})");
+            StandIn.RunUntilCancelled(server);
             return 0;
         }
     }

@@ -8,8 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using Grpc.Core;
+using AuthenticationServer;
 using jalnotorMicroservicesGrpc.Constant;
 
 namespace DataFlowServers
@@ -20,23 +20,21 @@ namespace DataFlowServers
 
         public static int Main(string[] args)
         {
-            Dictionary<string, string> options = new Dictionary<string, string>
+            Dictionary<string, string> options = StandIn.ReadOptions(args, 1, new Dictionary<string, string>
             {
                 ["--host"] = JalnotorGrpcConstants.DEFAULT_LOCALHOST,
+                // null: the port of the stand-in started
+                ["--port"] = null,
                 ["--users"] = Path.Combine(AppContext.BaseDirectory, "dataflow-users.txt"),
                 ["--devices"] = Path.Combine(AppContext.BaseDirectory, "dataflow-devices.jsonl"),
                 ["--data"] = Path.Combine(AppContext.BaseDirectory, "anchor-data.txt"),
                 ["--technology"] = JalnotorGrpcConstants.DEFAULT_BLUETOOTH_BASE_NAME,
                 ["--interval"] = "100",
-            };
-            for (int i = 1; i + 1 < args.Length; i += 2)
+            });
+            if (options == null)
             {
-                if (!options.ContainsKey(args[i]) && args[i] != "--port")
-                {
-                    Console.Error.WriteLine(USAGE);
-                    return 1;
-                }
-                options[args[i]] = args[i + 1];
+                Console.Error.WriteLine(USAGE);
+                return 1;
             }
             string host = options["--host"];
             int interval = int.Parse(options["--interval"]);
@@ -57,17 +55,13 @@ namespace DataFlowServers
                     return 1;
             }
             Console.WriteLine($"Data-flow stand-in ({args[0]}) listening on {host}:{server.Ports.First().BoundPort}");
-
-            ManualResetEventSlim stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            stop.Wait();
-            server.ShutdownAsync().Wait();
+            StandIn.RunUntilCancelled(server);
             return 0;
         }
 
         private static int port(Dictionary<string, string> options, int defaultPort)
         {
-            return options.TryGetValue("--port", out string value) ? int.Parse(value) : defaultPort;
+            return options["--port"] != null ? int.Parse(options["--port"]) : defaultPort;
         }
     }
 }

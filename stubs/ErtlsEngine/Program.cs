@@ -2,9 +2,10 @@
 //   ErtlsEngine [--host 127.0.0.1] [--port 50056] [--folder ertls-data] [--positions positions.txt]
 // It runs until Ctrl+C.
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using Grpc.Core;
+using AuthenticationServer;
 using jalnotorMicroservicesGrpc.Constant;
 
 namespace ErtlsEngine
@@ -13,31 +14,22 @@ namespace ErtlsEngine
     {
         public static int Main(string[] args)
         {
-            string host = JalnotorGrpcConstants.DEFAULT_LOCALHOST;
-            int port = JalnotorGrpcConstants.PORT_ERTLS_REMOTE_API;
-            string folder = Path.Combine(Directory.GetCurrentDirectory(), "ertls-data");
-            string positionsFile = Path.Combine(AppContext.BaseDirectory, "positions.txt");
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            Dictionary<string, string> options = StandIn.ReadOptions(args, 0, new Dictionary<string, string>
             {
-                switch (args[i])
-                {
-                    case "--host": host = args[i + 1]; break;
-                    case "--port": port = int.Parse(args[i + 1]); break;
-                    case "--folder": folder = args[i + 1]; break;
-                    case "--positions": positionsFile = args[i + 1]; break;
-                    default:
-                        Console.Error.WriteLine("usage: ErtlsEngine [--host HOST] [--port PORT] [--folder DIR] [--positions FILE]");
-                        return 1;
-                }
+                ["--host"] = JalnotorGrpcConstants.DEFAULT_LOCALHOST,
+                ["--port"] = JalnotorGrpcConstants.PORT_ERTLS_REMOTE_API.ToString(),
+                ["--folder"] = Path.Combine(Directory.GetCurrentDirectory(), "ertls-data"),
+                ["--positions"] = Path.Combine(AppContext.BaseDirectory, "positions.txt"),
+            });
+            if (options == null)
+            {
+                Console.Error.WriteLine("usage: ErtlsEngine [--host HOST] [--port PORT] [--folder DIR] [--positions FILE]");
+                return 1;
             }
 
-            Server server = ErtlsEngineStandIn.Start(host, port, folder, positionsFile);
-            Console.WriteLine($"eRTLS engine stand-in listening on {host}:{port} (folder: {folder}, positions: {positionsFile})");
-
-            ManualResetEventSlim stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            stop.Wait();
-            server.ShutdownAsync().Wait();
+            Server server = ErtlsEngineStandIn.Start(options["--host"], int.Parse(options["--port"]), options["--folder"], options["--positions"]);
+            Console.WriteLine($"eRTLS engine stand-in listening on {options["--host"]}:{options["--port"]} (folder: {options["--folder"]}, positions: {options["--positions"]})");
+            StandIn.RunUntilCancelled(server);
             return 0;
         }
     }

@@ -3,8 +3,9 @@
 // --reader and --tag set the PC/SC reader stand-in (PCSC_READER_NAME, PCSC_TAG_FILE: the reader's
 // name and the file holding its tag's memory). It runs until Ctrl+C.
 using System;
-using System.Threading;
+using System.Collections.Generic;
 using Grpc.Core;
+using AuthenticationServer;
 using jalnotorMicroservicesGrpc.Constant;
 
 namespace NfcService
@@ -13,29 +14,24 @@ namespace NfcService
     {
         public static int Main(string[] args)
         {
-            string host = JalnotorGrpcConstants.DEFAULT_LOCALHOST;
-            int port = JalnotorGrpcConstants.PORT_NFC_REMOTE_API;
-            for (int i = 0; i + 1 < args.Length; i += 2)
+            Dictionary<string, string> options = StandIn.ReadOptions(args, 0, new Dictionary<string, string>
             {
-                switch (args[i])
-                {
-                    case "--host": host = args[i + 1]; break;
-                    case "--port": port = int.Parse(args[i + 1]); break;
-                    case "--reader": Environment.SetEnvironmentVariable("PCSC_READER_NAME", args[i + 1]); break;
-                    case "--tag": Environment.SetEnvironmentVariable("PCSC_TAG_FILE", args[i + 1]); break;
-                    default:
-                        Console.Error.WriteLine("usage: NfcService [--host HOST] [--port PORT] [--reader NAME] [--tag FILE]");
-                        return 1;
-                }
+                ["--host"] = JalnotorGrpcConstants.DEFAULT_LOCALHOST,
+                ["--port"] = JalnotorGrpcConstants.PORT_NFC_REMOTE_API.ToString(),
+                ["--reader"] = Environment.GetEnvironmentVariable("PCSC_READER_NAME"),
+                ["--tag"] = Environment.GetEnvironmentVariable("PCSC_TAG_FILE"),
+            });
+            if (options == null)
+            {
+                Console.Error.WriteLine("usage: NfcService [--host HOST] [--port PORT] [--reader NAME] [--tag FILE]");
+                return 1;
             }
+            Environment.SetEnvironmentVariable("PCSC_READER_NAME", options["--reader"]);
+            Environment.SetEnvironmentVariable("PCSC_TAG_FILE", options["--tag"]);
 
-            Server server = NfcServiceStandIn.Start(host, port);
-            Console.WriteLine($"NFC service stand-in listening on {host}:{port} (reader: {Environment.GetEnvironmentVariable("PCSC_READER_NAME")}, tag: {Environment.GetEnvironmentVariable("PCSC_TAG_FILE")})");
-
-            ManualResetEventSlim stop = new ManualResetEventSlim();
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop.Set(); };
-            stop.Wait();
-            server.ShutdownAsync().Wait();
+            Server server = NfcServiceStandIn.Start(options["--host"], int.Parse(options["--port"]));
+            Console.WriteLine($"NFC service stand-in listening on {options["--host"]}:{options["--port"]} (reader: {options["--reader"]}, tag: {options["--tag"]})");
+            StandIn.RunUntilCancelled(server);
             return 0;
         }
     }
