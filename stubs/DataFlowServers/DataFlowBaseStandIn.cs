@@ -177,8 +177,9 @@ namespace DataFlowServers
             foreach (Channel<T> stream in streams) stream.Writer.TryComplete();
         }
 
-        // Writes what the channel receives until it is completed or the call is cancelled.
-        private static async Task relay<T>(Channel<T> channel, IServerStreamWriter<T> responseStream, ServerCallContext context)
+        // Writes what the channel receives until it is completed or the call is cancelled (the master
+        // stand-in's streams too).
+        internal static async Task relay<T>(Channel<T> channel, IServerStreamWriter<T> responseStream, ServerCallContext context)
         {
             try
             {

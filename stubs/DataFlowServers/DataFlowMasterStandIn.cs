@@ -92,22 +92,6 @@ namespace DataFlowServers
             }
         }
 
-        private static JalnotorError ok(JalnotorInputBaseRequest request) => StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request);
-
-        private static async Task relay<T>(Channel<T> channel, IServerStreamWriter<T> responseStream, ServerCallContext context)
-        {
-            try
-            {
-                await foreach (T item in channel.Reader.ReadAllAsync(context.CancellationToken))
-                {
-                    await responseStream.WriteAsync(item);
-                }
-            }
-            catch (Exception) when (context.CancellationToken.IsCancellationRequested)
-            {
-            }
-        }
-
         private void close<T>(List<Channel<T>> streams)
         {
             lock (m_lock) streams.ForEach(s => s.Writer.TryComplete());
@@ -274,7 +258,7 @@ namespace DataFlowServers
                     }
                 }
             }
-            await relay(channel, responseStream, context);
+            await DataFlowBaseStandIn.relay(channel, responseStream, context);
             lock (m_lock)
             {
                 state.DataStreams.Remove(channel);
@@ -326,7 +310,7 @@ namespace DataFlowServers
                 state.PendingResponses.Clear();
                 state.ResponseStreams.Add(channel);
             }
-            await relay(channel, responseStream, context);
+            await DataFlowBaseStandIn.relay(channel, responseStream, context);
             lock (m_lock) state.ResponseStreams.Remove(channel);
         }
 
