@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using JalnotorNfc;
-
 namespace daldeTra.Core.Nfc.Interfaces
 {
     /// <summary>
@@ -9,24 +6,10 @@ namespace daldeTra.Core.Nfc.Interfaces
     public delegate void NfcDataReceivedEventHandler(object sender, string json);
 
     /// <summary>
-    /// Client of the NFC microservice: the reader, the tag content and the service's status and logs.
+    /// Client of the NFC microservice: the reader, the tag content and the service's status and logs, as
+    /// its users hold it (no member is called through it).
     /// </summary>
     public interface INfcBaseClient
     {
-        event NfcDataReceivedEventHandler eNfcDataReceived;
-
-        uint ConnectReader();
-
-        uint DisconnectReader();
-
-        JalnotorNfcMicroserviceStatus GetStatusService();
-
-        string ReadTag();
-
-        uint WriteTag(string configuration);
-
-        uint LockNfc(bool lockNfc, string password, string pack);
-
-        List<string> GetLogInformations(int num_last_values_desired = -1);
     }
 }

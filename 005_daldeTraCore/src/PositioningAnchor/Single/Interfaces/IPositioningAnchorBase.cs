@@ -8,14 +8,10 @@ namespace daldeTra.Core.PositioningAnchor.Single.Interfaces
     public delegate void AnchorDataReceivedEventHandler(object sender, AnchorDataPacket data);
 
     /// <summary>
-    /// Client of a positioning anchor: its data flow, raised as evAnchorDataReceived.
+    /// Client of a positioning anchor: its data flow, raised as evAnchorDataReceived, as its
+    /// users hold it (no member is called through it).
     /// </summary>
     public interface IPositioningAnchorBase
     {
-        event AnchorDataReceivedEventHandler evAnchorDataReceived;
-
-        uint StartAnchorDataFlow();
-
-        uint StopAnchorDataFlow();
     }
 }

@@ -1,25 +1,20 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using lanlaZa.Configuration;
 using ZalriTix.TorbeRa;
 
 namespace daldeTra.Core.DataFlow.DataFlowMaster.Pool.Interfaces
 {
     /// <summary>
-    /// One base of the pool: its configuration and technology, and the count of its acquisition
+    /// One base of the pool: its technology, and the count of its acquisition
     /// users and command-response listeners.
     /// </summary>
     public interface IDataflowBasePoolItem
     {
-        CfgDataflow BaseConfig { get; }
-
         JalnotorTagTechno Technology { get; }
 
         uint ActiveDataAcquiringUsers { get; }
 
         uint ActiveResponsesListeners { get; }
-
-        Task<uint> InitializeAsync();
 
         Task<uint> StartDataAcquisitionAsync(JalnotorDataFlowBase.DataFlowConfiguration configuration = null, List<JalnotorDataFlowBase.DeviceFilter> filters = null);
 
