@@ -13,14 +13,10 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Models.ApiCallObjects
     }
 
     /// <summary>
-    /// The acquisition parameters of one base microservice.
+    /// The acquisition parameters of one base microservice (nothing reads a member of them).
     /// </summary>
     public class JalnotorDataAcquisition
     {
-        public string MicroserviceId { get; set; }
-        public string MqttBrokerHostname { get; set; }
-        public int MqttBrokerPort { get; set; }
-        public JalnotorDeviceFilters DeviceFilters { get; set; } = new JalnotorDeviceFilters();
     }
 
     /// <summary>
