@@ -9,7 +9,6 @@
 //   skipped. Users created, updated or deleted through the service stay in memory only.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading.Tasks;
 using Grpc.Core;
 using JalnotorAuthentication;
@@ -31,18 +30,12 @@ namespace AuthenticationServer
 
         public AuthenticationStandIn(string usersFile)
         {
-            int lineNumber = 0;
-            foreach (string line in File.ReadAllLines(usersFile))
+            foreach (string line in StandIn.ReadRecords(usersFile))
             {
-                lineNumber++;
-                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
-                {
-                    continue;
-                }
                 string[] fields = line.Split(';');
                 if (fields.Length != 4)
                 {
-                    throw new FormatException($"{usersFile}:{lineNumber}: expected login;password;role;expiration");
+                    throw new FormatException($"{usersFile}: expected login;password;role;expiration in \"{line}\"");
                 }
                 // A date that does not parse stops the start here rather than at a login.
                 UserTranslateTools.getDate(fields[3].Trim());
@@ -64,17 +57,6 @@ namespace AuthenticationServer
             return server;
         }
 
-        private static JalnotorError error(uint code, JalnotorInputBaseRequest request, string message = null)
-        {
-            return new JalnotorError
-            {
-                Error = code,
-                LastErrorMessage = message ?? ErrorServiceHandlerBase.getErrorMessage(code),
-                ClientId = request?.ClientId ?? "",
-                RequestId = request?.RequestId ?? "",
-            };
-        }
-
         // Called under m_lock: the login exists, the password matches and the user has not expired.
         private bool isValidUser(string login, string password)
         {
@@ -82,10 +64,15 @@ namespace AuthenticationServer
                 && user.Password == password && UserTranslateTools.getDate(user.Expirationdate) > DateTime.Now;
         }
 
-        // Called under m_lock: ERR_OK when the request carries a live session.
-        private uint checkSession(JalnotorInputBaseRequest request)
+        /// <summary>
+        /// ERR_OK when the request carries a live session (one opened by Login).
+        /// </summary>
+        public uint CheckSession(JalnotorInputBaseRequest request)
         {
-            return (request != null && m_sessions.ContainsKey(request.SessionId)) ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID;
+            lock (m_lock)
+            {
+                return (request != null && m_sessions.ContainsKey(request.SessionId)) ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID;
+            }
         }
 
         // Checks the user fields of CreateUser and UpdateUser.
@@ -109,14 +96,14 @@ namespace AuthenticationServer
             JalnotorAuthenticationResponse response = new JalnotorAuthenticationResponse();
             lock (m_lock)
             {
-                if (string.IsNullOrEmpty(request.Login)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_LOGIN, request.BaseRequest);
-                else if (string.IsNullOrEmpty(request.Certificate)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_PASSWORD, request.BaseRequest);
-                else if (!isValidUser(request.Login, request.Certificate)) response.Error = error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
+                if (string.IsNullOrEmpty(request.Login)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_LOGIN, request.BaseRequest);
+                else if (string.IsNullOrEmpty(request.Certificate)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_PASSWORD, request.BaseRequest);
+                else if (!isValidUser(request.Login, request.Certificate)) response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL, request.BaseRequest);
                 else
                 {
                     response.SessionId = Guid.NewGuid().ToString();
                     m_sessions[response.SessionId] = request.Login;
-                    response.Error = error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
+                    response.Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest);
                 }
             }
             return Task.FromResult(response);
@@ -127,7 +114,7 @@ namespace AuthenticationServer
             lock (m_lock)
             {
                 bool removed = m_sessions.Remove(request.SessionId ?? "");
-                return Task.FromResult(error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request));
+                return Task.FromResult(StandIn.Error(removed ? ErrorServiceHandlerBase.ERR_OK : ErrorServiceHandlerBase.ERR_INVALID_SESSION_ID, request));
             }
         }
 
@@ -142,7 +129,7 @@ namespace AuthenticationServer
                 return Task.FromResult(new JalnotorManagerUserResponse
                 {
                     AllowedUser = allowed,
-                    Error = error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest, allowed ? null : ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL)),
+                    Error = StandIn.Error(ErrorServiceHandlerBase.ERR_OK, request.BaseRequest, allowed ? null : ErrorServiceHandlerBase.getErrorMessage(ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL)),
                 });
             }
         }
@@ -151,11 +138,11 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_CANNOT_ADD_USER;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -163,11 +150,11 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK) code = checkUserFields(request.User);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !m_users.ContainsKey(request.User.Username)) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users[request.User.Username] = request.User.Clone();
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -178,12 +165,12 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 JalnotorAuthenticationUser user = null;
                 if (code == ErrorServiceHandlerBase.ERR_OK && (request.User == null || !m_users.TryGetValue(request.User.Username, out user))) code = ErrorServiceHandlerBase.ERR_INVALID_LOGIN;
                 if (code == ErrorServiceHandlerBase.ERR_OK && user.Password != request.User.Password) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
                 if (code == ErrorServiceHandlerBase.ERR_OK) m_users.Remove(request.User.Username);
-                return Task.FromResult(error(code, request.BaseRequest));
+                return Task.FromResult(StandIn.Error(code, request.BaseRequest));
             }
         }
 
@@ -194,9 +181,9 @@ namespace AuthenticationServer
         {
             lock (m_lock)
             {
-                uint code = checkSession(request.BaseRequest);
+                uint code = CheckSession(request.BaseRequest);
                 if (code == ErrorServiceHandlerBase.ERR_OK && !isValidUser(request.User?.Username, request.User?.Password)) code = ErrorServiceHandlerBase.ERR_INVALID_CREDENTIAL;
-                JalnotorAuthenticationUserList response = new JalnotorAuthenticationUserList { Error = error(code, request.BaseRequest) };
+                JalnotorAuthenticationUserList response = new JalnotorAuthenticationUserList { Error = StandIn.Error(code, request.BaseRequest) };
                 if (code == ErrorServiceHandlerBase.ERR_OK)
                 {
                     foreach (JalnotorAuthenticationUser user in m_users.Values)
@@ -214,17 +201,17 @@ namespace AuthenticationServer
 
         public override Task<JalnotorError> LoadLicence(JalnotorLicenceRequest request, ServerCallContext context)
         {
-            return Task.FromResult(error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
         }
 
         public override Task<JalnotorError> RevokeLicence(JalnotorLicenceRequest request, ServerCallContext context)
         {
-            return Task.FromResult(error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
+            return Task.FromResult(StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED));
         }
 
         private static Task<JalnotorUserRightsResponse> refuseRights(JalnotorUserRightsRequest request)
         {
-            return Task.FromResult(new JalnotorUserRightsResponse { IsAllowed = false, Error = error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED) });
+            return Task.FromResult(new JalnotorUserRightsResponse { IsAllowed = false, Error = StandIn.Error(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, request.BaseRequest, LICENCE_REFUSED) });
         }
 
         public override Task<JalnotorUserRightsResponse> CheckUserRights(JalnotorUserRightsRequest request, ServerCallContext context)
