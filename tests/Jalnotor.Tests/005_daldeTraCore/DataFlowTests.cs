@@ -43,6 +43,22 @@ namespace Jalnotor.Tests.DaldeTraCore
         }
 
         [Fact]
+        public void AcquisitionBuilderBuildsBaseAndMasterRequests()
+        {
+            StartDataAcquisitionBuilder builder = new StartDataAcquisitionBuilder { MqttBrokerHostname = "127.0.0.1", MqttBrokerPort = 1883 };
+            builder.DeviceFilters.Filters.Add(new JalnotorDataAcquisitionFilter { FilterType = JalnotorDeviceFilterType.ContainsString, ContainsString = "tag" });
+            builder.MicroserviceIds.AddRange(new[] { "ms1", "ms2" });
+
+            JalnotorBaseAcquisitionRequest baseRequest = builder.BuildBase();
+            Assert.Equal(1883, baseRequest.AcquisitionParameters.Configuration.SynovioConfiguration.MqttBrokerConfiguration.Port);
+            Assert.Equal(DeviceFilterType.ContainsString, baseRequest.AcquisitionParameters.DeviceFilters.Single().FilterType);
+
+            JalnotorDataFlowMaster.JalnotorMasterStartAcquisitionRequest master = builder.BuildMaster();
+            Assert.Equal(new[] { "ms1", "ms2" }, master.AcquisitionRequests.Select(r => r.MicroserviceId));
+            Assert.All(master.AcquisitionRequests, r => Assert.Equal(baseRequest.AcquisitionParameters, r.AcquisitionParameters));
+        }
+
+        [Fact]
         public void CommandsBuilderGroupsBluetoothCommandsByDevice()
         {
             DataflowCommandsBuilder builder = new DataflowCommandsBuilder();
