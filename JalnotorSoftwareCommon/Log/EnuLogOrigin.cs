@@ -5,7 +5,6 @@ namespace JalnotorSoftwareCommon.Log
     /// </summary>
     public enum EnuLogOrigin
     {
-        Unknown = 0,
         Library,
         Ms,
     }
