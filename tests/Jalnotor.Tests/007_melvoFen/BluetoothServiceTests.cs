@@ -3,6 +3,8 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using daldeTra.Core.Bluetooth.Single.Implement;
@@ -21,7 +23,8 @@ namespace Jalnotor.Tests.MelvoFen
     // replaying the device file the tests write.
     public class BluetoothServiceFixture : IDisposable
     {
-        public const string T1 = "D4:3A:2C:10:00:01", H1 = "D4:3A:2C:10:00:02", OTHER = "E8:11:22:33:44:55";
+        // H1 starts with 00: its address comes back with its six pairs.
+        public const string T1 = "D4:3A:2C:10:00:01", H1 = "00:1B:DC:0F:AB:03", OTHER = "E8:11:22:33:44:55";
         public readonly string DeviceFile = Path.Combine(Path.GetTempPath(), $"melvo-devices-{Guid.NewGuid()}.txt");
         private readonly Server m_auth;
         private readonly JalnotorBluetoothMicroservice m_service;
@@ -196,6 +199,14 @@ namespace Jalnotor.Tests.MelvoFen
                 JalnotorBluetoothClient client = m_fixture.signIn();
                 JalnotorConfigurationRequest request = new JalnotorConfigurationRequest { Request = client.GetBaseRequest(), Hostname = "127.0.0.1", Port = (uint)other.Ports.First().BoundPort };
                 Assert.Equal(ErrorServiceHandlerBase.ERR_OK, Raw.SetConfiguration(request).Error);
+                m_fixture.signIn("other", "other-password");
+
+                // A host where nothing listens is refused, and the service stays on the last good one.
+                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                request.Port = (uint)((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                Assert.Equal(ErrorServiceHandlerBase.ERR_INVALID_HOST_ADDRESS, Raw.SetConfiguration(request).Error);
                 m_fixture.signIn("other", "other-password");
 
                 request.Port = 50050;

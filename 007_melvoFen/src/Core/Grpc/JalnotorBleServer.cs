@@ -2,7 +2,6 @@ using melvoFen.Core.Configuration;
 using melvoFen.Core.Grpc.Services;
 using lanlaZa.Interfaces.Service;
 using JalnotorBluetooth;
-using jalnotorMicroservicesGrpc.Constant;
 using JalnotorSoftwareCommon.Error;
 using JalnotorSoftwareCommon.Log;
 using Grpc.Core;
@@ -13,15 +12,15 @@ namespace melvoFen.Core.Grpc
 {
 
     /// <summary>
-    /// gRPC host for the Bluetooth public service. It listens without TLS on the local host at
-    /// PORT_BLUETOOTH_REMOTE_API.
+    /// gRPC host for the Bluetooth public service. It listens without TLS on every interface at
+    /// port 50051.
     /// </summary>
     public class JalnotorBleServer : IServiceMonitoring
     {
 
         /* Grpc server conf */
-        private const int I_GRPC_DEFAULT_PORT = JalnotorGrpcConstants.PORT_BLUETOOTH_REMOTE_API;
-        private const string S_GRPC_DEAFAULT_HOST = JalnotorGrpcConstants.DEFAULT_LOCALHOST;
+        private const int I_GRPC_DEFAULT_PORT = 50051;
+        private const string S_GRPC_DEAFAULT_HOST = "0.0.0.0";
 
         /* Grpc server */
         private readonly Server m_server;

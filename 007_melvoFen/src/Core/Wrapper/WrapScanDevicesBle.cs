@@ -102,9 +102,9 @@ namespace melvoFen.Core.Wrapper
                 oScannedDevice.rssi = windowsObject.RawSignalStrengthInDBm;
                 oScannedDevice.localname = windowsObject.Advertisement.LocalName;
                 // Inserts a colon after every hex pair except the last, so 0xAABBCCDDEEFF becomes
-                // "AA:BB:CC:DD:EE:FF". Leading zeros are dropped by {0:X}, so an address below
-                // 0x100000000000 gives fewer than six pairs.
-                oScannedDevice.macaddress = Regex.Replace(String.Format("{0:X}", windowsObject.BluetoothAddress), "([0-9A-F]{2})(?!$)", "$1:");
+                // "AA:BB:CC:DD:EE:FF". The 48-bit address is written with its 12 digits, leading
+                // zeros included, so it always gives six pairs.
+                oScannedDevice.macaddress = Regex.Replace(String.Format("{0:X12}", windowsObject.BluetoothAddress), "([0-9A-F]{2})(?!$)", "$1:");
                 oScannedDevice.timestamp = DateTime.Now;
                 oScannedDevice.manufacturerData = new List<string>();
                 oScannedDevice.hasManufacturerData = false;

@@ -14,9 +14,9 @@ using JalnotorSoftwareCommon.Log;
 using Grpc.Core;
 using Grpc.Core.Utils;
 using lanlaZa.Model.Bluetooth;
+using lanlaZa.Configuration;
 using lanlaZa.Controller.Authentication;
 using melvoFen.Core.Wrapper;
-// using lanlaZa.Tools.Wrapper.Authentication; (declared nowhere; nothing of it is used)
 using lanlaZa.Tools.Wrapper.Bluetooth;
 using lanlaZa.Controller.Bluetooth;
 
@@ -761,8 +761,9 @@ namespace melvoFen.Core.Grpc.Services
 
                     if (ErrorServiceHandlerBase.ERR_OK == sessionAllowed)
                     {
-                        string rollBackHostname = String.Empty;
-                        uint rollBackPort = 0;
+                        CfgAuthentication lastGoodHost = BleMicroServiceConfiguration.getInstance().ConfigAuthentication;
+                        string rollBackHostname = lastGoodHost.host;
+                        uint rollBackPort = (uint)lastGoodHost.port;
 
                         uint cnxRes = AuthenticationController.getInstance().connect(request.Hostname, (int)request.Port);
 
@@ -770,6 +771,11 @@ namespace melvoFen.Core.Grpc.Services
                         {
                             AuthenticationController.getInstance().connect(rollBackHostname, (int)rollBackPort);
                             error.Error = ErrorServiceHandlerBase.ERR_INVALID_HOST_ADDRESS;
+                        }
+                        else
+                        {
+                            lastGoodHost.host = request.Hostname;
+                            lastGoodHost.port = (int)request.Port;
                         }
                     }
                     else
