@@ -185,7 +185,7 @@ namespace ZalriTix.TorbeRa
         
         /// <summary>
         /// Order is unified, Quuppa, LoRa, Synovio, then Bluetooth. getTagTechno(string) tests
-        /// Bluetooth before Synovio, so a record that passes both checks gets a different
+        /// Synovio before Bluetooth too, so a record that passes both checks gets the same
         /// technology from each method. Item2 is filled only for the Synovio and Bluetooth
         /// two-record layouts, where json2ndRecord holds the values. Otherwise Item2 is null and
         /// json2ndRecord is ignored. When nothing matches, the result is null rather than an empty
@@ -303,13 +303,13 @@ namespace ZalriTix.TorbeRa
             {
                 return JalnotorTagTechno.LoRa;
             } 
-            else if (isBluetooth (json1srRecord))
-            {
-                return JalnotorTagTechno.Bluetooth;
-            }
             else if (isSynovio(json1srRecord))
             {
                 return JalnotorTagTechno.Synovio;
+            }
+            else if (isBluetooth (json1srRecord))
+            {
+                return JalnotorTagTechno.Bluetooth;
             }
             else
             {

@@ -56,11 +56,11 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
         }
 
         // Complete advertising (always present, connectable, flags 06), then block 01: service data 16
-        // with the temperature service id as fixed bytes and a temperature in hundredths (int16 LSB, MSB).
-        private static string TemperatureFrameDefinition()
+        // with the temperature service id as fixed bytes and a 16-bit sensor field (LSB, MSB).
+        private static string SensorFrameDefinition(int t, int scale, int lsb, int msb)
         {
             byte[] uuid = ConvertHexadecimal.StringToByteArray(C.UUID_JALNOTOR_SHORT_TEMPERATURE);
-            int b1 = M.ID_ADV_BLOC_01, data = A.ID_BLOC_DATA, hundredth = IDFcDataX.ID_SENSOR_DATA_HUNDREDTH, t = IDFcDataSensor.DataI.ID_T;
+            int b1 = M.ID_ADV_BLOC_01, data = A.ID_BLOC_DATA;
             return Hex(M.ID_COMPLETE_ADV, A.ID_PRESENCE, IDFcPresence.ID_ALWAYS_PRESENT,
                 M.ID_COMPLETE_ADV, A.ID_ADV_TYPE, IDFcAdvTypes.ID_CONNECT_SCANABLE_UNNDIRECT,
                 M.ID_COMPLETE_ADV, A.ID_ADV_FLAGS, 0x06,
@@ -68,14 +68,16 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
                 b1, A.ID_BLOC_TYPE, IDFcBlocTypes.ID_SERVICE_DATA_16,
                 b1, data, IDFcBlocData.ID_DATA_00, IDFcDataX.ID_FIX_DATA_ALWAYS, uuid[0],
                 b1, data, IDFcBlocData.ID_DATA_01, IDFcDataX.ID_FIX_DATA_ALWAYS, uuid[1],
-                b1, data, IDFcBlocData.ID_DATA_02, hundredth, t, IDFcDataSensor.DataSizePosI.ID_INT16_LSB,
-                b1, data, IDFcBlocData.ID_DATA_03, hundredth, t, IDFcDataSensor.DataSizePosI.ID_INT16_MSB);
+                b1, data, IDFcBlocData.ID_DATA_02, scale, t, lsb,
+                b1, data, IDFcBlocData.ID_DATA_03, scale, t, msb);
         }
 
         [Fact]
         public void DecodesPayloadWithCustomFrameDefinition()
         {
-            string definition = TemperatureFrameDefinition();
+            // A temperature in hundredths, int16.
+            string definition = SensorFrameDefinition(IDFcDataSensor.DataI.ID_T, IDFcDataX.ID_SENSOR_DATA_HUNDREDTH,
+                IDFcDataSensor.DataSizePosI.ID_INT16_LSB, IDFcDataSensor.DataSizePosI.ID_INT16_MSB);
             string payload = Flags + Bloc(IDFcBlocTypes.ID_SERVICE_DATA_16, C.UUID_JALNOTOR_SHORT_TEMPERATURE + T215);
 
             JalnotorBaseData d = F.get(JalnotorTagTechno.Bluetooth, payload, definition);
@@ -85,6 +87,18 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             // A fixed byte that does not match (humidity service id) rejects the frame: no reading.
             string other = Flags + Bloc(IDFcBlocTypes.ID_SERVICE_DATA_16, C.UUID_JALNOTOR_SHORT_HUMIDITY + T215);
             Assert.Null(F.get(JalnotorTagTechno.Bluetooth, other, definition).sensor);
+        }
+
+        [Fact]
+        public void DecodesTheStateBitOfA16BitCountAndStateField()
+        {
+            // Movement count + state as uint16: raw 11 (0B 00) is count 5 with the state set.
+            string definition = SensorFrameDefinition(IDFcDataSensor.DataI.ID_MOV_BOTH, IDFcDataX.ID_SENSOR_DATA_UNIT,
+                IDFcDataSensor.DataSizePosI.ID_UINT16_LSB, IDFcDataSensor.DataSizePosI.ID_UINT16_MSB);
+            string payload = Flags + Bloc(IDFcBlocTypes.ID_SERVICE_DATA_16, C.UUID_JALNOTOR_SHORT_TEMPERATURE + "0B00");
+
+            JalnotorBaseData d = F.get(JalnotorTagTechno.Bluetooth, payload, definition);
+            Assert.Equal((5u, true), (d.sensor.movement.counter, d.sensor.movement.level));
         }
 
         [Fact]

@@ -40,6 +40,7 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
         [Theory]
         [InlineData("BLE", "3.0.4", JalnotorTagTechno.Bluetooth)]
         [InlineData("Synovio", "v0.0.2 sWLE", JalnotorTagTechno.Synovio)]
+        [InlineData("Synovio", "2.2.4", JalnotorTagTechno.Synovio)]
         [InlineData("LoRa", "1.0.5", JalnotorTagTechno.LoRa)]
         [InlineData("Quuppa", "1.1.4", JalnotorTagTechno.Quuppa)]
         [InlineData("Telvovo", "4.3.0", JalnotorTagTechno.Bluetooth)]

@@ -166,30 +166,30 @@ namespace ZalriTix.TorbeRa.Interoperability.ParseCustomFrame.BlockData
             }
             else if (DataType.Equals(EnuFrameCustomDataType.type_int16))
             {
-                // For wider types the flag comes from the last byte of the buffer, Data[25], not
-                // from the byte that holds the low bits of the value.
-                m_internalLsb = ((Data[Data.Length - 1] & 0x01) > 0);
+                // For wider types the flag is also the low bit of the value, which is decoded
+                // little-endian, so it stands in Data[0].
+                m_internalLsb = ((Data[0] & 0x01) > 0);
 
                 string o1 = ConversionTools.ByteArrayToString(Data);
                 m_internalResult = DataDecode.decodeInt16(o1) / 2.0;
             }
             else if (DataType.Equals(EnuFrameCustomDataType.type_uint16))
             {
-                m_internalLsb = ((Data[Data.Length - 1] & 0x01) > 0);
+                m_internalLsb = ((Data[0] & 0x01) > 0);
 
                 string o2 = ConversionTools.ByteArrayToString(Data);
                 m_internalResult = DataDecode.decodeUInt16(o2) / 2.0;
             }
             else if (DataType.Equals(EnuFrameCustomDataType.type_int32))
             {
-                m_internalLsb = ((Data[Data.Length - 1] & 0x01) > 0);
+                m_internalLsb = ((Data[0] & 0x01) > 0);
 
                 string o3 = ConversionTools.ByteArrayToString(Data);
                 m_internalResult = DataDecode.decodeInt32(o3) / 2.0;
             }
             else if (DataType.Equals(EnuFrameCustomDataType.type_uint32))
             {
-                m_internalLsb = ((Data[Data.Length - 1] & 0x01) > 0);
+                m_internalLsb = ((Data[0] & 0x01) > 0);
 
                 string o4 = ConversionTools.ByteArrayToString(Data);
                 m_internalResult = DataDecode.decodeUInt32(o4) / 2.0;
