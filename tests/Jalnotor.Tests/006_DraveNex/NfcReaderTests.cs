@@ -114,6 +114,27 @@ namespace Jalnotor.Tests.DraveNex
         }
 
         [Fact]
+        public void AccentedTextReadsBackTheSame()
+        {
+            NFCReaderController nfc = Use(TRUST);
+            string config = "{\"site\":\"Entrepôt Nord\",\"owner\":\"Zoë\"}";
+            Assert.True(nfc.writeJson(config, "{}").Item1);
+            Assert.Equal(config, nfc.readJson().Item1);
+        }
+
+        [Fact]
+        public void ATagWhoseUidCheckByteIsTheNdefStartReadsBackItsConfiguration()
+        {
+            // UID 04 11 22 33 44 55 21: its second check byte (byte 8) is 03, the NDEF TLV's start code.
+            new byte[] { 0x04, 0x11, 0x22, 0xBF, 0x33, 0x44, 0x55, 0x21, 0x03 }.CopyTo(m_blank, 0);
+            File.WriteAllBytes(m_tagFile, m_blank);
+            NFCReaderController nfc = Use(TRUST);
+            string config = "{\"name\":\"tag 1\"}";
+            Assert.True(nfc.writeJson(config, "{}").Item1);
+            Assert.Equal(config, nfc.readJson().Item1);
+        }
+
+        [Fact]
         public void WritesAndReadsTagObjectsThroughTheTagFactory()
         {
             NFCReaderController nfc = Use(TRUST);

@@ -30,7 +30,7 @@ namespace DraveNex.Nfc.NfcReader.Content.Formatter
 
         public void addNdefBlock(string data)
         {
-            m_records.Add(new Tuple<byte[], byte[]>(TYPE_JSON, Encoding.UTF8.GetBytes(data)));
+            m_records.Add(new Tuple<byte[], byte[]>(TYPE_JSON, Encoding.Latin1.GetBytes(data)));
         }
 
         public byte[] getFormattedNfcBuffer()

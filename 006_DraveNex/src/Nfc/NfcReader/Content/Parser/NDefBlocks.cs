@@ -53,8 +53,9 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
         private int m_iStartIndex = 0;
         private int m_iStopIndex = 0;
         /// <summary>
-        /// Skips the first 8 header bytes and takes the first 0x03 as the NDEF TLV start; if none
-        /// is found the start stays 0.
+        /// Skips the 16 bytes of the tag header (pages 0-3: UID, lock bytes, capability container)
+        /// and takes the first 0x03 of the user memory as the NDEF TLV start; if none is found the
+        /// start stays 0.
         /// </summary>
         public bool update(byte[] rawData)
         {
@@ -65,7 +66,7 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
             int matchEson = 0;
             int matchJson = 0;
             /*search for a pattern */
-            for (int i = 8; i < rawData.Length; i++)
+            for (int i = 16; i < rawData.Length; i++)
             {
                 if (m_iStartIndex == 0)
                 {
