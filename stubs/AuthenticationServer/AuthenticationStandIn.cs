@@ -4,7 +4,7 @@
 // ReleasedEnrolledInstance, GetEnrolledInstance, getNumberLicence), always.
 //
 // Users file, one user a line:   login;password;role;expiration
-//   role: as the clients read it (ADMINISTRATOR, ACCOUNTANT, ...); expiration: a date (yyyy-MM-dd or
+//   role: as the clients read it (sAdmin, sUser); expiration: a date (yyyy-MM-dd or
 //   round-trip text), after which the user cannot sign in. Lines starting with # and blank lines are
 //   skipped. Users created, updated or deleted through the service stay in memory only.
 using System;

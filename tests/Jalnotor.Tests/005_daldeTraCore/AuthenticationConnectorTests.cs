@@ -15,7 +15,7 @@ namespace Jalnotor.Tests.DaldeTraCore
         public void UsersSignInThroughTheAuthenticationServiceAndLicencesAreRefused()
         {
             string usersFile = Path.GetTempFileName();
-            File.WriteAllLines(usersFile, new[] { "<SERVICE_LOGIN>;<SERVICE_CERTIFICATE>;ACCOUNTANT;2099-12-31", "alice;pw1;ADMINISTRATOR;2099-12-31" });
+            File.WriteAllLines(usersFile, new[] { "<SERVICE_LOGIN>;<SERVICE_CERTIFICATE>;sUser;2099-12-31", "alice;pw1;sAdmin;2099-12-31" });
             Server server = AuthenticationServer.AuthenticationStandIn.Start("127.0.0.1", 0, usersFile);
             try
             {

@@ -192,7 +192,7 @@ namespace Jalnotor.Tests.MelvoFen
         public async Task SetConfigurationRepointsToAnotherAuthenticationService()
         {
             string users = Path.GetTempFileName();
-            File.WriteAllLines(users, new[] { "<SERVICE_LOGIN>;<SERVICE_CERTIFICATE>;ACCOUNTANT;2099-12-31", "other;other-password;ACCOUNTANT;2099-12-31" });
+            File.WriteAllLines(users, new[] { "<SERVICE_LOGIN>;<SERVICE_CERTIFICATE>;sUser;2099-12-31", "other;other-password;sUser;2099-12-31" });
             Server other = AuthenticationServer.AuthenticationStandIn.Start("127.0.0.1", 0, users);
             try
             {
