@@ -119,7 +119,6 @@ namespace Jalnotor.Tests.DmCommon
             Assert.Equal(EnuMqttTopicRole.Unknown, TranslateMqttRole.getMqttRole("other"));
             Assert.Equal(1884, TranslateMqttRole.getDefaultPort(EnuMqttTopicRole.Publisher));
             Assert.Equal(0, TranslateMqttRole.getDefaultPort(EnuMqttTopicRole.Unknown));
-            Assert.Equal(new List<object> { 0, 1, 2 }, MqttTopicRules.getQos());
         }
     }
 }

@@ -136,14 +136,18 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             }
         }
 
+        // Each row's sensor is one that its version's record offers (Format items iBeacon, RHT; LoRa sensor T).
         [Theory]
-        [InlineData(JalnotorTagTechno.Bluetooth, EnuTagHardwareType.puck, "3.0.4")]
-        [InlineData(JalnotorTagTechno.Synovio, EnuTagHardwareType.puck, "2.2.4")]
-        [InlineData(JalnotorTagTechno.LoRa, EnuTagHardwareType.puck, "1.0.5")]
-        public void ListsAvailableSensorsAndParameters(JalnotorTagTechno techno, EnuTagHardwareType hw, string version)
+        [InlineData(JalnotorTagTechno.Bluetooth, EnuTagHardwareType.puck, "3.0.4", EnuTagBleFormat.iBeacon)]
+        [InlineData(JalnotorTagTechno.Synovio, EnuTagHardwareType.puck, "2.2.4", EnuTagWleFormat.Rht)]
+        [InlineData(JalnotorTagTechno.LoRa, EnuTagHardwareType.puck, "1.0.5", EnuTagLoraFormat.Temp)]
+        public void ListsAvailableSensorsAndParameters(JalnotorTagTechno techno, EnuTagHardwareType hw, string version, object sensor)
         {
-            Assert.NotEmpty(F.getAvailableSensors(techno, hw, version));
-            Assert.NotEmpty(F.getAvailableParameters(TagBleConstants.KEY_TAG_BLE_POWER));
+            Assert.Contains(sensor, F.getAvailableSensors(techno, hw, version).Cast<object>());
+            if (techno == JalnotorTagTechno.Bluetooth)
+            {
+                Assert.Equal(new object[] { -40L, -20L, -16L, -12L, -8L, -4L, 0L, 3L, 4L }, F.getAvailableParameters(TagBleConstants.KEY_TAG_BLE_POWER).Cast<object>());
+            }
         }
 
         [Fact]

@@ -7,7 +7,6 @@ using daldeTra.Core.Authentication.Implement;
 using JalnotorSoftwareCommon.Error;
 using JalnotorSoftwareCommon.Model.Licence;
 using JalnotorSoftwareCommon.Model.Users;
-using lanlaZa.Controller.Authentication;
 using Xunit;
 
 namespace Jalnotor.Tests.DaldeTraCore
@@ -60,18 +59,17 @@ namespace Jalnotor.Tests.DaldeTraCore
         [Fact]
         public void EveryLicenceRequestReachesTheServiceAndIsRefused()
         {
-            AuthenticationConnector connector = new AuthenticationConnector();
-            Assert.Equal(ErrorServiceHandlerBase.ERR_OK, connector.connect("127.0.0.1", Port));
-            Assert.Equal(ErrorServiceHandlerBase.ERR_OK, connector.login("alice", "pw1"));
-            JALNOTORLicence licence = new JALNOTORLicence { datas = new List<string> { "d" }, signs = new List<string> { "s" } };
-
-            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, connector.LoadJalnotorLicence(licence));
-            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, connector.RevokeJalnotorLicence(licence));
-            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, connector.ReleaseInstance("alice", EnuFeature.Bluetooth));
-            Assert.Empty(connector.GetCurrentUserState("alice"));
-
             JalnotorAuthenticationClient client = new JalnotorAuthenticationClient();
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.connect("127.0.0.1", Port));
+            Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.Login("alice", "pw1"));
+            JALNOTORLicence licence = new JALNOTORLicence { datas = new List<string> { "d" }, signs = new List<string> { "s" } };
+
+            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, client.LoadJalnotorLicence(licence));
+            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, client.RevokeJalnotorLicence(licence));
+            Assert.Equal(ErrorServiceHandlerClient.ERR_INVALID_LICENCE, client.ReleaseInstance("alice", EnuFeature.Bluetooth));
+            Assert.NotEqual(ErrorServiceHandlerBase.ERR_OK, client.EnrollInstance("alice", EnuFeature.Bluetooth));
+            Assert.False(client.CheckFeatureAvailable("alice", EnuFeature.Bluetooth));
+            Assert.Empty(client.GetCurrentUserState("alice"));
             Assert.Equal(0u, client.getNumberLicence());
         }
     }

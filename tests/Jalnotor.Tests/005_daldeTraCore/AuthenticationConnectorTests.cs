@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using Grpc.Core;
 using JalnotorSoftwareCommon.Error;
-using JalnotorSoftwareCommon.Model.Licence;
 using lanlaZa.Controller.Authentication;
 using Xunit;
 
@@ -12,7 +11,7 @@ namespace Jalnotor.Tests.DaldeTraCore
     public class AuthenticationConnectorTests
     {
         [Fact]
-        public void UsersSignInThroughTheAuthenticationServiceAndLicencesAreRefused()
+        public void UsersSignInThroughTheAuthenticationService()
         {
             string usersFile = Path.GetTempFileName();
             File.WriteAllLines(usersFile, new[] { "<SERVICE_LOGIN>;<SERVICE_CERTIFICATE>;sUser;2099-12-31", "alice;pw1;sAdmin;2099-12-31" });
@@ -32,8 +31,6 @@ namespace Jalnotor.Tests.DaldeTraCore
                 Assert.NotEqual(ErrorServiceHandlerBase.ERR_OK, connector.login("alice", "wrong"));
 
                 Assert.Equal(ErrorServiceHandlerBase.ERR_OK, connector.login("alice", "pw1"));
-                Assert.NotEqual(ErrorServiceHandlerBase.ERR_OK, connector.EnrollInstance("alice", EnuFeature.Bluetooth));
-                Assert.False(connector.CheckFeatureAvailable("alice", EnuFeature.Bluetooth));
                 Assert.Equal(ErrorServiceHandlerBase.ERR_OK, connector.logout());
                 Assert.Equal(ErrorServiceHandlerBase.ERR_OK, connector.disconnect());
             }

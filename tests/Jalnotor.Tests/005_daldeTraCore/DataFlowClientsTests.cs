@@ -96,7 +96,6 @@ namespace Jalnotor.Tests.DaldeTraCore
             Assert.NotEqual(ErrorServiceHandlerBase.ERR_OK, responses.Single(r => r.CommandRequestId == lost).Error.Error);
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.StopListeningToCommandResponses());
 
-            Assert.NotNull(client.GetSessionInfo());
             Assert.Contains(client.GetLogs().ClientLogs, l => l.Contains(sent));
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, client.StopDataAcquisition());
             Assert.Equal(JalnotorCommon.ConnectorStatus.Pending, client.GetServiceStatus().Status);

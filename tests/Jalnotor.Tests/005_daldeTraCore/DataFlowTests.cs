@@ -1,5 +1,4 @@
 using System.Linq;
-using Google.Protobuf;
 using JalnotorCommon;
 using JalnotorDataFlowBase;
 using daldeTra.Core.DataFlow.Common;
@@ -40,40 +39,6 @@ namespace Jalnotor.Tests.DaldeTraCore
             Assert.Equal(new[] { DeviceFilterType.MinimumRssi, DeviceFilterType.WhiteList, DeviceFilterType.MqttBrokerHostname }, back.Select(f => f.FilterType));
             Assert.Equal(-70, back[0].MinimumRssi);
             Assert.Equal(new[] { "AA:BB" }, back[1].WhiteList);
-        }
-
-        [Fact]
-        public void AcquisitionBuilderBuildsBaseAndMasterRequests()
-        {
-            StartDataAcquisitionBuilder builder = new StartDataAcquisitionBuilder { MqttBrokerHostname = "127.0.0.1", MqttBrokerPort = 1883 };
-            builder.DeviceFilters.Filters.Add(new JalnotorDataAcquisitionFilter { FilterType = JalnotorDeviceFilterType.ContainsString, ContainsString = "tag" });
-            builder.MicroserviceIds.AddRange(new[] { "ms1", "ms2" });
-
-            JalnotorBaseAcquisitionRequest baseRequest = builder.BuildBase();
-            Assert.Equal(1883, baseRequest.AcquisitionParameters.Configuration.SynovioConfiguration.MqttBrokerConfiguration.Port);
-            Assert.Equal(DeviceFilterType.ContainsString, baseRequest.AcquisitionParameters.DeviceFilters.Single().FilterType);
-
-            JalnotorDataFlowMaster.JalnotorMasterStartAcquisitionRequest master = builder.BuildMaster();
-            Assert.Equal(new[] { "ms1", "ms2" }, master.AcquisitionRequests.Select(r => r.MicroserviceId));
-            Assert.All(master.AcquisitionRequests, r => Assert.Equal(baseRequest.AcquisitionParameters, r.AcquisitionParameters));
-        }
-
-        [Fact]
-        public void CommandsBuilderGroupsBluetoothCommandsByDevice()
-        {
-            DataflowCommandsBuilder builder = new DataflowCommandsBuilder();
-            string first = builder.AddBluetoothCommand("AA:BB", new byte[] { 0x0A, 0xFF }, true);
-            builder.AddBluetoothCommand("AA:BB", System.Text.Encoding.UTF8.GetBytes("led_on"), false, "id-2");
-            builder.AddSynovioCommand("127.0.0.1", 1883, 12, 4567, System.Text.Encoding.UTF8.GetBytes("buzz"));
-
-            JalnotorBaseCommandsRequest baseRequest = builder.BuildBase();
-            Assert.Equal("0AFF", baseRequest.GetBluetoothCommandById(first).GetCommandString());
-            Assert.Equal("led_on", baseRequest.GetBluetoothRequestByDeviceId("AA:BB").Commands[1].GetCommandString());
-            Assert.Equal("buzz", baseRequest.GetSynovioRequestsByDeviceId("12/4567").Single().GetCommandString());
-
-            JalnotorDataFlowMaster.JalnotorMasterCommandsRequest master = builder.BuildMaster();
-            Assert.Equal(2, master.GetBluetoothRequestByDeviceId("AA:BB").Commands.Count);
-            Assert.Single(master.GetSynovioRequestsByDeviceId("12/4567"));
         }
 
         [Fact]

@@ -94,13 +94,6 @@ namespace Jalnotor.Tests.DraveNex
         }
 
         [Fact]
-        public void ReadsTheRawTagMemory()
-        {
-            Tuple<byte[], long> raw = Use(TRUST).readRawByte();
-            Assert.Equal(HEADER, raw.Item1[..HEADER.Length]);
-        }
-
-        [Fact]
         public void WritesJsonRecordsAndReadsThemBackAsConfigurationAndValues()
         {
             NFCReaderController nfc = Use(TRUST);

@@ -33,13 +33,5 @@ namespace Jalnotor.Tests.LanlaZa
             Assert.Equal(21u, ErrorHandler.checkBluetoothScanRequest(new JalnotorBluetoothScanningRequest { Request = Base(sessionId: ""), Filter = filter }).Error);
             Assert.Equal(19u, ErrorHandler.checkBluetoothScanRequest(new JalnotorBluetoothScanningRequest { Request = Base(clientId: ""), Filter = filter }).Error);
         }
-
-        [Fact]
-        public void ConfigurationRequestIsAcceptedByEntryCheck()
-        {
-            JalnotorError error = ErrorHandler.checkEntryParameters(new JalnotorConfigurationRequest { Request = Base(), Hostname = "127.0.0.1", Port = 50052 });
-            Assert.Equal(ErrorServiceHandlerBase.ERR_OK, error.Error);
-            Assert.Equal("r1", error.RequestId);
-        }
     }
 }

@@ -55,7 +55,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 if (theResponse.Error.Error == ErrorServiceHandlerBase.ERR_OK) m_strInternalSessionId = theResponse.SessionId;
                 else
                     m_strLastErrorMessage = ErrorServiceHandlerBase.getErrorMessage(theResponse.Error.Error);
-                // The service's code is returned as is. NO_ERROR means the session id was stored.
+                // The service's code is returned as is. ERR_OK means the session id was stored.
                 return theResponse.Error.Error;
             }
             catch (Exception theEx) {
@@ -95,7 +95,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 var theResponse = AuthenticationClient.CheckAuthorization(theRequest);
 
                 // The service's own error code and allowed flag are passed through unchanged, even
-                // when the code is not NO_ERROR.
+                // when the code is not ERR_OK.
                 return new UserAllowedResult(theResponse.Error.Error, theResponse.AllowedUser);
             }
             catch (JalnotorSoftwareCommonException theEx) {
@@ -172,7 +172,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 if (string.IsNullOrEmpty(login)) throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_INVALID_LOGIN);
                 if (string.IsNullOrEmpty(password)) throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_INVALID_PASSWORD);
                 if (AuthenticationClient == null) throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
-                // Stays null unless the service answers NO_ERROR. Callers get null on a service
+                // Stays null unless the service answers ERR_OK. Callers get null on a service
                 // error and on an exception, and a possibly empty list on success.
                 List<UserAuthenticate> users = null;
                 JalnotorManagerUserRequest request = new JalnotorManagerUserRequest();
@@ -386,7 +386,7 @@ namespace daldeTra.Core.Authentication.Implement {
                 }
 
                 // Uses the same success test as EnrollInstance: allowed plus a non-empty Rights
-                // list gives NO_ERROR. Anything else gives ERR_LICENCE_MAX_INSTANCE_REACHED.
+                // list gives ERR_OK. Anything else gives ERR_LICENCE_MAX_INSTANCE_REACHED.
                 if (theResponse.IsAllowed && theResponse.Rights != null && theResponse.Rights.Count > 0)
                 {
                     return ErrorServiceHandlerBase.ERR_OK;

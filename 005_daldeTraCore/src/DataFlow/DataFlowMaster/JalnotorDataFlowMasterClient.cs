@@ -1012,7 +1012,7 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster
 
                 // Run the streaming on a thread
                 Thread threadStream = new Thread(new ParameterizedThreadStart(StreamData));
-                // The stream's success or failure is not in the return value. NO_ERROR here only
+                // The stream's success or failure is not in the return value. ERR_OK here only
                 // means the thread was started, and later stream errors arrive only as
                 // evDataReceived events or through HandleClientException.
                 threadStream.Start(masterAcquisitionRequest);

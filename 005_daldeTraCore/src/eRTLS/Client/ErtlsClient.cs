@@ -35,7 +35,7 @@ namespace daldeTra.Core.eRTLS.Client
     public event ErtlsPacketReceivedEventHandler evErtlsPacketReceived;
 
     /// <summary>
-    /// Only an ERR_NO_ERROR channel test yields a service client; any other result leaves
+    /// Only an ERR_OK channel test yields a service client; any other result leaves
     /// m_GrpcClient null and makes later calls report ERR_CLIENT_NOT_CONNECTED.
     /// </summary>
     protected override void CreateGrpcClient(uint channelTestResult)
@@ -116,7 +116,7 @@ namespace daldeTra.Core.eRTLS.Client
         if (response.Error != ErrorServiceHandlerBase.ERR_OK)
           throw new JalnotorSoftwareCommonException(response.Error);
 
-        // Always ERR_NO_ERROR here, since any other code has already been thrown and mapped by
+        // Always ERR_OK here, since any other code has already been thrown and mapped by
         // HandleClientException.
         return response.Error;
       }
@@ -320,7 +320,7 @@ namespace daldeTra.Core.eRTLS.Client
         // A new source per start, since the streaming thread disposes the previous one when its
         // stream ends.
         CancellationToken = new CancellationTokenSource();
-        // The stream runs on its own thread, so this method returns ERR_NO_ERROR before any result
+        // The stream runs on its own thread, so this method returns ERR_OK before any result
         // or server error is seen.
         Thread streamingThread = new Thread(StreamLocalizationResults);
         streamingThread.Start(data);
