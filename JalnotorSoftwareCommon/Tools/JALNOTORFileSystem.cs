@@ -5,10 +5,12 @@ namespace JalnotorSoftwareCommon.Tools
 {
     /// <summary>
     /// Where the programs keep their files: under the folder named by the JALNOTOR_ROOT environment
-    /// variable, else under the running program's own folder.
+    /// variable, else under the maker's home C:/jalnotor/ on Windows (where 002's sign-in saves its
+    /// accounts), else under the running program's own folder.
     /// </summary>
     public class JALNOTORFileSystem
     {
+        private const string STR_WINDOWS_HOME = "C:/jalnotor/";
         private static readonly JALNOTORFileSystem instance = new JALNOTORFileSystem();
 
         public static JALNOTORFileSystem getInstance()
@@ -16,7 +18,7 @@ namespace JalnotorSoftwareCommon.Tools
             return instance;
         }
 
-        public string Root { get; } = Environment.GetEnvironmentVariable("JALNOTOR_ROOT") ?? AppContext.BaseDirectory;
+        public string Root { get; } = Environment.GetEnvironmentVariable("JALNOTOR_ROOT") ?? (OperatingSystem.IsWindows() ? STR_WINDOWS_HOME : AppContext.BaseDirectory);
 
         public JALNOTORSoftwareFileSystem BluetoothMicroServiceFileSystem
         {
