@@ -55,9 +55,8 @@ namespace DmCommonClassLibrary.Client
         public bool deserialize(string xml)
         {
             DmClientMqttFunctionAnswer tmp = (DmClientMqttFunctionAnswer)this.deserialized(typeof(DmClientMqttFunctionAnswer), xml);
-            // Throws if the XML has no origin function, because the copy constructor reads from a
-            // null object.
-            this.m_mqttOriginFunction = new DmClientMqttFunction(tmp.MqttOriginFunction);
+            // An XML without origin function leaves the answer without one.
+            this.m_mqttOriginFunction = tmp.MqttOriginFunction != null ? new DmClientMqttFunction(tmp.MqttOriginFunction) : null;
             this.StrErrorMessage = tmp.StrErrorMessage;
             this.IErrorCode = tmp.IErrorCode;
             // Each host is copied so the answer owns its configuration objects; a missing list
