@@ -74,12 +74,12 @@ namespace DmCommonClassLibrary.Client
         /// <param name="xml"></param>
         public void deserialize(string xml)
         {
-            // A request deserialized without ClientInformation throws on the copy below.
+            // A request deserialized without ClientInformation keeps it null.
             DmClientRequest request = (DmClientRequest)base.deserialized(typeof(DmClientRequest), xml);
             this.m_eServiceFunction = request.EServiceFunction;
             this.m_eServiceApplication = request.EServiceApplication;
-            // The same null rule as the copy constructor applies here.
-            this.m_clientInformation = new DmClientInformation(request.ClientInformation);
+            // Client information is copied only when present.
+            this.m_clientInformation = request.ClientInformation == null ? null : new DmClientInformation(request.ClientInformation);
             this.m_strConfigurationObject = request.StrConfigurationObject;
         }
     }
