@@ -233,6 +233,8 @@ namespace BraviRen.Components.Basics
                 // anything is stored or written.
                 if (!isInsideFolder(usersFolderPath, userFolderPath))
                     return;
+                if (this.m_trustedUser.Exists(x => string.Equals(x.StrLogin, (target as ExtendedUser).StrLogin, StringComparison.OrdinalIgnoreCase)))
+                    return;
                 // The account is added in memory before the file writes below, so it can sign in
                 // during this session even if one of those writes throws.
                 this.m_trustedUser.Add((target as UserBase));
