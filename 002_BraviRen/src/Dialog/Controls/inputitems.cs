@@ -125,7 +125,7 @@ namespace BraviRen.Dialog.Controls
 
         /// <summary>
         /// Replaces all rows with one display item per element. Other types are ignored and leave
-        /// the rows as they were. Rows are not renumbered here.
+        /// the rows as they were. Rows are renumbered afterwards.
         /// </summary>
         public void setValues(object values)
         {
@@ -154,6 +154,7 @@ namespace BraviRen.Dialog.Controls
                     this.stackedInputs.Children.Add(item);
                 }
             }
+            this.updateIds();
         }
 
         public void setMaximumValues(ushort iMaxValue)
