@@ -21,7 +21,7 @@ namespace BraviRen.Dialog.Controls
         /// Anchored at both ends: 2 to 1024 characters from the class. isRawBufferValid adds the
         /// even-length rule.
         /// </summary>
-        const string STR_CHECK_INPUT = "^[0-9a-f-A-F]{2,1024}$";
+        const string STR_CHECK_INPUT = "^[0-9a-fA-F]{2,1024}$";
 
         public JsonRecords()
         {
