@@ -37,16 +37,21 @@ namespace ZalriTix.TorbeRa.Bluetooth.Commands.BleConnected
             if (!matchWrongCommand(input))
             {
                 //hardware answers from diag
-                matchDiagHardware(input);
+                bool matched = matchDiagHardware(input);
                     
                 //spn+pcb number from diag
-                matchDiagSerial(input);
+                matched |= matchDiagSerial(input);
                 
                 //pdu managment
-                matchFormatsAvailable(input);
+                matched |= matchFormatsAvailable(input);
                 
                 //if nothing else worked
-                matchDiagFirmware(input);
+                matched |= matchDiagFirmware(input);
+
+                if (matched)
+                {
+                    bValidCommand = true;
+                }
             }
         }
 
