@@ -260,7 +260,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Commands.Gateway
             // The first action has a null value, so its value key is omitted and only
             // characteristic and type are sent. The second action carries the command text.
             bleMqttMessageCommand.addcharacteristic(UUID_NORDIC_UART_RX, 3, null);
-            bleMqttMessageCommand.addcharacteristic(UUID_NORDIC_UART_RX, 3, strCommand);
+            bleMqttMessageCommand.addcharacteristic(UUID_NORDIC_UART_TX, 3, strCommand);
 
 
             mqttSubmitObject.message = bleMqttMessageCommand.toJson();
