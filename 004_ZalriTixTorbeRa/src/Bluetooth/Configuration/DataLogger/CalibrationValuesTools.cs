@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ZalriTix.TorbeRa.Common.Tools;
 
@@ -121,9 +122,9 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
                 {
                     //Force double properly parsed if CurrentCulture is "fr-FR"
                     double value = 0;
-                    // Parsing is tried in the current culture first, and CultureToolbox.getDouble
+                    // Parsing is tried in the invariant culture first, and CultureToolbox.getDouble
                     // is used as a fallback.
-                    if (double.TryParse(s, out value))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         targets.Add(value);
                     }
@@ -144,7 +145,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
                 {
                     //Force double properly parsed if CurrentCulture is "fr-FR"
                     double value = 0;
-                    if (double.TryParse(s, out value))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         measuremnts.Add(value);
                     }
@@ -182,9 +183,8 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
         public static int count(string input)
         {
             int cpt = 0;
-            // An empty string counts 0, but "[]" counts 1 because splitting an empty string yields
-            // one element.
-            if (!input.Equals(string.Empty))
+            // An empty string or "[]" counts 0.
+            if (!cleanBrakets(input).Equals(string.Empty))
             {
                 cpt = cleanBrakets(input).Split(SEP_CALIB_ITEMS.ToArray()).Count();
             }
