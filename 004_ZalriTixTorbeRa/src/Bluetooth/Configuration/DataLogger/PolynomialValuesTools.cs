@@ -60,14 +60,15 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
                 {
                     iCount++;
                     PolynomialValues p = (o as PolynomialValues);
-                    coefficients += p.polynomialCoeff.ToString();
-                    exponents += p.polynomialExponent.ToString();
 
-                    if (iCount < objects.Count)
+                    if (iCount > 1)
                     {
                         coefficients += SEP_CALIB_ITEMS;
                         exponents += SEP_CALIB_ITEMS;
                     }
+
+                    coefficients += p.polynomialCoeff.ToString();
+                    exponents += p.polynomialExponent.ToString();
                 }
             }
             coefficients = string.Format("[{0}]", coefficients);
