@@ -17,6 +17,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration
         /// </summary>
         public TagBleConfigV100()
         {
+            title = KEY_TITLE_VERSION_100;
         }
 
         /// <summary>
