@@ -266,9 +266,9 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V200
                     // The list is cleared before refilling, so each call replaces the targets
                     // instead of appending to them.
                     datalogger.TargetVal.Clear();
-                    // Strings also implement IEnumerable, so a string value is walked char by char
-                    // and each digit character is parsed on its own: "12.5" gives 1, 2, 5.
-                    if (value is IEnumerable)
+                    // Strings also implement IEnumerable, but a string value is parsed as one
+                    // number by the else branch below.
+                    if (value is IEnumerable && !(value is string))
                     {
                         foreach (object obj in value as IEnumerable)
                         {
@@ -299,7 +299,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V200
                         datalogger.MeasVal = new List<object>();
                     // Measured values follow the same clear-then-parse rules as the targets above.
                     datalogger.MeasVal.Clear();
-                    if (value is IEnumerable)
+                    if (value is IEnumerable && !(value is string))
                     {
                         foreach (object obj in value as IEnumerable)
                         {
@@ -331,7 +331,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V200
 					datalogger.PolyCoef.Clear();
 					// Coefficients are parsed as short, so values outside -32768..32767 or with
 					// decimals are dropped.
-					if (value is IEnumerable)
+					if (value is IEnumerable && !(value is string))
 					{
 						foreach (object obj in value as IEnumerable)
 						{
