@@ -201,10 +201,9 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
 
                     // Previous coefficients are always discarded first. Entries that do not parse
                     // as a short are dropped silently: ["3", "x", "70000"] yields [3], because
-                    // 70000 is above 32767. A string is itself enumerable, so it is read character
-                    // by character.
+                    // 70000 is above 32767. A string is parsed as a single value.
                     calibration.PolyCoef.Clear();
-                    if (value is System.Collections.IEnumerable)
+                    if (value is System.Collections.IEnumerable && !(value is string))
                     {
                         foreach (object o in value as System.Collections.IEnumerable)
                         {
@@ -226,7 +225,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
                     // Same rules as the coefficients: the old exponents are cleared and unparsable
                     // or out-of-range entries are skipped.
                     calibration.PolyExpo.Clear();
-                    if (value is System.Collections.IEnumerable)
+                    if (value is System.Collections.IEnumerable && !(value is string))
                     {
                         foreach (object o in value as System.Collections.IEnumerable)
                         {
@@ -270,7 +269,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
                     // Previous target values are cleared. Each entry is parsed as a double with
                     // the current culture, and entries that fail to parse are dropped.
                     datalogger.TargetVal.Clear();
-                    if (value is System.Collections.IEnumerable)
+                    if (value is System.Collections.IEnumerable && !(value is string))
                     {
                         foreach (object o in value as System.Collections.IEnumerable)
                         {
@@ -291,7 +290,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
 
                     // Same rules as the target values, applied to the measured values.
                     datalogger.MeasVal.Clear();
-                    if (value is System.Collections.IEnumerable)
+                    if (value is System.Collections.IEnumerable && !(value is string))
                     {
                         foreach (object o in value as System.Collections.IEnumerable)
                         {
@@ -538,15 +537,15 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
             // Each member hash is folded in by multiplying by a constant and adding. The
             // multiplications wrap around on overflow, which is the default for unchecked integer
             // arithmetic.
-            return (((((((((unchecked(493247 * -4893687) + base.GetHashCode()) * -4893687 + title.GetHashCode())
-                * -4893687 + info.GetHashCode())
-                * -4893687 + FW_RS.GetHashCode())
-                * -4893687 + properties.GetHashCode())
-                * -4893687 + security.GetHashCode())
-                * -4893687 + properties.GetHashCode())
-                * -4893687 + production.GetHashCode())
-                * -4893687 + datalogger.GetHashCode())
-                * -4893687 + calibration.GetHashCode();
+            return (((((((((unchecked(493247 * -4893687) + base.GetHashCode()) * -4893687 + (title?.GetHashCode() ?? 0))
+                * -4893687 + (info?.GetHashCode() ?? 0))
+                * -4893687 + (FW_RS?.GetHashCode() ?? 0))
+                * -4893687 + (properties?.GetHashCode() ?? 0))
+                * -4893687 + (security?.GetHashCode() ?? 0))
+                * -4893687 + (properties?.GetHashCode() ?? 0))
+                * -4893687 + (production?.GetHashCode() ?? 0))
+                * -4893687 + (datalogger?.GetHashCode() ?? 0))
+                * -4893687 + (calibration?.GetHashCode() ?? 0);
         }
     }
 
@@ -578,15 +577,15 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V300
         public override int GetHashCode()
         {
             // Same folding scheme as the base class, with different constants.
-            return (((((((((unchecked(19735 * -15594) + base.GetHashCode()) * -15594 + title.GetHashCode())
-                * -15594 + info.GetHashCode())
-                * -15594 + FW_RS.GetHashCode())
-                * -15594 + properties.GetHashCode())
-                * -15594 + security.GetHashCode())
-                * -15594 + properties.GetHashCode())
-                * -15594 + production.GetHashCode())
-                * -15594 + datalogger.GetHashCode())
-                * -15594 + calibration.GetHashCode();
+            return (((((((((unchecked(19735 * -15594) + base.GetHashCode()) * -15594 + (title?.GetHashCode() ?? 0))
+                * -15594 + (info?.GetHashCode() ?? 0))
+                * -15594 + (FW_RS?.GetHashCode() ?? 0))
+                * -15594 + (properties?.GetHashCode() ?? 0))
+                * -15594 + (security?.GetHashCode() ?? 0))
+                * -15594 + (properties?.GetHashCode() ?? 0))
+                * -15594 + (production?.GetHashCode() ?? 0))
+                * -15594 + (datalogger?.GetHashCode() ?? 0))
+                * -15594 + (calibration?.GetHashCode() ?? 0);
         }
     }
 }
