@@ -1,6 +1,7 @@
 using ZalriTix.TorbeRa.Bluetooth;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace ZalriTix.TorbeRa.Bluetooth.Data
@@ -511,9 +512,9 @@ namespace ZalriTix.TorbeRa.Bluetooth.Data
         private void updateDoubleValue()
         {
             // VB6.0 Tag 특수 문자 , .으로 변경 
-            if (!double.TryParse(this.m_strDataValue, out m_dValue))
+            if (!double.TryParse(this.m_strDataValue, NumberStyles.Float, CultureInfo.InvariantCulture, out m_dValue))
             {
-                if (!double.TryParse(this.m_strDataValue.Replace('.', ','), out m_dValue))
+                if (!double.TryParse(this.m_strDataValue.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture, out m_dValue))
                 {
                     m_dValue = 0;
                 }
