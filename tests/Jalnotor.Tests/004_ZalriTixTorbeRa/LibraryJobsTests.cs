@@ -112,8 +112,8 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             Assert.Equal(new[] { "LED_ON", "LED_OFF", "BUZZ_ON", "BUZZ_OFF", "LEDBUZZ_ON", "LEDBUZZ_OFF", "DIGI_ON", "DIGI_OFF" }, commands.Select(c => c.getFormattedCommand()));
             Assert.Equal("{\"ISourceEndpoint\":130,\"IDestinationEndpoint\":130,\"StrCommandValue\":\"DIGI_ON\"}", SynovioCommandFactory.getInstance().getCommand(EnuSynovioCommand.digi_output_on).toJson());
 
-            Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg /tmp/fw.zip -p COM3 -n \"JALNOTOR OTAP Target\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3"));
-            Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg /tmp/fw.zip -p COM3 -n \"Tag  x\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3", "Tag\" & x"));
+            Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg \"/tmp/fw.zip\" -p COM3 -n \"JALNOTOR OTAP Target\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3"));
+            Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg \"/tmp/fw.zip\" -p COM3 -n \"Tag  x\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3", "Tag\" & x"));
         }
 
         [Fact]

@@ -6,7 +6,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Otap
     public class NrfUtilCommandFormatter
     {
         //Main nrfutil command
-        private const string COMMAND_NRFUTIL_DFU = "nrfutil dfu ble -ic NRF52 -pkg {0} -p {1} -n \"{2}\" -f";
+        private const string COMMAND_NRFUTIL_DFU = "nrfutil dfu ble -ic NRF52 -pkg \"{0}\" -p {1} -n \"{2}\" -f";
         //Reference Tag name
         public const string KEY_OTAP_TAG_NAME = "JALNOTOR OTAP Target";
 
@@ -34,8 +34,8 @@ namespace ZalriTix.TorbeRa.Bluetooth.Otap
                 return null;
             }
             // Quotes, &, |, <, > and ^ are removed so a value cannot close the quoted name or
-            // chain another shell command. Spaces are kept, so a path with spaces splits into more
-            // than one argument.
+            // chain another shell command. Spaces are kept, since the package path and the tag name
+            // are placed inside quotes.
             return value.Replace("\"", "").Replace("&", "").Replace("|", "").Replace("<", "").Replace(">", "").Replace("^", "");
         }
     }
