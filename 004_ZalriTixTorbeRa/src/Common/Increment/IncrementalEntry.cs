@@ -4,6 +4,7 @@ using ZalriTix.TorbeRa.Quuppa;
 using ZalriTix.TorbeRa.Synovio;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace ZalriTix.TorbeRa.Common.Increment
@@ -52,7 +53,10 @@ namespace ZalriTix.TorbeRa.Common.Increment
                 {
                     // The regex accepts an empty string, and more than 16 hex digits overflow
                     // ulong.
-                    return Convert.ToUInt64(id, 16);
+                    if (ulong.TryParse(id, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out ulong hres))
+                    {
+                        return hres;
+                    }
                 }
             }
             else
@@ -151,7 +155,7 @@ namespace ZalriTix.TorbeRa.Common.Increment
 
 
         public EnuIncrementalVariable EVariable { get => m_eVariable; 
-            // Each setter revalidates, but nothing sets validity back to true once it is false.
+            // Each setter revalidates.
             set { m_eVariable = value; checkLength(); } 
         }
 
@@ -182,6 +186,7 @@ namespace ZalriTix.TorbeRa.Common.Increment
         /// </summary>
         public void checkLength()
         {
+            m_bValid = true;
             if (m_iLength < 4)
             {
                 m_bValid = false;
