@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 
@@ -242,6 +243,14 @@ namespace ZalriTix.TorbeRa.Common.Json
                 if (obj.GetType().Equals(typeof(string)))
                 {
                     _s += JSON_QUOTATION + obj.ToString() + JSON_QUOTATION;
+                }
+                else if (obj is bool)
+                {
+                    _s += obj.ToString().ToLower();
+                }
+                else if (obj is double)
+                {
+                    _s += ((double)obj).ToString(CultureInfo.InvariantCulture);
                 }
                 else
                 {
