@@ -78,8 +78,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Identifiants
             public static readonly string STR_ID_DI_BOTH = "DI (Count + State)";
             public static readonly string STR_ID_AI = "AI";
             /// <summary>
-            /// The text ends with a space, and ID_PIR_BOTH is never added to the table, so code 10
-            /// resolves to UNKNOWN.
+            /// The text ends with a space.
             /// </summary>
             public static readonly string STR_ID_PIR_BOTH = "PIR ";
             /// <summary>
@@ -133,7 +132,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Identifiants
 
 
             /// <summary>
-            /// Codes run from 1 to 34 with no gap except 10. Add throws on a duplicate key, so a
+            /// Codes run from 1 to 34 with no gap. Add throws on a duplicate key, so a
             /// new code must not reuse an existing value.
             /// </summary>
             private IDFcDataConditionned()
@@ -147,6 +146,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Identifiants
                 m_available_ids.Add(ID_ACC_Z, new IDFcCommonInfo() { identifiant = ID_ACC_Z, description = STR_ID_ACC_Z, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
                 m_available_ids.Add(ID_DI_BOTH, new IDFcCommonInfo() { identifiant = ID_DI_BOTH, description = STR_ID_DI_BOTH, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
                 m_available_ids.Add(ID_AI, new IDFcCommonInfo() { identifiant = ID_AI, description = STR_ID_AI, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
+                m_available_ids.Add(ID_PIR_BOTH, new IDFcCommonInfo() { identifiant = ID_PIR_BOTH, description = STR_ID_PIR_BOTH, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
                 m_available_ids.Add(ID_CHOC, new IDFcCommonInfo() { identifiant = ID_CHOC, description = STR_ID_IMPACT, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
                 m_available_ids.Add(ID_TENSION_PILE, new IDFcCommonInfo() { identifiant = ID_TENSION_PILE, description = STR_ID_BATTERY_VOLTAGE, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
                 m_available_ids.Add(ID_CAPACITE_PILE, new IDFcCommonInfo() { identifiant = ID_CAPACITE_PILE, description = STR_ID_BATTERY_CAPACITY, associatedType = typeof(IDFcConditionSensors.IDFcDataConditionMultiplicator) });
@@ -174,7 +174,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Identifiants
             }
 
             /// <summary>
-            /// Unknown codes, including 0 and 10, return IDFcMainDefinition.UNKNOWN, never null.
+            /// Unknown codes, including 0, return IDFcMainDefinition.UNKNOWN, never null.
             /// </summary>
             public IDFcCommonInfo get(int value)
             {
