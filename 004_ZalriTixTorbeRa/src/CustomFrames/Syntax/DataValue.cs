@@ -109,14 +109,14 @@ namespace ZalriTix.TorbeRa.CustomFrames.Syntax
 	public class DataValueU16 : DataValue
 	{
         /// <summary>
-        /// The label reads "unsigned", but signed is set to true here, so whatever reads the signed
-        /// flag will treat these two bytes as signed.
+        /// The label reads "unsigned", and signed is set to false here, so whatever reads the signed
+        /// flag will treat these two bytes as unsigned.
         /// </summary>
         public DataValueU16()
         {
             index = 1;
             length = 2;
-            signed = true;
+            signed = false;
             description = "data unsigned 16";
         }
 
@@ -142,14 +142,14 @@ namespace ZalriTix.TorbeRa.CustomFrames.Syntax
 	public class DataValueU8 : DataValue
 	{
         /// <summary>
-        /// The label says 8-bit, yet length is set to 4 and signed to true. Readers that use the
-        /// fields take four signed bytes.
+        /// The label says 8-bit, and length is set to 1 and signed to false. Readers that use the
+        /// fields take one unsigned byte.
         /// </summary>
         public DataValueU8()
         {
             index = 1;
-            length = 4;
-            signed = true;
+            length = 1;
+            signed = false;
             description = "data unsigned 8";
         }
 	}
