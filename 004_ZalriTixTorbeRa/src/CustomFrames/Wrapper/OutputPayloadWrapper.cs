@@ -176,7 +176,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Wrapper
                                 }
                             }
 
-                            if (infos[iIterator].metadata.Count > 2)
+                            if (infos[iIterator].metadata.Count > 3)
                             {
                                 // Scale applied to the raw value. For example, a hundredth unit
                                 // turns a raw 2350 into 23.5. The default of 1.0 leaves the value
@@ -370,7 +370,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Wrapper
                     // row of its own.
                     if ((infos[iIterator].description.Equals(IDFcMainDefinition.STR_ID_COMPLETE_SR)))
                     {
-                        if (wrappedInfos.Count > 0)
+                        if (wrappedInfos.Count > 0 && wrappedInfos.Count > iCurrentBlock)
                         {
                             //preceding((sr block)) block was not ended, we complete it with last data
                             iCurrentLength = iCurrentLength - (iNbNoPresence + (iNbCondition1 / 2) + (iNbCondition2 / 2));
@@ -473,7 +473,7 @@ namespace ZalriTix.TorbeRa.CustomFrames.Wrapper
                         //si le current statement n'est pas un bloc, on met à jour la longueur du précédent bloc
                         if ((currentStatement.Equals(PayloadDetecttionState.none)) || (currentStatement.Equals(PayloadDetecttionState.additionnalInformation)))
                         {
-                            if (wrappedInfos.Count > 0)
+                            if (wrappedInfos.Count > 0 && wrappedInfos.Count > iCurrentBlock)
                             {
                                 //preceding((last)) block was not ended, we complete it
                                 iCurrentLength = iCurrentLength - (iNbNoPresence + (iNbCondition1 / 2) + (iNbCondition2 / 2));
