@@ -2450,19 +2450,19 @@ public class JalnotorBaseTag : IJson
         // multiplications.
         unchecked
         {
-            hashCode = hashCode * -1521134295 + _id.GetHashCode();
-            hashCode = hashCode * -1521134295 + header.GetHashCode();
-            hashCode = hashCode * -1521134295 + properties.GetHashCode();
-            hashCode = hashCode * -1521134295 + sensor.GetHashCode();
-            hashCode = hashCode * -1521134295 + production.GetHashCode();
-            hashCode = hashCode * -1521134295 + calibration.GetHashCode();
-            hashCode = hashCode * -1521134295 + security.GetHashCode();
-            hashCode = hashCode * -1521134295 + dataLogger.GetHashCode();
-            hashCode = hashCode * -1521134295 + customFrame.GetHashCode();
-            hashCode = hashCode * -1521134295 + intelligentMode.GetHashCode();
-            hashCode = hashCode * -1521134295 + nfcInfos.GetHashCode();
-            hashCode = hashCode * -1521134295 + datas.GetHashCode();
-            hashCode = hashCode * -1521134295 + commands.GetHashCode();
+            hashCode = hashCode * -1521134295 + (_id?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (header?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (properties?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (sensor?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (production?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (calibration?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (security?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (dataLogger?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (customFrame?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (intelligentMode?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (nfcInfos?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (datas?.GetHashCode() ?? 0);
+            hashCode = hashCode * -1521134295 + (commands?.GetHashCode() ?? 0);
         }
         return hashCode;
     }
