@@ -19,13 +19,13 @@ namespace ZalriTix.TorbeRa.Interoperability.Model
         public override int GetHashCode()
         {
 
-            // Combines the base hash with the properties using a multiply-and-add chain; unchecked
+            // Combines the properties using a multiply-and-add chain; unchecked
             // keeps the constant product from failing at compile time. The lists add their
-            // reference hash, not their contents, and a null list throws.
-            return ((((unchecked(493247 * -4893687) + base.GetHashCode()) * -4893687 + IsEnable.GetHashCode()) * -4893687
+            // reference hash, not their contents, and a null list adds zero.
+            return unchecked((((493247 * -4893687 * -4893687 + IsEnable.GetHashCode()) * -4893687
                 + NumberCalibrationPoly.GetHashCode()) * -4893687
-                + CoeffPolynome.GetHashCode()) * -4893687
-                + ExponentPolynome.GetHashCode();
+                + (CoeffPolynome?.GetHashCode() ?? 0)) * -4893687
+                + (ExponentPolynome?.GetHashCode() ?? 0));
         }
     }
 }
