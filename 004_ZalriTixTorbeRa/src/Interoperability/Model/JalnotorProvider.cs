@@ -18,7 +18,7 @@ namespace ZalriTix.TorbeRa.Interoperability.Model
         public JalnotorProvider() { }
 
         /// <summary>
-        /// Copies the service infos when present. gatewayName is not copied and stays null.
+        /// Copies the service infos when present. gatewayName is copied as well.
         /// </summary>
         public JalnotorProvider(JalnotorProvider other)
         {
@@ -34,6 +34,7 @@ namespace ZalriTix.TorbeRa.Interoperability.Model
             anchorNodeAddress = other.anchorNodeAddress;
             networkId = other.networkId;
             macAddress = other.macAddress;
+            gatewayName = other.gatewayName;
             sourceEndpoint = other.sourceEndpoint;
             destinationEndpoint = other.destinationEndpoint;
         }
