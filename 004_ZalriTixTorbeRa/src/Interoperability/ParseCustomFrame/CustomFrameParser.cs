@@ -244,7 +244,8 @@ namespace ZalriTix.TorbeRa.Interoperability.ParseCustomFrame
                         {
                             if (bConditionMix.Equals(EnuConditionMix.C1MainKO))
                             {
-                                bFrameOk = false;
+                                bC2 = false;
+                                bConditionMix = EnuConditionMix.C1MainKOC2MainKO;
                             }
                             else if (bConditionMix.Equals(EnuConditionMix.C2MainC1SecKO))
                             {
@@ -258,7 +259,8 @@ namespace ZalriTix.TorbeRa.Interoperability.ParseCustomFrame
                         {
                             if (bConditionMix.Equals(EnuConditionMix.C2MainKO))
                             {
-                                bFrameOk = false;
+                                bC1 = false;
+                                bConditionMix = EnuConditionMix.C1MainKOC2MainKO;
                             }
                             else if (bConditionMix.Equals(EnuConditionMix.C1MainC2SecKO))
                             {
