@@ -178,7 +178,7 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper
                                 // Both counts must parse for any slot to be read. If init is not
                                 // numeric, the active flags are skipped too, and the list keeps
                                 // only the entries from items with both flags false.
-                                if (int.TryParse(tag.properties.NbSensors.value.ToString(), out nbValueInt) && int.TryParse(tag.properties.NbSensors.init.ToString(), out nbInitInt))
+                                if (int.TryParse(tag.properties.NbSensors.value.ToString(), out nbValueInt) && int.TryParse(tag.properties.NbSensors.init?.ToString(), out nbInitInt))
                                 {
                                     // Slot n counts only when the matching count is at least n.
                                     // For example, NbSensors.value = 2 reads the value of Sensor1
