@@ -153,13 +153,18 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper
                     }
                     // Date is read as ddMMyyyy, so "15032021" gives day 15, month 3, year 2021 at
                     // UTC. Values shorter than 8 characters are skipped. Non-digit text or an
-                    // impossible day or month throws instead of being skipped.
+                    // impossible day or month is skipped as well.
+                    int jour;
+                    int mois;
+                    int annee;
                     if (tag.production.Date != null
-                        && tag.production.Date.ToString().Length >= 8)
+                        && tag.production.Date.ToString().Length >= 8
+                        && Int32.TryParse(tag.production.Date.ToString().Substring(0, 2), out jour)
+                        && Int32.TryParse(tag.production.Date.ToString().Substring(2, 2), out mois)
+                        && Int32.TryParse(tag.production.Date.ToString().Substring(4, 4), out annee)
+                        && annee >= 1 && mois >= 1 && mois <= 12
+                        && jour >= 1 && jour <= DateTime.DaysInMonth(annee, mois))
                     {
-                        int jour = Convert.ToInt32(tag.production.Date.ToString().Substring(0, 2));
-                        int mois = Convert.ToInt32(tag.production.Date.ToString().Substring(2, 2));
-                        int annee = Convert.ToInt32(tag.production.Date.ToString().Substring(4, 4));
                         result.production.ManufacturingDate = new DateTimeOffset(new DateTime(annee, mois, jour), TimeSpan.Zero);
                     }
                     int buffer1;
