@@ -916,14 +916,14 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper {
                                     // field.
                                     values.v100_threshold = (thres == 1000) ? "0100" : ((thres / 4).ToString("X4"));
                                 }
-                                if (int.TryParse(tagBase.intelligentMode.SensorThreshold01.init.ToString(), out int thresInit)) {
+                                if (tagBase.intelligentMode.SensorThreshold01.init != null && int.TryParse(tagBase.intelligentMode.SensorThreshold01.init.ToString(), out int thresInit)) {
                                     config.properties.v100_threshold.default_value = (thresInit == 1000) ? "0100" : ((thresInit / 4).ToString("X4"));
                                 }
                             } else {
                                 if (int.TryParse(tagBase.intelligentMode.SensorThreshold01.value.ToString(), out int thres)) {
                                     values.accThres = (thres == 1000) ? "0100" : ((thres / 4).ToString("X4"));
                                 }
-                                if (int.TryParse(tagBase.intelligentMode.SensorThreshold01.init.ToString(), out int thresInit)) {
+                                if (tagBase.intelligentMode.SensorThreshold01.init != null && int.TryParse(tagBase.intelligentMode.SensorThreshold01.init.ToString(), out int thresInit)) {
                                     config.properties.accThres.default_value = (thresInit == 1000) ? "0100" : ((thresInit / 4).ToString("X4"));
                                 }
                             }
