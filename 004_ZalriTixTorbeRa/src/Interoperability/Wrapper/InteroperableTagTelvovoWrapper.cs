@@ -948,8 +948,8 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper
                             int hour = Convert.ToInt32(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(8, 2), 16);
                             int minute = Convert.ToInt32(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(10, 2), 16);
                             int second = Convert.ToInt32(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(12, 2), 16);
-                            int t0_hour = Convert.ToInt32(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(14, 2), 16);
-                            int t0_minute = Convert.ToInt32(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(16, 2), 16);
+                            int t0_hour = Convert.ToSByte(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(14, 2), 16);
+                            int t0_minute = Convert.ToSByte(tag.datalogger.datalog_calibration_t_date.value.ToString().Substring(16, 2), 16);
                             // The last two bytes become the DateTimeOffset offset. For example,
                             // "0200" gives +02:00. An invalid date or an offset beyond ±14 hours
                             // throws ArgumentOutOfRangeException.
@@ -1014,17 +1014,17 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper
                 if (tag.security != null)
                 {
                     tagBase.security = new JalnotorBaseSecurty();
-                    // The password is read only when the stored value parses as an int, and it is
-                    // then converted to little-endian hex text.
-                    int nfc_password;
+                    // The password is read only when the stored value parses as an unsigned int,
+                    // and it is then converted to little-endian hex text.
+                    uint nfc_password;
                     if (tag.security.nfc_firmware_password != null
                         && tag.security.nfc_firmware_password.value != null)
                     {
-                        if (int.TryParse(tag.security.nfc_firmware_password.value.ToString(), out nfc_password))
+                        if (uint.TryParse(tag.security.nfc_firmware_password.value.ToString(), out nfc_password))
                         {
                             // The password number is rendered as four bytes in little-endian hex.
                             // For example, 0x12345678 becomes "78563412".
-                            tagBase.security.NFCPassword = getTelvovoStringFromInt(nfc_password, 4);
+                            tagBase.security.NFCPassword = getTelvovoStringFromInt(unchecked((int)nfc_password), 4);
                         }
                     }
                     if (tag.security.security_password_ble_lv1 != null
@@ -1780,8 +1780,8 @@ namespace ZalriTix.TorbeRa.Interoperability.Wrapper
                         int hour = tagBase.dataLogger.DateCalibration.Value.Hour;
                         int minute = tagBase.dataLogger.DateCalibration.Value.Minute;
                         int second = tagBase.dataLogger.DateCalibration.Value.Second;
-                        int t0_h = tagBase.dataLogger.DateCalibration.Value.Offset.Hours;
-                        int t0_m = tagBase.dataLogger.DateCalibration.Value.Offset.Minutes;
+                        int t0_h = tagBase.dataLogger.DateCalibration.Value.Offset.Hours & 0xFF;
+                        int t0_m = tagBase.dataLogger.DateCalibration.Value.Offset.Minutes & 0xFF;
                         // This writes the same nine-byte order the reader expects. For example, 12
                         // July 2024 at 08:30:05 with a +02:00 offset gives "0C071814081E050200".
                         // The year is written as (year % 100) followed by (year / 100).
