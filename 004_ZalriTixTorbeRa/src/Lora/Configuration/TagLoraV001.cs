@@ -38,6 +38,7 @@ namespace ZalriTix.TorbeRa.Lora.Configuration
             JsonSerializerOptions options = new JsonSerializerOptions
             {
                 DefaultIgnoreCondition = System.Text.Json.Serialization.JsonIgnoreCondition.WhenWritingNull,
+                IncludeFields = true,
             };
             string json = JsonSerializer
                 .Serialize(this, options)
