@@ -126,11 +126,18 @@ namespace ZalriTix.TorbeRa.Nfc
             {
                 return false;
             }
+            if (value.Length == 2)
+            {
+                // One-octet length form.
+                m_iLengthBlock = Convert.ToInt32(value, 16);
+                m_results.Add(new ParsableResult("Ndef Block Length", m_iLengthBlock.ToString()));
+                return true;
+            }
             String strMagicNumber = value.Substring(0, 2);
             String strMsb = value.Substring(2, 2);
             String strLsb = value.Substring(4, 2);
 
-            // Only the "FF" three-octet length form is accepted. Otherwise the length is 0 and the
+            // The three-octet length form must start with "FF". Otherwise the length is 0 and the
             // step fails. Example: FF 01 2C gives 0x0100 + 0x2C = 300.
             if (strMagicNumber.Equals("FF"))
             {
@@ -239,10 +246,11 @@ namespace ZalriTix.TorbeRa.Nfc
                 // Skips the 1-octet TLV tag before reading the length.
                 m_iCurrentStartIndex += 2;
 
-                String strLengthBlock = strbalise.Substring(m_iCurrentStartIndex, I_NDEF_LENGTH_BLOCK);
+                String strLengthBlock = strbalise.Substring(m_iCurrentStartIndex, strbalise.Substring(m_iCurrentStartIndex, 2).Equals("FF") ? I_NDEF_LENGTH_BLOCK : 2);
                  
-                m_iCurrentStartIndex += I_NDEF_LENGTH_BLOCK;
+                m_iCurrentStartIndex += strLengthBlock.Length;
                 bvalue &= updateLengthBlock(strLengthBlock);
+                int iWindowOffset = 2 * m_iStartIndex;
 
                 /* RECORD HEADER */
 
@@ -271,6 +279,7 @@ namespace ZalriTix.TorbeRa.Nfc
                     m_iCurrentStartIndex += sizepayload;
                     bvalue &= updatePayloadLength(strpayloadlength);// update the m_iPayloadLength member
 
+                    m_iIdLengthField = 0;
                     if (m_bIdLengthField)
                     {
                         int sizeid = 0;
@@ -288,8 +297,7 @@ namespace ZalriTix.TorbeRa.Nfc
                         m_results.Add(new ParsableResult("Record Type", m_strRecordType));
                     }
 
-                    // m_iIdLengthField is not reset between records or calls, so a record without
-                    // IL still uses the ID length from an earlier record.
+                    // m_iIdLengthField is reset for each record, so a record without IL has no ID.
                     if (m_iIdLengthField > 0)
                     {
                         m_strId = strbalise.Substring(m_iCurrentStartIndex, m_iIdLengthField *2);
@@ -316,9 +324,10 @@ namespace ZalriTix.TorbeRa.Nfc
                     else
                     {
                         // The new window starts at the absolute position, which is the local
-                        // offset plus the segment start in characters.
-                        int iReminingFreeSize = Math.Abs(buffer.Length - (m_iCurrentStartIndex + (2 * m_iStartIndex)));
-                        strbalise = buffer.Substring(m_iCurrentStartIndex + (2 * m_iStartIndex), iReminingFreeSize);
+                        // offset plus the current window start in characters.
+                        iWindowOffset += m_iCurrentStartIndex;
+                        int iReminingFreeSize = Math.Abs(buffer.Length - iWindowOffset);
+                        strbalise = buffer.Substring(iWindowOffset, iReminingFreeSize);
                         m_iCurrentStartIndex = 0;
                     }
                    
@@ -326,8 +335,8 @@ namespace ZalriTix.TorbeRa.Nfc
             }
             catch (Exception exc)
             {
-                // Running out of data is reported as an extra result row, but bvalue does not
-                // change, so a truncated dump can still return true.
+                // Running out of data is reported as an extra result row, and the parse fails.
+                bvalue = false;
                 m_results.Add(
                     new ParsableResult(
                         String.Format("Parsed ended at index : {0}" , m_iCurrentStartIndex.ToString())
