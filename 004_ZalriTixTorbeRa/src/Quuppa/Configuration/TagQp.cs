@@ -412,9 +412,9 @@ namespace ZalriTix.TorbeRa.Quuppa.Configuration
 
         public override Int32 GetHashCode()
         {
-            // Throws if title or info is null. Hashing the full JSON makes this expensive.
-            return (((unchecked(15 * 9) + this.title.GetHashCode()) * 9
-                + this.info.GetHashCode()) * 9
+            // A null title or info hashes as 0. Hashing the full JSON makes this expensive.
+            return (((unchecked(15 * 9) + (this.title?.GetHashCode() ?? 0)) * 9
+                + (this.info?.GetHashCode() ?? 0)) * 9
                 + this.toJson().GetHashCode());
         }
 
