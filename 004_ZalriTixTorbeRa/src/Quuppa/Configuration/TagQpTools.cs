@@ -207,11 +207,11 @@ namespace ZalriTix.TorbeRa.Quuppa.Configuration
             rValue.title = updateTagEntries.title == null ? (lockedTag.title == null ? null : lockedTag.title) : updateTagEntries.title;
             rValue.info = updateTagEntries.info == null ? (lockedTag.info == null ? null : lockedTag.info) : updateTagEntries.info;
             rValue.FW_RS = updateTagEntries.FW_RS == null ? (lockedTag.FW_RS == null ? null : lockedTag.FW_RS) : updateTagEntries.FW_RS;
-            if (lockedTag.properties != null || updateTagEntries.properties != null)
+            if (lockedTag.properties != null)
             {
                 rValue.properties = new TagQp.Properties();
-                // lockedTag.properties must be non-null once this block is entered, even when only
-                // updateTagEntries has properties, or this throws.
+                // This block is entered only when lockedTag has properties. When only
+                // updateTagEntries has properties, they are dropped.
                 if (lockedTag.properties.Name != null)
                 {
                     rValue.properties.Name = mergeJsonField(lockedTag, updateTagEntries, EnuTagQpFields.property_name);
