@@ -11,29 +11,44 @@ namespace ZalriTix.TorbeRa.Synovio.Commands
     {
 
         private int m_iSourceEndpoint;
+        [JsonInclude]
         public int ISourceEndpoint
         {
             get
             {
                 return m_iSourceEndpoint;
             }
+            private set
+            {
+                m_iSourceEndpoint = value;
+            }
         }
 
         private int m_iDestinationEndpoint;
+        [JsonInclude]
         public int IDestinationEndpoint
         {
             get
             {
                 return m_iDestinationEndpoint;
             }
+            private set
+            {
+                m_iDestinationEndpoint = value;
+            }
         }
 
         private object m_oArgument;
+        [JsonInclude]
         public object OArgument
         {
             get
             {
                 return m_oArgument;
+            }
+            private set
+            {
+                m_oArgument = value;
             }
         }
 
@@ -113,8 +128,8 @@ namespace ZalriTix.TorbeRa.Synovio.Commands
             {
                 JsonSerializerOptions option = new JsonSerializerOptions();
                 option.Converters.Add(new ObjectToInferredTypesConverter());
-                // The endpoint and argument members have only getters, so deserialization may not
-                // fill them, and copy would then give them default values.
+                // The endpoint and argument members are filled through their private setters, and
+                // copy then carries them over.
                 SynovioTagCommand aux = JsonSerializer.Deserialize<SynovioTagCommand>(json, option);
                 copy(aux);
                 return true;
