@@ -601,7 +601,8 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration {
             // left by 2 and added in unchecked int arithmetic, so large hash codes wrap around
             // instead of throwing. It calls toJson, which can set type and overwrite title, so
             // hashing an object whose type is still Unknown changes its state.
-            return (((((17 << 2) + firmwareVersion.GetHashCode()) << 2) + title.GetHashCode()) << 2) + this.toJson().GetHashCode();
+            string json = this.toJson();
+            return (((((17 << 2) + firmwareVersion.GetHashCode()) << 2) + title.GetHashCode()) << 2) + json.GetHashCode();
         }
     }
 
