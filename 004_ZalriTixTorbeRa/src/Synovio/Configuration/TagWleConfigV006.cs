@@ -83,11 +83,12 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
 
         public override int GetHashCode()
         {
-            // Note that toJson, called here, also resets firmware version and title, so the
-            // earlier terms use the values held before that call.
+            // Note that toJson, called here, also resets firmware version and title, so it is
+            // called first and every term uses the values held after that call.
+            string json = this.toJson();
             int hash = 13 + (13 * 2 + this.firmwareVersion.GetHashCode());
             hash = hash + (hash * 2 + this.title.GetHashCode());
-            hash = hash + (hash * 2 + this.toJson().GetHashCode());
+            hash = hash + (hash * 2 + json.GetHashCode());
 
 
 
