@@ -418,10 +418,12 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         public override int GetHashCode()
         {
             // Combines the title hash with the hash of the full serialized schema, seeded with 14
-            // * 5 = 70 and multiplied by 5. Because toJson() is called here, computing the hash
-            // also resets title to the version 1.0.1 identifier, so the title hash is taken before
-            // that reset.
-            return (unchecked(14 * 5) + title.GetHashCode()) * 5 + toJson().GetHashCode();
+            // * 5 = 70 and multiplied by 5. Because toJson() resets title to the version 1.0.1
+            // identifier, the title is saved before that call and restored after it.
+            string savedTitle = title;
+            string json = toJson();
+            title = savedTitle;
+            return (unchecked(14 * 5) + title.GetHashCode()) * 5 + json.GetHashCode();
         }
     }
 }
