@@ -43,7 +43,8 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         {
             // toJson() runs here, so hashing also sets title. The arithmetic is unchecked by
             // default and wraps on overflow rather than throwing.
-            return ((7 * 2 + title.GetHashCode()) * 2 + toJson().GetHashCode());
+            string json = toJson();
+            return ((7 * 2 + title.GetHashCode()) * 2 + json.GetHashCode());
         }
 
         //=================================================================================
