@@ -12,7 +12,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         /// <summary>
         /// Var type
         /// </summary>
-        private EnuTagType type = EnuTagType.Identification;
+        private EnuTagType type = EnuTagType.Unknown;
 
         /// <summary>
         /// Getter & Setter for type
