@@ -175,13 +175,22 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
             tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
             tempJson += DrareTo.concatAsAttribute(KEY_PERIOD, period);
             tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
-            tempJson += DrareTo.concatAsAttribute(KEY_BLE_ADV, bleAdv);
-            tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
-            tempJson += DrareTo.concatAsAttribute(KEY_BLE_NAME, bleName);
-            tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
-            tempJson += DrareTo.concatAsAttribute(KEY_POWER, power);
-            tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
-            tempJson += DrareTo.concatAsAttribute(KEY_ADV_REC, advRec);
+            if (type.Equals(EnuTagType.Sensors))
+            {
+                tempJson += DrareTo.concatAsAttribute(KEY_FORMAT, format);
+                tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
+                tempJson += DrareTo.concatAsAttribute(KEY_ACC_TH, accThres);
+            }
+            else
+            {
+                tempJson += DrareTo.concatAsAttribute(KEY_BLE_ADV, bleAdv);
+                tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
+                tempJson += DrareTo.concatAsAttribute(KEY_BLE_NAME, bleName);
+                tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
+                tempJson += DrareTo.concatAsAttribute(KEY_POWER, power);
+                tempJson += DrareTo.JSON_SEP_INTER_ATTRIBUTE;
+                tempJson += DrareTo.concatAsAttribute(KEY_ADV_REC, advRec);
+            }
             #endregion
 
             // An empty section name wraps the attributes as one unnamed object.
