@@ -39,10 +39,10 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration.V100
 
         public override int GetHashCode(){
             int hash = 9;
-            // Calls toJson, which changes title, so the first call can see a different title than
-            // later calls.
+            // toJson sets title, so it runs first and title is hashed after it.
+            string json = toJson();
             hash = hash * 11 + title.GetHashCode();
-            hash = hash * 11 + toJson().GetHashCode();
+            hash = hash * 11 + json.GetHashCode();
             return hash;
         }
     }
