@@ -669,12 +669,14 @@ namespace ZalriTix.TorbeRa
         }
 
         /// <summary>
-        /// When the records match no technology, getTagProperties returns null and reading
-        /// tag.Item1 throws.
+        /// When the records match no technology, getTagProperties returns null and the result is
+        /// (null, null).
         /// </summary>
         public Tuple<dynamic, dynamic> setTagEnableState(string jsonConfig, string jsonValue, bool state)
         {
             Tuple<dynamic, dynamic> tag = getTagProperties(jsonConfig, jsonValue);
+            if (tag == null)
+                return new Tuple<dynamic, dynamic>(null, null);
             return setTagEnableState(tag.Item1, tag.Item2, state);
         }
 
