@@ -336,7 +336,7 @@ namespace ZalriTix.TorbeRa.Telvovo
                         });
 
                     if (bSuccess)
-                        RecomputeBuffer(tlvForCompute);
+                        bSuccess = RecomputeBuffer(tlvForCompute);
                 }
                 else if (tlvForCompute.tag.typeid.Equals(EnuIdentifiantsLevel.ID1))
                 {
@@ -348,7 +348,7 @@ namespace ZalriTix.TorbeRa.Telvovo
                         });
 
                     if (bSuccess) // ID2 ok, recompute ID1
-                        RecomputeBuffer(tlvForCompute);
+                        bSuccess = RecomputeBuffer(tlvForCompute);
                 }
                 else
                 {
@@ -371,6 +371,8 @@ namespace ZalriTix.TorbeRa.Telvovo
         /// </summary>
         private bool RecomputeBuffer(TelvovoTlv recomputeTlv)
         {
+            byte[] previousValue = recomputeTlv.value;
+            Length previousLength = recomputeTlv.length;
             try
             {
 
@@ -439,6 +441,8 @@ namespace ZalriTix.TorbeRa.Telvovo
             }
             catch (Exception e)
             {
+                recomputeTlv.value = previousValue;
+                recomputeTlv.length = previousLength;
                 LoggerHandler.getInstance().Logger.add(new LogItem(e));
                 return false;
             }
