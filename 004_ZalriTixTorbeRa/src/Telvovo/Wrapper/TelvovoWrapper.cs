@@ -109,6 +109,8 @@ using ZalriTix.TorbeRa.Telvovo.Syntax;
                 foreach (TelvovoTlv subelason in telvovo.content)
                 {
                     TelvovoIdentifier identifier = this.m_table.getIdentifier(subelason.tag.value);
+                    if (identifier == null)
+                        continue;
                     JsonField field = this.getJsonFieldFromId1(subelason);
                     tag.setProperty(field, identifier.property);
                 }
@@ -116,6 +118,8 @@ using ZalriTix.TorbeRa.Telvovo.Syntax;
             else if (TelvovoIds.isID1(telvovo.tag.value))
             {
                 TelvovoIdentifier identifier = this.m_table.getIdentifier(telvovo.tag.value);
+                if (identifier == null)
+                    return tag;
                 JsonField field = this.getJsonFieldFromId1(telvovo);
                 tag.setProperty(field, identifier.property);
             }
@@ -819,7 +823,7 @@ using ZalriTix.TorbeRa.Telvovo.Syntax;
                 int i = 0;
                 foreach (var itemExported in data)
                 {
-                    byte[] item = ConvertHexadecimal.getUnsignedInterger16ToByteArray(Convert.ToByte(itemExported), false);
+                    byte[] item = ConvertHexadecimal.getUnsignedInterger16ToByteArray(Convert.ToUInt16(itemExported), false);
                     Buffer.BlockCopy(item, 0, bytes, i, item.Length);
                     i += item.Length;
                 }
@@ -830,7 +834,7 @@ using ZalriTix.TorbeRa.Telvovo.Syntax;
                 int i = 0;
                 foreach (var itemExported in data)
                 {
-                    byte[] item = ConvertHexadecimal.getUnsignedInterger32ToByteArray(Convert.ToByte(itemExported), false);
+                    byte[] item = ConvertHexadecimal.getUnsignedInterger32ToByteArray(Convert.ToUInt32(itemExported), false);
                     Buffer.BlockCopy(item, 0, bytes, i, item.Length);
                     i += item.Length;
                 }
@@ -852,7 +856,7 @@ using ZalriTix.TorbeRa.Telvovo.Syntax;
                 bytes = new byte[data.Count * 2];
                 foreach (var itemExported in data)
                 {
-                    byte[] item = ConvertHexadecimal.getInterger16ToByteArray(Convert.ToInt16(Convert.ToInt32(itemExported) & 0xFFFF), true);
+                    byte[] item = ConvertHexadecimal.getInterger16ToByteArray((Int16)(Convert.ToInt32(itemExported) & 0xFFFF), true);
                     Buffer.BlockCopy(item, 0, bytes, i, item.Length);
                     i += item.Length;
                 }
