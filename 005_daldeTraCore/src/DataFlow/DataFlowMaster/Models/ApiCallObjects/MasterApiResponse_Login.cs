@@ -219,9 +219,8 @@ namespace daldeTra.Core.DataFlow.DataFlowMaster.Models.ApiCallObjects
         /// </summary>
         public MasterApiCall_Streaming(string json)
         {
-            // Parsing uses the derived acquisition type, so this call also enforces that derived
-            // type's required acquisition parameters.
-            var value = JsonConvert.DeserializeObject<MasterApiCall_MasterDataAcquisition>(json);
+            // Parsing uses this type, so only the streaming action is required here.
+            var value = JsonConvert.DeserializeObject<MasterApiCall_Streaming>(json);
             StreamingAction = value.StreamingAction;
         }
         /// <summary>
