@@ -42,16 +42,18 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
         /// </summary>
         private async void StreamAnchorDataFlow(object data)
         {
+            var args = data as Tuple<JalnotorInputBaseRequest, CancellationTokenSource>;
+            CancellationTokenSource tokenSource = args?.Item2;
             try
             {
-                JalnotorInputBaseRequest request = data as JalnotorInputBaseRequest;
+                JalnotorInputBaseRequest request = args?.Item1;
                 if (request != null)
                 {
                     using (var serverStream = AnchorClient.StartAnchorDataFlow(request))
                     {
                         // Passing the token lets StopAnchorDataFlow end a pending wait. MoveNext
                         // returns false when the server closes the stream.
-                        while (await serverStream.ResponseStream.MoveNext(CancellationToken.Token))
+                        while (await serverStream.ResponseStream.MoveNext(tokenSource.Token))
                         {
                             var dataPacket = serverStream.ResponseStream.Current;
                             // New data received for the anchor
@@ -73,12 +75,12 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
             }
             finally
             {
-                // Clearing the field once the stream is over makes a later StopAnchorDataFlow find
-                // null and skip Cancel.
-                if (CancellationToken != null)
+                // Clearing the field once the stream is over, if it still holds this stream's
+                // source, makes a later StopAnchorDataFlow find null and skip Cancel.
+                if (tokenSource != null)
                 {
-                    CancellationToken.Dispose();
-                    CancellationToken = null;
+                    Interlocked.CompareExchange(ref CancellationToken, null, tokenSource);
+                    tokenSource.Dispose();
                 }
             }
         }
@@ -93,11 +95,17 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
                 JalnotorInputBaseRequest baseRequest = new JalnotorInputBaseRequest();
                 baseRequest = GetBaseRequest();
                 // The source must exist before the thread starts, because the read loop takes
-                // CancellationToken.Token.
-                CancellationToken = new CancellationTokenSource();
+                // its Token.
+                CancellationTokenSource tokenSource = new CancellationTokenSource();
+                CancellationTokenSource previous = Interlocked.Exchange(ref CancellationToken, tokenSource);
+                if (previous != null)
+                {
+                    try { previous.Cancel(); }
+                    catch (ObjectDisposedException) { }
+                }
                 // Use a parametrized thread to start the process
                 Thread serverThread = new Thread(new ParameterizedThreadStart(StreamAnchorDataFlow));
-                serverThread.Start(baseRequest);
+                serverThread.Start(Tuple.Create(baseRequest, tokenSource));
 
                 // Success only means the thread was started. Stream failures show up later, in
                 // m_strLastErrorMessage.
