@@ -35,6 +35,13 @@ namespace DraveNex.Microservices.Communication
             uint uiRes = 0;
             try
             {
+                // release the previous client before replacing it
+                if (m_client != null)
+                {
+                    m_client.evSynovioDataReceived -= M_client_evSynovioDataReceived;
+                    m_client.StopSynovioDataFlow();
+                    m_client.disconnect();
+                }
                 // create new instance of grpc client
                 m_client = new RenroRioBase();
                 // connect through grpc service defined by IP address and port.
