@@ -83,8 +83,8 @@ namespace DraveNex.Microservices.Communication
         }
 
         /// <summary>
-        /// This adds another subscription on top of the one made inside MsSynovioBase, so repeated
-        /// starts multiply deliveries at both levels.
+        /// This adds another subscription on top of the one made inside MsSynovioBase; repeated
+        /// starts keep only one subscription at this level.
         /// </summary>
         public new bool startDataFlow(string hostname, int port)
         {
@@ -92,6 +92,7 @@ namespace DraveNex.Microservices.Communication
 
             if (uiRes == 0)
             {
+                m_msSynovio.evReportData -= M_msSynovio_evReportData;
                 m_msSynovio.evReportData += M_msSynovio_evReportData;
                 return true;
             }
