@@ -308,7 +308,9 @@ namespace DraveNex.Nfc.NfcReader
         {
             if (reader.NfcReaderName.Equals(target))
         {
+            bool wasWatching = stoptWatch();
             nfcReaderCurrent = target;
+            if (wasWatching) startWatch();
         return true;
         }
         }
@@ -361,6 +363,8 @@ namespace DraveNex.Nfc.NfcReader
             }
             catch (Exception ex)
             {
+                NFCReader current = getCurrentReader();
+                if (current != null) current.setPauseStatus(false);
                 m_bisBusy = false;
                 LoggerHandler.getInstance().Logger.add(new LogItem(ex));
             }
@@ -431,9 +435,16 @@ namespace DraveNex.Nfc.NfcReader
                 if (reader != null)
                 {
                     reader.setPauseStatus(true);
-                    retVal = reader.WriteAny(data);
-                    timeEllapsed = reader.EllapsedWriteTime;
-                    reader.setPauseStatus(false);
+                    try
+                    {
+                        retVal = reader.WriteAny(data);
+                        timeEllapsed = reader.EllapsedWriteTime;
+                    }
+                    finally
+                    {
+                        reader.setPauseStatus(false);
+                        m_bisBusy = false;
+                    }
                 }
                 m_bisBusy = false;
             }
