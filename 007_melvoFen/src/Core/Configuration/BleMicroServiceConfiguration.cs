@@ -160,10 +160,10 @@ namespace melvoFen.Core.Configuration
                 m_configAuthentication.enable = bEnable ?? true;
                 m_configAuthentication.port = _port ?? m_configAuthentication.port;
 
-                // Success here requires both a readable section and a connection result of ERR_OK;
+                // When enabled, success here requires both a readable section and a connection result of ERR_OK;
                 // the connection uses the merged host and port, so a missing key falls back to the
                 // value already held.
-                return AuthenticationController.getInstance().connect(m_configAuthentication.host, m_configAuthentication.port) == ErrorServiceHandlerBase.ERR_OK;
+                return !m_configAuthentication.enable || AuthenticationController.getInstance().connect(m_configAuthentication.host, m_configAuthentication.port) == ErrorServiceHandlerBase.ERR_OK;
             }
             catch (Exception e)
             {
