@@ -21,7 +21,7 @@ namespace lanlaZa.Tools.Serialization.eRTLS
         /// <summary>
         /// Get the column names of CSV files.
         /// </summary>
-        public static string Header { get; } = $"Node Address{Separator}Local Name{Separator}Type{Separator}" +
+        public static string Header => $"Node Address{Separator}Local Name{Separator}Type{Separator}" +
             $"Technology{Separator}Host Name{Separator}X{Separator}Y{Separator}Z{Separator}Floor{Separator}NetworkId{Separator}IsEnabled";
 
         /// <summary>
