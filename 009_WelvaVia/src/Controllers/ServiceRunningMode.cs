@@ -14,11 +14,11 @@ namespace WelvaVia.Controllers
         //---------------------
         public static ServiceRunningMode getInstance()
         {
-            // Unlike RenroRioStateController, this check is not locked, so concurrent first
-            // calls can each create a separate instance.
+            // Unlike RenroRioStateController, this check is not locked; a compare-exchange
+            // makes concurrent first calls share one instance.
             if (instance == null)
             {
-                instance = new ServiceRunningMode();
+                Interlocked.CompareExchange(ref instance, new ServiceRunningMode(), null);
             }
             return instance;
         }
