@@ -46,8 +46,8 @@ namespace DmCommonClassLibrary.Model.Mqtt
             MqttConfigurationObject objModelReturn = (MqttConfigurationObject)base.deserialized(typeof(MqttConfigurationObject), xml);
             this.EMqttFunction = objModelReturn.EMqttFunction;
             // The parsed host configuration is copied rather than kept, so this instance owns its
-            // own topic list.
-            this.HostConfiguration = new MqttHostConfiguration(objModelReturn.HostConfiguration);
+            // own topic list; an XML without one leaves it null.
+            this.HostConfiguration = objModelReturn.HostConfiguration == null ? null : new MqttHostConfiguration(objModelReturn.HostConfiguration);
 
         }
         #endregion
