@@ -61,22 +61,23 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
             int cpt = 0;
             foreach (object o in objects)
             {
-                // Non-calibration entries are skipped but still count in objects.Count, so a
-                // trailing skipped item leaves a dangling comma in the output.
+                // Non-calibration entries are skipped, and the separator goes before each item
+                // after the first, so a skipped item leaves no dangling comma.
                 if (o is CalibrationValues)
                 {
                     cpt++;
                     CalibrationValues calib = o as CalibrationValues;
 
-                    string valueTemp = calib.measuredValue.ToString(FORMAT_OUTPUT_DOUBLE);
-                    string targetTemp = calib.targetValue.ToString(FORMAT_OUTPUT_DOUBLE);
-                    measurements += valueTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
-                    targets += targetTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
-                    if (cpt < objects.Count)
+                    if (cpt > 1)
                     {
                         measurements += SEP_CALIB_ITEMS;
                         targets += SEP_CALIB_ITEMS;
                     }
+
+                    string valueTemp = calib.measuredValue.ToString(FORMAT_OUTPUT_DOUBLE);
+                    string targetTemp = calib.targetValue.ToString(FORMAT_OUTPUT_DOUBLE);
+                    measurements += valueTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
+                    targets += targetTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
                 }
             }
             measurements = string.Format("[{0}]", measurements);
