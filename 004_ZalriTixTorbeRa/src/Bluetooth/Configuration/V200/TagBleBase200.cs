@@ -357,7 +357,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.V200
 						datalogger.PolyExpo = new List<object>();
 					// Exponents follow the same short-only parsing as the coefficients.
 					datalogger.PolyExpo.Clear();
-					if (value is IEnumerable)
+					if (value is IEnumerable && !(value is string))
 					{
 						foreach (object obj in value as IEnumerable)
 						{
