@@ -11,7 +11,7 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         /// <summary>
         /// Type of this class
         /// </summary>
-        protected EnuTagType type = EnuTagType.Identification;
+        protected EnuTagType type = EnuTagType.Unknown;
 
         /// <summary>
         /// Setter & Getter
@@ -140,7 +140,8 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         /// <returns></returns>
         public override bool fromJson(string _json)
         {
-            // The type is stored even when it is Unknown. toJson does not read it.
+            // The type is stored even when it is Unknown. toJson then derives it again from the
+            // values.
             type = checkType(_json);
             if (type.Equals(EnuTagType.Identification))
                 return fromJsonIdentification(_json);
@@ -151,6 +152,10 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
 
         public override string toJson()
         {
+            // An object never read from text takes the layout of the values it holds.
+            if (type.Equals(EnuTagType.Unknown))
+                type = matchType();
+
             string aux = string.Empty;
 
             #region BEACON
