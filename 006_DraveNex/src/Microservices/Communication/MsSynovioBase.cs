@@ -165,10 +165,12 @@ namespace DraveNex.Microservices.Communication
             {
                 uint uiRes = m_client.StartSynovioDataFlow(hostname, port);
                 // The handler is attached only after the feed starts, so a failed start delivers
-                // no packets. Each successful call adds it again, so two starts without a stop
-                // report every packet twice.
+                // no packets. It is removed first, so two starts without a stop keep one handler.
                 if (uiRes == 0)
+                {
+                    m_client.evSynovioDataReceived -= M_client_evSynovioDataReceived;
                     m_client.evSynovioDataReceived += M_client_evSynovioDataReceived;
+                }
 
                 return uiRes;
             }
