@@ -1,3 +1,5 @@
+using System.Text.Json.Serialization;
+
 namespace ZalriTix.TorbeRa.Common.Model
 {
     /// <summary>
@@ -6,7 +8,8 @@ namespace ZalriTix.TorbeRa.Common.Model
     /// </summary>
     abstract public class TagCommandBase
     {
-        public string StrCommandValue { get => m_strCommandValue; }
+        [JsonInclude]
+        public string StrCommandValue { get => m_strCommandValue; private set => m_strCommandValue = value; }
 
 
 
