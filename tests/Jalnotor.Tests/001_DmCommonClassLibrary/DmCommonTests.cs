@@ -23,6 +23,9 @@ namespace Jalnotor.Tests.DmCommon
             Assert.Equal(EnuServiceFunction.GetConfiguration, readRequest.EServiceFunction);
             Assert.Equal("1.2.3", readRequest.ClientInformation.StrDeviceManagerVersion);
             Assert.Equal(Environment.MachineName, readRequest.ClientInformation.StrDeviceManagerComputerName);
+            // A request that never got client information reads back without it.
+            readRequest.deserialize(new DmClientRequest().serialize());
+            Assert.Null(readRequest.ClientInformation);
 
             ServiceInformation info = new ServiceInformation
             {

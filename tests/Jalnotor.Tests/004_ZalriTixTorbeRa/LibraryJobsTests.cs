@@ -69,6 +69,19 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             List<AdvertisingValue> shown = AdvertisingTools.getAvailableData(data);
             Assert.Equal(21.5, shown.Single(v => v.StrDataName == AdvertisingTools.getKeyTemperature()).DValue);
             Assert.Equal(100.0, shown.Single(v => v.StrDataName == AdvertisingTools.KEY_BATT_PERCENT).DValue);
+
+            // A culture whose group separator is '.' still reads the decimal point.
+            CultureInfo previous = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(21.5, AdvertisingTools.getAvailableData(new List<string> { "6E-2A-66-08" })[0].DValue);
+                Assert.Equal(1.5, CalibrationValuesTools.getCalibrationValues("[1,2]", "[1.5,2]")[0].measuredValue);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = previous;
+            }
         }
 
         [Fact]
@@ -90,6 +103,12 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             Assert.True(parser.parse(dump));
             Assert.Equal(ndef, parser.getResults().Last().StrResultValue);
 
+            // The same record behind the one-octet length form.
+            parser.setMode(EnuNfcParsingMode.Ndef);
+            Assert.True(parser.parse(dump.Replace("03FF000F", "030F")));
+            r = parser.getResults().GroupBy(x => x.StrResultName).ToDictionary(g => g.Key, g => g.Last().StrResultValue);
+            Assert.Equal(("15", "text/plain", "Hi"), (r["Ndef Block Length"], r["Record Type"], r["Payload"]));
+
             Assert.Equal(new[] { true, false, false }, new[] { "1a2B3c4D", "1a2B3c4", "1a2B3c4G" }.Select(NfcSecureElementRules.matchRulesPassword));
             Assert.Equal(new[] { true, false, false }, new[] { "0A1f", "0A1f2", "0A1g" }.Select(NfcSecureElementRules.matchRulesPack));
         }
@@ -104,13 +123,18 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             Assert.Equal("{\"command\":\"stop\"}", gw.getStopScan().message);
             MqttSubmitObject uart = gw.getUartCommand("AA:BB", "LED_ON");
             Assert.Equal("gatt/gw1/AA:BB", uart.topic);
-            Assert.EndsWith("\"type\":3,\"value\":\"LED_ON\"}]}", uart.message);
+            // The command is written to the tag's UART write characteristic (6e400002).
+            Assert.EndsWith("{\"characteristic\":\"6e400002-b5a3-f393-e0a9-e50e24dcca9e\",\"type\":3,\"value\":\"LED_ON\"}]}", uart.message);
             Assert.Equal(("filter/gw1", "[{\"type\":\"starts_with\",\"match_string\":\"P1\"}]"), (gw.getFilterStartWith("P1").topic, gw.getFilterStartWith("P1").message));
             Assert.Equal("[{\"type\":\"rssi\",\"min_rssi\":-70}]", gw.getFilterRssi(-70).message);
 
             List<SynovioTagCommand> commands = SynovioCommandFactory.getInstance().getSynovioCommand();
             Assert.Equal(new[] { "LED_ON", "LED_OFF", "BUZZ_ON", "BUZZ_OFF", "LEDBUZZ_ON", "LEDBUZZ_OFF", "DIGI_ON", "DIGI_OFF" }, commands.Select(c => c.getFormattedCommand()));
-            Assert.Equal("{\"ISourceEndpoint\":130,\"IDestinationEndpoint\":130,\"StrCommandValue\":\"DIGI_ON\"}", SynovioCommandFactory.getInstance().getCommand(EnuSynovioCommand.digi_output_on).toJson());
+            string json = SynovioCommandFactory.getInstance().getCommand(EnuSynovioCommand.digi_output_on).toJson();
+            Assert.Equal("{\"ISourceEndpoint\":130,\"IDestinationEndpoint\":130,\"StrCommandValue\":\"DIGI_ON\"}", json);
+            SynovioTagCommand read = new SynovioTagCommand();
+            Assert.True(read.fromJson(json));
+            Assert.Equal(json, read.toJson());
 
             Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg \"/tmp/fw.zip\" -p COM3 -n \"JALNOTOR OTAP Target\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3"));
             Assert.Equal("nrfutil dfu ble -ic NRF52 -pkg \"/tmp/fw.zip\" -p COM3 -n \"Tag  x\" -f", NrfUtilCommandFormatter.getCommand("/tmp/fw.zip", "COM3", "Tag\" & x"));

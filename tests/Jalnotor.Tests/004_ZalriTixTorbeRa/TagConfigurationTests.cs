@@ -134,6 +134,8 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
                 Tuple<dynamic, dynamic> tags = F.setTagEnableState(Record(family, version), Values(family, version), state);
                 Assert.Equal(state, (bool?)F.getEnableState(tags.Item1, tags.Item2));
             }
+            // Records of no known technology give no tag.
+            Assert.Null(F.setTagEnableState("{}", "{}", true).Item1);
         }
 
         // Each row's sensor is one that its version's record offers (Format items iBeacon, RHT; LoRa sensor T).

@@ -5,6 +5,7 @@ using daldeTra.Core.DataFlow.Common;
 using daldeTra.Core.DataFlow.Common.Tools;
 using daldeTra.Core.DataFlow.DataFlowBase.Models.ApiCallObjects;
 using Xunit;
+using Master = daldeTra.Core.DataFlow.DataFlowMaster.Models.ApiCallObjects;
 
 namespace Jalnotor.Tests.DaldeTraCore
 {
@@ -67,6 +68,9 @@ namespace Jalnotor.Tests.DaldeTraCore
             BaseApiResponse_GetAllDetectedDevices read = new BaseApiResponse_GetAllDetectedDevices();
             Assert.True(read.fromJson(devices.toJson()));
             Assert.Equal(-60, read.detected_devices.Single().last_rssi);
+
+            // A streaming call needs only its action.
+            Assert.Equal(Master.StreamingAction.Stop, new Master.MasterApiCall_Streaming("{\"StreamingAction\":1}").StreamingAction);
         }
     }
 }
