@@ -476,10 +476,12 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
         public override int GetHashCode()
 		{
             // Built from the same firmware version, title and serialised text that Equals
-            // compares, so equal objects hash alike; a null firmware version or title throws here.
+            // compares, so equal objects hash alike; a null firmware version throws here. toJson
+            // sets title, so it runs first.
+            string json = this.toJson();
             int hash = 11 * 7 + this.firmwareVersion.GetHashCode();
             hash = hash * 7 + this.title.GetHashCode();
-            hash = hash * 7 + this.toJson().GetHashCode();
+            hash = hash * 7 + json.GetHashCode();
 
 
 

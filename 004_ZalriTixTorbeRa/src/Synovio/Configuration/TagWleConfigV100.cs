@@ -422,10 +422,11 @@ namespace ZalriTix.TorbeRa.Synovio.Configuration
 
 		public override int GetHashCode()
 		{
-			// Operands are evaluated left to right, so title's hash is taken before toJson resets
-			// title to the version id. For example, title hash 5 and JSON hash 7 give (22 + 5) * 2
-			// + 7 = 61. Large hashes wrap around silently in the default unchecked context.
-			return ((11 * 2) + title.GetHashCode()) * 2 + toJson().GetHashCode();
+			// toJson resets title to the version id, so it runs first and title is hashed after
+			// it. For example, title hash 5 and JSON hash 7 give (22 + 5) * 2 + 7 = 61. Large
+			// hashes wrap around silently in the default unchecked context.
+			string json = toJson();
+			return ((11 * 2) + title.GetHashCode()) * 2 + json.GetHashCode();
 		}
 	}
 }
