@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ZalriTix.TorbeRa.Common.Tools;
 
@@ -60,22 +61,23 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
             int cpt = 0;
             foreach (object o in objects)
             {
-                // Non-calibration entries are skipped but still count in objects.Count, so a
-                // trailing skipped item leaves a dangling comma in the output.
+                // Non-calibration entries are skipped, and the separator goes before each item
+                // after the first, so a skipped item leaves no dangling comma.
                 if (o is CalibrationValues)
                 {
                     cpt++;
                     CalibrationValues calib = o as CalibrationValues;
 
-                    string valueTemp = calib.measuredValue.ToString(FORMAT_OUTPUT_DOUBLE);
-                    string targetTemp = calib.targetValue.ToString(FORMAT_OUTPUT_DOUBLE);
-                    measurements += valueTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
-                    targets += targetTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
-                    if (cpt < objects.Count)
+                    if (cpt > 1)
                     {
                         measurements += SEP_CALIB_ITEMS;
                         targets += SEP_CALIB_ITEMS;
                     }
+
+                    string valueTemp = calib.measuredValue.ToString(FORMAT_OUTPUT_DOUBLE);
+                    string targetTemp = calib.targetValue.ToString(FORMAT_OUTPUT_DOUBLE);
+                    measurements += valueTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
+                    targets += targetTemp.Replace(FORBIDDEN_SEP, FORCED_SEP);
                 }
             }
             measurements = string.Format("[{0}]", measurements);
@@ -121,9 +123,9 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
                 {
                     //Force double properly parsed if CurrentCulture is "fr-FR"
                     double value = 0;
-                    // Parsing is tried in the current culture first, and CultureToolbox.getDouble
+                    // Parsing is tried in the invariant culture first, and CultureToolbox.getDouble
                     // is used as a fallback.
-                    if (double.TryParse(s, out value))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         targets.Add(value);
                     }
@@ -144,7 +146,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
                 {
                     //Force double properly parsed if CurrentCulture is "fr-FR"
                     double value = 0;
-                    if (double.TryParse(s, out value))
+                    if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
                         measuremnts.Add(value);
                     }
@@ -182,9 +184,8 @@ namespace ZalriTix.TorbeRa.Bluetooth.Configuration.DataLogger
         public static int count(string input)
         {
             int cpt = 0;
-            // An empty string counts 0, but "[]" counts 1 because splitting an empty string yields
-            // one element.
-            if (!input.Equals(string.Empty))
+            // An empty string or "[]" counts 0.
+            if (!cleanBrakets(input).Equals(string.Empty))
             {
                 cpt = cleanBrakets(input).Split(SEP_CALIB_ITEMS.ToArray()).Count();
             }
