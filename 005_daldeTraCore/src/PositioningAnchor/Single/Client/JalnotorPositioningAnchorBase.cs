@@ -21,7 +21,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
         // To start the AnchorDataFlow request we use a thread and the events
         public event AnchorDataReceivedEventHandler evAnchorDataReceived = null;
         // To stop the stream we use a CancellationTokenSource 
-        private CancellationTokenSource CancellationToken = null;
+        private CancellationTokenSource m_DataFlowCancellation = null;
         #endregion
 
         #region Implementation
@@ -79,7 +79,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
                 // source, makes a later StopAnchorDataFlow find null and skip Cancel.
                 if (tokenSource != null)
                 {
-                    Interlocked.CompareExchange(ref CancellationToken, null, tokenSource);
+                    Interlocked.CompareExchange(ref m_DataFlowCancellation, null, tokenSource);
                     tokenSource.Dispose();
                 }
             }
@@ -97,7 +97,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
                 // The source must exist before the thread starts, because the read loop takes
                 // its Token.
                 CancellationTokenSource tokenSource = new CancellationTokenSource();
-                CancellationTokenSource previous = Interlocked.Exchange(ref CancellationToken, tokenSource);
+                CancellationTokenSource previous = Interlocked.Exchange(ref m_DataFlowCancellation, tokenSource);
                 if (previous != null)
                 {
                     try { previous.Cancel(); }
@@ -125,7 +125,7 @@ namespace daldeTra.Core.PositioningAnchor.Single.Client
                     throw new JalnotorSoftwareCommonException(ErrorServiceHandlerClient.ERR_CLIENT_NOT_CONNECTED);
 
                 // Cancel the running stream
-                CancellationTokenSource tokenSource = CancellationToken;
+                CancellationTokenSource tokenSource = m_DataFlowCancellation;
                 // Null when no stream was started or it has already finished. Stopping then does
                 // nothing and still reports success.
                 if (tokenSource != null)
