@@ -41,9 +41,9 @@ namespace ZalriTix.TorbeRa.Common.Tools
                         if (matchRegexConstraint.Success)
                         {
                             // A value already written with a decimal point or an exponent, such
-                            // as 12.5 or 1E-05, is left alone; an integral one such as 12 becomes 12.0 so readers of the
-                            // JSON see a double rather than an integer.
-                            if (!matchRegexConstraint.Groups["val"].Value.Contains(".") && matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { 'E', 'e' }) < 0)
+                            // as 12.5 or 1E-05, is left alone; an integral one such as 12 becomes
+                            // 12.0 so readers of the JSON see a double rather than an integer.
+                            if (matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { '.', 'E', 'e' }) < 0)
                             {
                                 // The rewrite is limited to the matched block so that another
                                 // key's "init" elsewhere in the document is not touched by this
@@ -70,7 +70,7 @@ namespace ZalriTix.TorbeRa.Common.Tools
 
                         if (matchRegexConstraint.Success)
                         {
-                            if (!matchRegexConstraint.Groups["val"].Value.Contains(".") && matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { 'E', 'e' }) < 0)
+                            if (matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { '.', 'E', 'e' }) < 0)
                             {
                                 string newValue = matchRegexConstraint.Groups["global"].Value.Replace(
                                     string.Format("\"minimum\":{0}", matchRegexConstraint.Groups["val"].Value),
@@ -89,7 +89,7 @@ namespace ZalriTix.TorbeRa.Common.Tools
 
                         if (matchRegexConstraint.Success)
                         {
-                            if (!matchRegexConstraint.Groups["val"].Value.Contains(".") && matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { 'E', 'e' }) < 0)
+                            if (matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { '.', 'E', 'e' }) < 0)
                             {
                                 string newValue = matchRegexConstraint.Groups["global"].Value.Replace(
                                     string.Format("\"maximum\":{0}", matchRegexConstraint.Groups["val"].Value),
@@ -110,7 +110,7 @@ namespace ZalriTix.TorbeRa.Common.Tools
 
                         if (matchRegexConstraint.Success)
                         {
-                            if (!matchRegexConstraint.Groups["val"].Value.Contains(".") && matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { 'E', 'e' }) < 0)
+                            if (matchRegexConstraint.Groups["val"].Value.IndexOfAny(new[] { '.', 'E', 'e' }) < 0)
                             {
                                 string newValue = matchRegexConstraint.Groups["global"].Value.Replace(
                                     string.Format("\"value\":{0}", matchRegexConstraint.Groups["val"].Value),
