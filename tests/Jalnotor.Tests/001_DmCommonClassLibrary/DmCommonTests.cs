@@ -112,6 +112,7 @@ namespace Jalnotor.Tests.DmCommon
 
             Assert.Equal(0xAABBCCDDEEFFUL, BleDeviceTools.macAdressHexaToLong("AA:BB:CC:DD:EE:FF"));
             Assert.Equal("AA:BB:CC:DD:EE:FF", BleDeviceTools.macAdressLongToHexa(0xAABBCCDDEEFFUL));
+            Assert.Equal("0A:BB:CC:DD:EE:FF", BleDeviceTools.macAdressLongToHexa(0x0ABBCCDDEEFFUL));
         }
 
         [Fact]

@@ -234,13 +234,12 @@ namespace DmCommonClassLibrary.Model.Bluetooth
         }
 
         /// <summary>
-        /// Uppercase hex with a colon after every pair but the last, and no leading zeros.
-        /// 0xAABBCCDDEEFF gives "AA:BB:CC:DD:EE:FF". With an odd digit count the last group has one
-        /// digit: 0xABBCCDDEEFF gives "AB:BC:CD:DE:EF:F".
+        /// Uppercase hex, padded to 12 digits, with a colon after every pair but the last.
+        /// 0xAABBCCDDEEFF gives "AA:BB:CC:DD:EE:FF", and 0x0ABBCCDDEEFF gives "0A:BB:CC:DD:EE:FF".
         /// </summary>
         public static String macAdressLongToHexa(ulong adress)
         {
-            string hex = string.Format("{0:X}", adress);
+            string hex = string.Format("{0:X12}", adress);
             var formatted = Regex.Replace(hex, "([0-9A-F]{2})(?!$)", "$1" + ":");
             return formatted;
         }
