@@ -74,6 +74,9 @@ namespace Jalnotor.Tests.DmCommon
             readConfig.deserialize(config.serialize());
             Assert.Equal(EnuMqttFunction.AddTopic, readConfig.EMqttFunction);
             Assert.Equal("127.0.0.1", readConfig.HostConfiguration.StrBrokerHost);
+            // A configuration and its copy are equal, so a set finds the one by the other.
+            HashSet<MqttHostConfiguration> hosts = new HashSet<MqttHostConfiguration> { config.HostConfiguration };
+            Assert.Contains(new MqttHostConfiguration(config.HostConfiguration), hosts);
         }
 
         [Fact]

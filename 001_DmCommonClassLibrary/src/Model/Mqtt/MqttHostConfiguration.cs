@@ -91,19 +91,13 @@ namespace DmCommonClassLibrary.Model.Mqtt
 
         public override int GetHashCode()
         {
-            // The multiplications wrap on overflow in C#'s default unchecked context.
-            // EqualityComparer gives 0 for null strings, and the List hash depends on the list
-            // reference, not on its contents.
+            // The multiplications wrap on overflow in C#'s default unchecked context. Only the
+            // fields that Equals compares are hashed, so equal configurations hash alike.
+            // EqualityComparer gives 0 for null strings.
             var hashCode = 1524664206;
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(m_strUserName);
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(m_strProxyAddress);
             hashCode = hashCode * -1521134295 + m_iProxyPort.GetHashCode();
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(m_strBrokerHost);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(m_strBrokerUser);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(m_strBrokerPassword);
-            hashCode = hashCode * -1521134295 + EqualityComparer<List<MqttTopic>>.Default.GetHashCode(m_MqttTopics);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(StrBrokerHost);
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(StrUserName);
             return hashCode;
         }
         #endregion
