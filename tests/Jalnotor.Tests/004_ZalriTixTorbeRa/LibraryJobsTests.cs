@@ -47,6 +47,10 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
 
             string mfr = "020106" + "06FF" + C.JALNOTOR_MANUFACTURER_ID + C.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE + "6608";
             Assert.Equal(new[] { Tuple.Create(C.UUID_JALNOTOR_SHORT_TEMPERATURE, "6608") }, BlePayloadFormatter.extractManufacturerId(mfr));
+            // Humidity with no temperature after it, and a name cut to the 15 characters its length byte allows.
+            Assert.Equal(new[] { Tuple.Create(C.UUID_JALNOTOR_SHORT_HUMIDITY, "32") },
+                BlePayloadFormatter.extractManufacturerId("020106" + "05FF" + C.JALNOTOR_MANUFACTURER_ID + C.UUID_JALNOTOR_MAN_SHORT_HUMIDITY + "32"));
+            Assert.Equal("020106" + "1009" + "546167206E616D6520746F6F206C6F", BlePayloadFormatter.getPayloadFromServiceId(new List<string>(), "Tag name too long"));
             Assert.Equal(3.304, BlePayloadFormatter.extractBattVoltage("020106" + "06FF" + C.JALNOTOR_MANUFACTURER_ID + C.UUID_JALNOTOR_MAN_SHORT_BATT + "E80C"));
             string uuid = "00112233445566778899AABBCCDDEEFF";
             Assert.Equal(Tuple.Create(uuid.ToLower(), "0001", "0002"), BlePayloadFormatter.extractIbeacon("020106" + "1AFF" + C.APPLE_MANUFACTURER_ID + "0215" + uuid + "00010002C5"));

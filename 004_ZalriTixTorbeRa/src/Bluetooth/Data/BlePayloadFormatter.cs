@@ -170,13 +170,14 @@ namespace ZalriTix.TorbeRa.Bluetooth.Data
             // A null localname throws here. Only the empty string skips the name record.
             if (!localname.Equals(string.Empty))
             {
-                // Size if lower than MAX_BLE_LEN so set it
-                result += Math.Min(localname.Length + 1, MAX_BLE_LEN).ToString("X2");
+                // Size if lower than MAX_BLE_LEN so set it; a longer name is cut to fit its length byte
+                string name = localname.Substring(0, Math.Min(localname.Length, MAX_BLE_LEN - 1));
+                result += (name.Length + 1).ToString("X2");
                 result += "09";
                 // ToHex yields "0xAB 0xCD". Removing the prefix and the spaces leaves "ABCD". Each
                 // char is formatted as its UTF-16 code value, so names outside ASCII give more
                 // than two hex digits per char.
-                string hexa = localname.ToHex().Replace("0x", "");
+                string hexa = name.ToHex().Replace("0x", "");
                 hexa = hexa.Replace(" ", "");
                 result += hexa;
             }
@@ -247,13 +248,15 @@ namespace ZalriTix.TorbeRa.Bluetooth.Data
                         result.Add(new Tuple<string, string>(JalnotorServiceConstant.UUID_JALNOTOR_SHORT_HUMIDITY, val));
                         data = data.Replace(data.Substring(0, 4), "");
 
-                        // After humidity, a temperature reading is taken from data. If no
-                        // temperature prefix is present, IndexOf gives -1, and the read starts
-                        // just past the prefix length at the head of data.
-                        index = data.IndexOf(JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE) + JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE.Length;
-                        val = data.Substring(index, 4);
-                        result.Add(new Tuple<string, string>(JalnotorServiceConstant.UUID_JALNOTOR_SHORT_TEMPERATURE, val));
-                        data = data.Replace(data.Substring(0, 6), "");
+                        // After humidity, a temperature reading is taken from data when its
+                        // sub-record comes right after.
+                        if (data.StartsWith(JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE))
+                        {
+                            index = data.IndexOf(JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE) + JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE.Length;
+                            val = data.Substring(index, 4);
+                            result.Add(new Tuple<string, string>(JalnotorServiceConstant.UUID_JALNOTOR_SHORT_TEMPERATURE, val));
+                            data = data.Replace(data.Substring(0, 6), "");
+                        }
 
                     }
                     if (data.StartsWith(JalnotorServiceConstant.UUID_JALNOTOR_MAN_SHORT_MAGNETIC))
