@@ -232,7 +232,6 @@ namespace ZalriTix.TorbeRa.Nfc
                 int size = Math.Abs((2 * m_iStopIndex) - (2 * m_iStartIndex)); // retrieve the size in octets of the segment that should be processed
                 if (2 * m_iStopIndex < 0) // that means the pointer of the stop index is placed before the begining of the segment
                 {
-                    m_iStopIndex = buffer.Length;
                     size = Math.Abs(buffer.Length - (2 * m_iStartIndex));
                 }
                 String strbalise = buffer.Substring(2 * m_iStartIndex, size); // retrieve the segment

@@ -38,21 +38,19 @@ namespace ZalriTix.TorbeRa.Nfc
             {
                 return false;
             }
-            if ((m_iStartOctets*2) < 0)
+            if ((m_iStartOctets*2) < 0 || (m_iStartOctets*2) > buffer.Length)
             {
                 return false;
             }
             // An overflowed 2 * stop (for example Int32.MaxValue) takes everything from start to
-            // the end. The stop is then overwritten with a character count, not an octet index.
-            if (m_iStopOctets*2 < 0) // stop Octets is outside to the buffer, set it as the size of the buffer
+            // the end. The stop is kept, so the next buffer is cut by the same octet range.
+            if (m_iStopOctets*2 < 0) // stop Octets is outside to the buffer, take up to the end of the buffer
             {
                 m_strValues = buffer.Substring(m_iStartOctets * 2, Math.Abs(buffer.Length - (m_iStartOctets * 2)));
-                m_iStopOctets = buffer.Length;
             }
             else if((m_iStopOctets*2) > buffer.Length)
             {
                 m_strValues = buffer.Substring(m_iStartOctets * 2, Math.Abs(buffer.Length - (m_iStartOctets * 2)));
-                m_iStopOctets = buffer.Length;
             }
             else
             {

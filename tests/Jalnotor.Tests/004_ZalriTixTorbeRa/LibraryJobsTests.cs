@@ -106,6 +106,10 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             parser.setMode(EnuNfcParsingMode.NfcRaw);
             Assert.True(parser.parse(dump));
             Assert.Equal(ndef, parser.getResults().Last().StrResultValue);
+            // A longer dump after it keeps all of its user memory, and one shorter than a segment is refused.
+            Assert.True(parser.parse(dump + ndef + ndef + ndef));
+            Assert.Equal(ndef + ndef + ndef + ndef, parser.getResults().Last().StrResultValue);
+            Assert.False(parser.parse("0411"));
 
             // The same record behind the one-octet length form.
             parser.setMode(EnuNfcParsingMode.Ndef);
