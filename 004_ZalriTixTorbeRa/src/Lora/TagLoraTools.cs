@@ -302,9 +302,8 @@ namespace ZalriTix.TorbeRa.Lora
                 tagSlateRead.properties.AccThresh = mergeProperties(EnuTagFields.property_lora_acc_threshold, values.properties,
                                                                 min.properties, max.properties, inits.properties, items.properties);
 
-                // Each properties object is dereferenced directly, so this throws if any source
-                // has null properties while another does not.
-                if (values.properties.Sensors != null || inits.properties.Sensors != null || min.properties.Sensors != null || max.properties.Sensors != null || items.properties.Sensors != null)
+                // A source with no properties counts as one with no sensors.
+                if (values.properties?.Sensors != null || inits.properties?.Sensors != null || min.properties?.Sensors != null || max.properties?.Sensors != null || items.properties?.Sensors != null)
                 {
                     tagSlateRead.properties.Sensors = new TagLora.SensorsProperties();
                     tagSlateRead.properties.Sensors.items = new List<object>();
@@ -329,23 +328,23 @@ namespace ZalriTix.TorbeRa.Lora
                     // The entries are copied into a new list, not shared.
                     List<object> listItems = null;
 
-                    if (values.properties.Sensors != null && values.properties.Sensors.items != null)
+                    if (values.properties?.Sensors != null && values.properties.Sensors.items != null)
                     {
                         listItems = values.properties.Sensors.items;
                     }
-                    else if (inits.properties.Sensors != null && inits.properties.Sensors.items != null)
+                    else if (inits.properties?.Sensors != null && inits.properties.Sensors.items != null)
                     {
                         listItems = inits.properties.Sensors.items;
                     }
-                    else if (min.properties.Sensors != null && min.properties.Sensors.items != null)
+                    else if (min.properties?.Sensors != null && min.properties.Sensors.items != null)
                     {
                         listItems = min.properties.Sensors.items;
                     }
-                    else if (max.properties.Sensors != null && max.properties.Sensors.items != null)
+                    else if (max.properties?.Sensors != null && max.properties.Sensors.items != null)
                     {
                         listItems = max.properties.Sensors.items;
                     }
-                    else if (items.properties.Sensors != null && items.properties.Sensors.items != null)
+                    else if (items.properties?.Sensors != null && items.properties.Sensors.items != null)
                     {
                         listItems = items.properties.Sensors.items;
                     }

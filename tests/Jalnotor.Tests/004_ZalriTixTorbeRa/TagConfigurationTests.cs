@@ -180,6 +180,10 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             Assert.Equal("EDITED", loraMerged.properties.Name.value);
             Assert.Equal(lora.properties.StandardPeriod.value, loraMerged.properties.StandardPeriod.value);
             Assert.Equal(lora.properties.tagLoRaAck.value, loraMerged.properties.tagLoRaAck.value);
+            // Defaults with no read values, limits or items beside them.
+            var loraRead = TagLoraTools.merge(new ZalriTix.TorbeRa.Lora.Configuration.TagLora(), lora, new ZalriTix.TorbeRa.Lora.Configuration.TagLora(),
+                new ZalriTix.TorbeRa.Lora.Configuration.TagLora(), new ZalriTix.TorbeRa.Lora.Configuration.TagLora());
+            Assert.Equal(lora.properties.Name.value, loraRead.properties.Name.value);
         }
 
         [Fact]
