@@ -65,6 +65,10 @@ namespace Jalnotor.Tests.DaldeTraCore
             Assert.Equal(ErrorServiceHandlerBase.ERR_OK, await m_client.RemovePlanAsync("floor0.png"));
             Assert.Equal(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, await m_client.DownloadPlanAsync("floor0.png", copy));
             Assert.False(File.Exists(copy));
+            // A download refused before it opens the local path leaves a file already there.
+            File.WriteAllBytes(copy, plan);
+            Assert.Equal(ErrorServiceHandlerClient.ERR_ERTLS_INVALID_FILE_PATH, await m_client.DownloadPlanAsync("", copy));
+            Assert.True(File.Exists(copy));
             Assert.Equal(ErrorServiceHandlerClient.ERR_ERTLS_FILE_DOES_NOT_EXIST, await m_client.UploadPlanAsync(Path.Combine(m_folder, "missing.png")));
         }
 

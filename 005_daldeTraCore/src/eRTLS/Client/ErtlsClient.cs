@@ -225,6 +225,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// <returns>Returns <see cref="ErrorServiceHandlerBase.ERR_OK"/> on success, otherwise see the list of error codes.</returns>
     public async Task<uint> DownloadPlanAsync(string planName, string localPath)
     {
+      bool bFileOpened = false;
       try
       {
         if (ErtlsGrpcClient == null)
@@ -243,6 +244,8 @@ namespace daldeTra.Core.eRTLS.Client
         // FileMode.Create truncates an existing file at localPath before the first chunk arrives.
         using (AsyncServerStreamingCall<ErtlsFileChunk> serverStream = ErtlsGrpcClient.DownloadPlan(downloadRequest))
           using (FileStream fs = File.Open(localPath, FileMode.Create))
+          {
+            bFileOpened = true;
             while (await serverStream.ResponseStream.MoveNext(CancellationToken?.Token ?? System.Threading.CancellationToken.None))
             {
               ErtlsFileChunk fileChunk = serverStream.ResponseStream.Current;
@@ -253,14 +256,15 @@ namespace daldeTra.Core.eRTLS.Client
               else
                 throw new JalnotorSoftwareCommonException(fileChunk.Error.Error);
             }
+          }
 
         return ErrorServiceHandlerBase.ERR_OK;
       }
       catch (Exception ex)
       {
-        // Removes the incomplete local file on any failure, including a server error or
-        // cancellation mid-stream.
-        if (File.Exists(localPath))
+        // Removes the incomplete local file on any failure after it was opened, including a
+        // server error or cancellation mid-stream. A file the download never opened is kept.
+        if (bFileOpened && File.Exists(localPath))
           File.Delete(localPath);
         return HandleClientException(ex);
       }
@@ -320,10 +324,11 @@ namespace daldeTra.Core.eRTLS.Client
         // A new source per start, since the streaming thread disposes the previous one when its
         // stream ends.
         CancellationToken = new CancellationTokenSource();
+        CancellationTokenSource source = CancellationToken;
         // The stream runs on its own thread, so this method returns ERR_OK before any result
         // or server error is seen.
-        Thread streamingThread = new Thread(StreamLocalizationResults);
-        streamingThread.Start(data);
+        Thread streamingThread = new Thread(() => StreamLocalizationResults(data, source));
+        streamingThread.Start();
 
         return ErrorServiceHandlerBase.ERR_OK;
       }
@@ -337,7 +342,7 @@ namespace daldeTra.Core.eRTLS.Client
     /// async void on a thread start: the thread ends at the first await, and exceptions are handled
     /// only by the catches below.
     /// </summary>
-    private async void StreamLocalizationResults(object data)
+    private async void StreamLocalizationResults(object data, CancellationTokenSource source)
     {
       try
       {
@@ -373,11 +378,11 @@ namespace daldeTra.Core.eRTLS.Client
       }
       finally
       {
-        // Disposes and clears the shared token source once streaming ends, so a new start must
-        // create a fresh one.
-        if (CancellationToken != null)
+        // Disposes this stream's own token source once streaming ends, and clears the shared
+        // field only while it still holds that source, so a newer start keeps its own.
+        source.Dispose();
+        if (CancellationToken == source)
         {
-          CancellationToken.Dispose();
           CancellationToken = null;
         }
       }
