@@ -174,6 +174,7 @@ namespace Jalnotor.Tests.DraveNex
             NDefBlockMessageFormatter formatter = new NDefBlockMessageFormatter();
             formatter.addNdefBlock("{\"a\":1}");
             formatter.addNdefBlock(new byte[] { 0x01, 0x02 });
+            formatter.addNdefBlock("{\"b\":2}");
             byte[] memory = new byte[64];
             HEADER.CopyTo(memory, 0);
             formatter.getFormattedNfcBuffer().CopyTo(memory, 16);
@@ -181,6 +182,12 @@ namespace Jalnotor.Tests.DraveNex
             NDefBlocks blocks = new NDefBlocks();
             blocks.update(memory);
             Assert.Equal("{\"a\":1}", blocks.NdefBlocks[0].strPayload);
+            Assert.Equal("{\"b\":2}", blocks.NdefBlocks[2].strPayload);
+
+            // A TLV start in the last bytes of memory leaves no length to read.
+            byte[] tail = new byte[18];
+            tail[16] = 0x03;
+            Assert.True(blocks.update(tail));
         }
     }
 }

@@ -346,10 +346,10 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
                     }
                     else
                     {
-                        // Moves to the next record by re-slicing from the original buffer and
+                        // Moves to the next record by re-slicing the current string and
                         // resetting the index.
-                        int val1 = Math.Abs(buffer.Length - (acu + 2 * m_iStartIndex));
-                        NfcDataString = buffer.Substring(acu + 2 * m_iStartIndex, val1);
+                        int val1 = Math.Abs(NfcDataString.Length - acu);
+                        NfcDataString = NfcDataString.Substring(acu, val1);
                         acu = 0;
                     }
                     blocks.Add(block);
@@ -395,7 +395,7 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
 
         /// <summary>
         /// Expects six hex characters: either FF then a two-byte length, or a one-byte length in
-        /// the first two.
+        /// the first two. Any other count gives 0.
         /// </summary>
         private int updateLengthBlock(string value)
         {
@@ -403,7 +403,7 @@ namespace DraveNex.Nfc.NfcReader.Content.Parser
             {
                 return 0;
             }
-            if (value.Length > I_NDEF_LENGTH_BLOCK)  /* MAX allowed 6 characters */
+            if (value.Length != I_NDEF_LENGTH_BLOCK)  /* exactly 6 characters */
             {
                 return 0;
             }
