@@ -72,6 +72,7 @@ namespace Jalnotor.Tests.DraveNex
             File.Delete(m_tagFile);
             Assert.Single(nfc.readRawByte().Item1);
             Assert.Equal(new Tuple<string, string, long>("", "", 0), nfc.readJson());
+            Assert.False(nfc.writeJson("{\"name\":\"tag 1\"}", "{}").Item1);
         }
 
         [Fact]

@@ -174,8 +174,8 @@ namespace DraveNex.Nfc.NfcReader
         }
 
         /// <summary>
-        /// Writing starts at block 4 so blocks 0-3 are never written; always returns true whatever
-        /// WriteBlock reports.
+        /// Writing starts at block 4 so blocks 0-3 are never written; stops at and returns false on
+        /// the first block that WriteBlock refuses.
         /// </summary>
         public override bool Write1K(byte[] data)
         {
@@ -185,6 +185,7 @@ namespace DraveNex.Nfc.NfcReader
             /*initialize*/
             Connect();
             bool bStopWriting = false;
+            bool ok = true;
             int indexBuffer = 0;
             // Writes 4 bytes per block and zero-pads the last one; stops after the block
             // containing the first index at or past the data end.
@@ -216,9 +217,9 @@ namespace DraveNex.Nfc.NfcReader
                 }
                 indexBuffer += 4;
 
-                WriteBlock(bloc4, "0", block.ToString());
+                ok = WriteBlock(bloc4, "0", block.ToString());
 
-                if (bStopWriting)
+                if (bStopWriting || !ok)
                 {
                     break;
                 }
@@ -226,7 +227,7 @@ namespace DraveNex.Nfc.NfcReader
 
             Disconnect();
             nfcWriteTiming.Stop();
-            return true;
+            return ok;
         }
 
         /// <summary>
@@ -240,6 +241,7 @@ namespace DraveNex.Nfc.NfcReader
             /*initialize*/
             Connect();
             bool bStopWriting = false;
+            bool ok = true;
             int indexBuffer = 0;
 
 
@@ -272,15 +274,15 @@ namespace DraveNex.Nfc.NfcReader
                     }
                 }
                 indexBuffer += 4;
-                WriteBlock(bloc4, "0", block.ToString());
+                ok = WriteBlock(bloc4, "0", block.ToString());
 
-                if (bStopWriting)
+                if (bStopWriting || !ok)
                 {
                     break;
                 }
             }
             /*write after this part*/
-            if (!bStopWriting)
+            if (ok && !bStopWriting)
             {
                 for (int block = 0; block < 255; block++)
                 {
@@ -313,9 +315,9 @@ namespace DraveNex.Nfc.NfcReader
                         }
                     }
                     indexBuffer += 4;
-                    WriteBlock(bloc5, "1", block.ToString());
+                    ok = WriteBlock(bloc5, "1", block.ToString());
 
-                    if (bStopWriting)
+                    if (bStopWriting || !ok)
                     {
                         break;
                     }
@@ -323,7 +325,7 @@ namespace DraveNex.Nfc.NfcReader
             }
             Disconnect();
             nfcWriteTiming.Stop();
-            return true;
+            return ok;
         }
 
         /// <summary>
