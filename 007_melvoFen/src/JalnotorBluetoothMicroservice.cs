@@ -17,13 +17,14 @@ using Microsoft.Extensions.Logging;
 using Windows.Devices.Bluetooth.Advertisement;
 using Windows.Storage.Streams;
 using lanlaZa.Interfaces.Authentication;
+using JalnotorSoftwareCommon.Error;
 
 namespace melvoFen
 {
     /// <summary>
     /// Hosted service that wires up authentication, loads configuration and starts the gRPC server.
     /// Each startup step has its own try block, so a failure in one is written to the console and
-    /// the later steps still run.
+    /// the later steps still run, except that a gRPC server that does not start fails the start.
     /// </summary>
     public class JalnotorBluetoothMicroservice : IHostedService, IDisposable
     {
@@ -88,13 +89,18 @@ namespace melvoFen
             try
             {
                 // If the constructor above threw, m_bleServer is still null here, and the
-                // resulting exception is caught and printed with the 001.2 suffix.
-                m_bleServer.StartService();
+                // resulting exception is caught and printed with the 001.2 suffix, as is a server
+                // that reports it could not start; either one fails the start.
+                if (m_bleServer.StartService() != ErrorServiceHandlerBase.ERR_OK)
+                {
+                    throw new Exception("Cannot start the gRPC server ");
+                }
             }
 
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message + "001.2");
+                return Task.FromException(ex);
             }
 
             try

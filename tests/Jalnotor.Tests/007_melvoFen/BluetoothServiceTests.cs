@@ -219,4 +219,26 @@ namespace Jalnotor.Tests.MelvoFen
             }
         }
     }
+
+    // A start whose gRPC server cannot listen fails, instead of leaving the host running without a server.
+    [Collection("AuthenticationController")]
+    public class BluetoothServiceStartTests
+    {
+        [Fact]
+        public void StartFailsWhenThePortIsTaken()
+        {
+            TcpListener taken = new TcpListener(IPAddress.Any, 50051);
+            // The service of the other tests may still be releasing the port.
+            for (int i = 0; ; i++) { try { taken.Start(); break; } catch (SocketException) when (i < 50) { Thread.Sleep(100); } }
+            try
+            {
+                JalnotorBluetoothMicroservice service = new JalnotorBluetoothMicroservice(NullLogger<JalnotorBluetoothMicroservice>.Instance);
+                Assert.True(service.StartAsync(CancellationToken.None).IsFaulted);
+            }
+            finally
+            {
+                taken.Stop();
+            }
+        }
+    }
 }
