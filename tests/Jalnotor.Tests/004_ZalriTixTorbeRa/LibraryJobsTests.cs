@@ -43,6 +43,8 @@ namespace Jalnotor.Tests.ZalriTixTorbeRa
             JalnotorBaseData d = InteroperableDeviceFactory.getInstance().get(JalnotorTagTechno.Bluetooth, payload);
             Assert.Equal((21.5, 50.0, "P1"), (d.sensor.temperature.value, d.sensor.humidity.value, d.identification.localname));
             Assert.Equal("P1", BlePayloadFormatter.extractDeviceName(payload));
+            // A name part on its own: type byte, then its length byte, then the name.
+            Assert.Equal("P1", BlePayloadFormatter.extractDeviceName("09" + "03" + "5031"));
             Assert.Contains(Tuple.Create(C.UUID_JALNOTOR_SHORT_TEMPERATURE, "6608"), BlePayloadFormatter.extractServiceId(payload));
 
             string mfr = "020106" + "06FF" + C.JALNOTOR_MANUFACTURER_ID + C.UUID_JALNOTOR_MAN_SHORT_TEMPERATURE + "6608";

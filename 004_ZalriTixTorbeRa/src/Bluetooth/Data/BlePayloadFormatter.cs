@@ -514,7 +514,7 @@ namespace ZalriTix.TorbeRa.Bluetooth.Data
                     if (start_pos >= 0)
                     {
                         // If a start found
-                        int len = Convert.ToInt32(payload.Substring(start_pos, 2), MAX_BLE_LEN);
+                        int len = Convert.ToInt32(payload.Substring(start_pos + 2, 2), MAX_BLE_LEN);
                         if (len > 0)
                         {
                             // Skips four characters after start_pos and reads len*2-2 characters.
